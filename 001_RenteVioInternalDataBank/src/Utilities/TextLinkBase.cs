@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace RenteVio.Internal.DataBank.Utilities
+{
+    /// <summary>
+    /// Shared text and event for text links. "$" in format is the value slot: format "HP: $" with
+    /// 12 gives "HP: 12".
+    /// </summary>
+    public abstract class TextLinkBase : MonoBehaviour
+    {
+        public string format;
+        public StringUnityEvent onDataChanged;
+
+        /// <summary>
+        /// Every "$" is replaced. A null value throws on ToString.
+        /// </summary>
+        protected virtual void OnDataChange(object obj)
+        {
+            onDataChanged.Invoke(format.Replace("$", obj.ToString()));
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+using UnityEngine;
+
+/// <summary>
+/// Bridges trigger events from the point's collider to the view's fill progress and listens for
+/// fill completion.
+/// </summary>
+public class AttackPointMediator : BaseMediator, ITriggerEventsListener
+{
+    [Inject]
+    public AttackPointView PointView { get; set; }
+    [Inject]
+    public DataManager DataManager { get; set; }
+    [Inject]
+    public StatesManager StatesManager { get; set; }
+    [Inject]
+    public StartAttackSignal StartAttackSignal { get; set; }
+    
+    private AttackPointView pointView;
+    private DataManager dataManager;
+    private StatesManager statesManager;
+    private StartAttackSignal startAttackSignal;
+    
+    public override void OnRegister()
+    {
+        // Init runs before the listener is added so the view is prepared before fill events can
+        // arrive.
+        PointView.Init(this);
+            
+        PointView.OnPointFillDone.AddListener(ProcessPointFillDone);
+    }
+
+    public void OnTriggerEnterSent(Collider collider)
+    {
+        // Any collider entering starts filling; the collider itself is not checked.
+        PointView.ProcessFillingStart();
+    }
+
+    public void OnTriggerExitSent(Collider collider)
+    {
+        // Leaving before the bar is full cancels the fill and resets progress.
+        PointView.ProcessFillingStop();
+    }
+
+    public void OnTriggerStaySent(Collider collider)
+    {
+        
+    }
+
+    private void ProcessPointFillDone()
+    {
+        
+    }
+}

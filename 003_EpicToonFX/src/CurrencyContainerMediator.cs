@@ -1,0 +1,82 @@
+using strange.extensions.mediation.impl;
+using strange.extensions.signal.impl;
+using UnityEngine;
+
+public class CurrencyContainerMediator : BaseMediator, ITriggerEventsListener
+{
+    #region References
+
+    [Inject] public CurrencyContainerView CurrencyContainerView { get; set; }
+    [Inject] public CurrencyManager CurrencyManager { get; set; }
+    [Inject] public PlayerOptions PlayerOptions { get; set; }
+    [Inject] public IAPManager IAPManager { get; set; }
+
+    #endregion
+
+
+    #region Life Cycle
+
+    public override void OnRegister()
+    {
+        CurrencyContainerView.Init(this);
+    }
+
+    public override void OnRemove()
+    {
+    }
+
+    #endregion
+
+
+    #region On Trigger Listeners
+
+    public void OnTriggerEnterSent(Collider collider)
+    {
+        // Only grid tiles can feed the container; any other collider is ignored before the
+        // component lookup.
+        if (!collider.CompareTag(GlobalHelper.TAG_GRID_TILE)) return;
+
+        if (collider.TryGetComponent(out ITakeable takeable))
+        {
+            if (takeable.TryTake())
+            {
+                // A take from a PantryView counts as the last piece and also dispatches
+                // OnCurrencyCollected with true.
+                ProcessCurrencyCollected(takeable is PantryView);
+
+                Logger.SendSpawnedCurrencyContainerEvent(CurrencyManager.CurrentLevelNumber,
+                    CurrencyContainerView.Type, IAPManager.IsUsedBySpawner());
+
+                // Disabling the collider stops later enters from the same tile being counted again
+                // after a successful take.
+                collider.enabled = false;
+            }
+        }
+    }
+
+    public void OnTriggerExitSent(Collider collider)
+    {
+    }
+
+    public void OnTriggerStaySent(Collider collider)
+    {
+    }
+
+    #endregion
+
+
+    #region Events
+
+    private void ProcessCurrencyCollected(bool isLastCollected)
+    {
+        // Coins fly toward the player's transform, which also receives the punch scale.
+        CurrencyContainerView.ProcessCurrencyCollected(PlayerOptions.Transform);
+
+        if (isLastCollected)
+        {
+            CurrencyContainerView.OnCurrencyCollected.Dispatch(true);
+        }
+    }
+
+    #endregion
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Serialization;
+
+/// <summary>
+/// Scene-configured state: identifier, ordering, tower points and objects revealed when the state
+/// is won.
+/// </summary>
+public class PlayerStateView : BaseView, IState
+{
+    public string Id => id;
+    public int Order => order;
+    public List<GameObject> TowerPoints => towerPoints;
+    public List<GameObject> WinShowingObjects => winShowingObjects;
+    /// <summary>
+    /// Prefab type that identifies this state's camp tower point.
+    /// </summary>
+    public Prefabs CampTowerPointType => campTowerPointType;
+    
+    [Inject]
+    public EnemyOptions EnemyOptions { get; set; }
+    [Inject]
+    public StatesOptions StatesOptions { get; set; }
+    
+    private EnemyOptions enemyOptions;
+    private StatesOptions statesOptions;
+    
+    [Header("State Options")]
+    [SerializeField] private string id;
+    [SerializeField] private int order;
+    [SerializeField] private List<GameObject> towerPoints;
+    [SerializeField] private List<GameObject> winShowingObjects;
+    [SerializeField] private Prefabs campTowerPointType;
+}

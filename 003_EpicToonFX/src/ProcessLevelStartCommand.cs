@@ -1,0 +1,21 @@
+using strange.extensions.command.impl;
+
+public class ProcessLevelStartCommand : Command
+{
+	[Inject]
+	public IGameModel GameModel { get; set; }
+
+	[Inject]
+	public EventsManager EventsManager { get; set; }
+
+	public override void Execute()
+	{
+		// The level, hero, map, boost flags and advanced-mode flag are all captured at the moment
+		// play starts.
+		Events.StartLevel value = new Events.StartLevel(this.GameModel.Level, this.GameModel.SelectedHero.ToString(), this.GameModel.SelectedMap, this.GameModel.IsCoinsBoosted, this.GameModel.IsXpBoosted, this.GameModel.IsAdvancedMode);
+		this.EventsManager.AddEvent<Events.StartLevel>(value);
+		// Sending straight after adding means this event is flushed immediately rather than
+		// waiting for a later batch.
+		this.EventsManager.SendEvents();
+	}
+}

@@ -1,0 +1,70 @@
+using JetBrains.Annotations;
+using strange.extensions.command.impl;
+using strange.extensions.injector.api;
+
+/// <summary>
+/// StrangeIoC builds this command through reflection, so the attribute keeps it from being reported
+/// as unused.
+/// </summary>
+[UsedImplicitly]
+    public class SpawnBulletCommand : Command
+    {
+        #region Fields
+
+        private SpawnBulletModel _spawnBulletModel;
+        private CommonOptions _commonOptions;
+        private BulletsPool _bulletsPool;
+        private FxPool _fxPool;
+        private PrefabsManager _prefabsManager;
+
+        #endregion
+        
+        #region Properties
+        /// <summary>
+        /// Injected properties are filled by the injection binder before Execute runs, so Execute
+        /// can read them without setting them itself.
+        /// </summary>
+        [Inject]
+        public SpawnBulletModel Data
+        {
+            get => _spawnBulletModel;
+            set => _spawnBulletModel = value;
+        }
+        [Inject]
+        public CommonOptions CommonOptions
+        {
+            get => _commonOptions;
+            set => _commonOptions = value;
+        }
+        [Inject]
+        public BulletsPool BulletsPool
+        {
+            get => _bulletsPool;
+            set => _bulletsPool = value;
+        }
+        [Inject]
+        public FxPool FxPool
+        {
+            get => _fxPool;
+            set => _fxPool = value;
+        }
+        [Inject]
+        public PrefabsManager PrefabsManager
+        {
+            get => _prefabsManager; 
+            set => _prefabsManager = value;
+        }
+        #endregion
+
+
+        #region Commands
+
+        /// <summary>
+        /// Execute has an empty body, so firing this command spawns no bullet and no muzzle fx yet.
+        /// </summary>
+        public override void Execute()
+        {
+        }
+        
+        #endregion
+    }

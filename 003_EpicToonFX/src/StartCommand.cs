@@ -1,0 +1,41 @@
+using Firebase.Messaging;
+using strange.extensions.command.impl;
+using UnityEngine;
+
+/// <summary>
+/// Injects the managers and pools used at startup; Execute takes no action with them.
+/// </summary>
+public class StartCommand : Command
+{
+    [Inject]
+    public CoroutineExecutor CoroutineExecutor { get; set; }
+    [Inject]
+    public DataManager DataManager { get; set; }
+    [Inject]
+    public StatesManager StatesManager { get; set; }
+    [Inject]
+    public CurrencyManager CurrencyManager { get; set; }
+    [Inject]
+    public CoinsPool CoinsPool { get; set; }
+    [Inject]
+    public EnemiesPool EnemiesPool { get; set; }
+    [Inject]
+    public BulletsPool BulletsPool { get; set; }
+    [Inject]
+    public FxPool FxPool { get; set; }
+    [Inject]
+    public DebuggerWrapper DebuggerWrapper { get; set; }
+    [Inject]
+    public AdsManager AdsManager { get; set; }
+    [Inject]
+    public StrangeIoCBridge StrangeIoCBridge { get; set; }
+    [Inject]
+    public OptimizationManager OptimizationManager { get; set; }
+    
+    /// <summary>
+    /// Execute is empty, so running this command changes nothing.
+    /// </summary>
+    public override void Execute()
+    {
+    }
+}

@@ -1,0 +1,187 @@
+using UnityEngine;
+using UnityEngine.UI;
+using RenteVio.HomaBelly;
+using DG.Tweening;
+using TMPro;
+using Bralavio;
+using System.Collections.Generic;
+using Bralavio.Analytics;
+using System.Linq;
+
+/// <summary>
+/// Mediator for the stage win popup. Ad callbacks are subscribed on every Show and removed on Hide
+/// or on a failed rewarded ad, so each shown popup handles at most one reward.
+/// </summary>
+public class StateWinPopupMediator : BaseMediator
+{
+    #region Injects
+    [Inject]
+    public StateWinPopupView PopupView { get; set; }
+    [Inject]
+    public CurrencyManager CurrencyManager { get; set; }
+    [Inject]
+    public IGameModel GameModel { get; set; }
+    [Inject]
+    public CommonOptions CommonOptions { get; set; }
+    [Inject]
+    public AdsManager AdsManager { get; set; }
+    [Inject]
+    public EventsManager EventsManager { get; set; }
+    [Inject]
+    public RemoteConfigOptions RemoteConfigOptions { get; set; }
+    [Inject]
+    public DataManager DataManager { get; set; }
+    [Inject]
+    public StatesManager StatesManager { get; set; }
+    [Inject]
+    public ShowStateWinPopupSignal ShowStateWinPopupSignal { get; set; }
+    [Inject]
+    public ShowStarterPackPopupSignal ShowStarterPackPopupSignal { get; set; }
+    #endregion
+
+    private const string AdditionalRewardedName = "additional_rewarded_name";
+
+    private IEnemyState winState;
+
+    public override void OnRegister()
+    {
+        // Initialize view
+        PopupView.Init();
+
+        PopupView.OnNoThanksButtonClick.AddListener(Hide);
+
+        PopupView.OnRewardButtonClick.AddListener(ProcessRewardButtonClick);
+
+        ShowStateWinPopupSignal.AddListener(Show);
+    }
+
+    public override void OnRemove()
+    {
+        PopupView.OnNoThanksButtonClick.RemoveListener(Hide);
+
+        PopupView.OnRewardButtonClick.RemoveListener(ProcessRewardButtonClick);
+
+        ShowStateWinPopupSignal.RemoveListener(Show);
+    }
+
+    private void Show(IEnemyState state)
+    {
+        // Kept so the ad flow can report the level prefab name after the click.
+        winState = state;
+
+        // Initialize texts
+        PopupView.InitStateValues(state);
+
+        // Add event to rewarded
+        AdsManager.RewardedEnd += ProcessRewardedEnd;
+        // Added on each Show and only removed by RemoveEvents, so a Show without a matching Hide
+        // or failure leaves duplicate handlers that credit the reward twice.
+        AdsManager.RewardedFailed += ProcessRewardedFailed;
+
+        // Show popup with animation
+        PopupView.Show();
+
+        StateConfiguration stateConfiguration = state.GetSelectedStateConfiguration();
+        // Google play - show x2 reward only if SecondaryRewarded is in the supported types
+        AdsManager.SetAdditionalRewarded(stateConfiguration.SecondaryRewarded);
+
+        // Show Starter Pack Popup
+        ShowStarterPackPopupSignal.Dispatch(ShowStarterPackPopupOption.AfterLevelWinPopup);
+    }
+
+    private void Hide()
+    {
+        // Remove all events
+        RemoveEvents();
+
+        PopupView.Hide();
+
+        // NextState may be null, in which case a null id is reported.
+        EventsManager.OnStateCompleted(StatesManager.NextState?.Id);
+    }
+
+    private void ProcessRewardButtonClick()
+    {
+        // winState and its prefab may be null, so a null level name is reported in that case.
+        EventsManager.Instance.ReportRewardVideoStage(AdPlacements.Rewarded, winState?.LevelPrefab?.name);
+
+        // Ads video are playing
+        AdsManager.ShowRewardedVideo(new List<RewardedVideoEvent>() { RewardedVideoEvent.Multiplyreward_x2 },
+            AdsManager.AlternativeObject, AdPlacements.Rewarded);
+    }
+
+    private void ProcessRewardedEnd(VideoAdReward videoReward, AdInfo adInfo)
+    {
+
+        // The additional rewarded ad credits the current multiplier without raising it and clears
+        // the additional rewarded flag, while any other reward multiplies the stored cash
+        // multiplier.
+        if (videoReward.Name == AdditionalRewardedName)
+        {
+            // Get Real Reward
+            StateConfiguration state = StatesManager.CurrentStateInLevel.configuration;
+
+            // Save real reward on Push Notifications when rewarded is success
+            long multiplierReward = state.Reward.ExponentialMultiplier * (long)GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier;
+            string displayRewardAmount = CurrencyUtils.GetCurrencyValueDisplayString(multiplierReward);
+
+            // x2
+            EventsManager.Instance.ReportRV_x2(state.SecondaryRewarded, winState?.LevelPrefab?.name);
+
+            // Remove x2 from AdsManager
+            AdsManager.RemoveAdditionalRewarded();
+
+            // Show x2 reward animation
+            CurrencyUtils.AddCashAndShowReward(displayRewardAmount, PopupView.rewardButton.transform.position, () =>
+            {
+                // Hide this popup and show Next Level
+                Hide();
+            });
+        }
+        else
+        {
+            int cashMultiplier = GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier;
+            IStateConfiguration state = StatesManager.CurrentStateInLevel.configuration;
+
+            // Update cash multiplier based on reward
+            cashMultiplier = state.RewardMultiplierValue == "2" ? cashMultiplier * 2 : cashMultiplier * 3;
+            // Written back to the level state so the higher multiplier persists and is saved
+            // below.
+            GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier = cashMultiplier;
+            // Example: ExponentialMultiplier 100 and multiplier 6 credit 600.
+            long multiplierReward = state.Reward.ExponentialMultiplier * cashMultiplier;
+
+            // Play sound
+            AudioManager.PlaySfx(AudioConstants.UI.BUTTON_CLICK);
+
+            // Animate reward
+            CurrencyUtils.AddCashAndShowReward(
+                multiplierReward,
+                PopupView.rewardButton.transform.position,
+                () =>
+                {
+                    // Hide this popup and show Next Level
+                    Hide();
+                });
+
+            // Save GameData
+            DataManager.SaveManagedData();
+        }
+    }
+
+    private void ProcessRewardedFailed(AdInfo adInfo)
+    {
+        // Failures of other ad types leave the subscriptions in place, so a later successful
+        // rewarded ad is still handled.
+        if (adInfo.AdType == AdType.REWARDED)
+        {
+            RemoveEvents();
+        }
+    }
+
+    private void RemoveEvents()
+    {
+        AdsManager.RewardedEnd -= ProcessRewardedEnd;
+        AdsManager.RewardedFailed -= ProcessRewardedFailed;
+    }
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+public class UICanvasMediator : BaseMediator
+{
+    [Inject]
+    public UICanvasView UICanvasView {  get; set; }
+
+    [Inject]
+    public ProcessLevelStartSignal ProcessLevelStartSignal { get; set; }
+
+    [Inject]
+    public ProcessStateWinSignal ProcessLevelWinSignal { get; set; }
+
+    [Inject]
+    public ReviveBaseSignal ReviveBaseSignal { get; set; }
+
+    /// <summary>
+    /// Only start and win are wired up, so ProcessLose and ReviveBaseSignal are never reached from
+    /// this mediator.
+    /// </summary>
+    public override void OnRegister()
+    {
+        ProcessLevelStartSignal.AddListener(ProcessLevelStart);
+        ProcessLevelWinSignal.AddListener(ProcessLevelWin);
+    }
+
+    /// <summary>
+    /// Listeners are removed here so the signals do not keep calling into a destroyed view.
+    /// </summary>
+    public override void OnRemove()
+    {
+        ProcessLevelStartSignal.RemoveListener(ProcessLevelStart);
+        ProcessLevelWinSignal.RemoveListener(ProcessLevelWin);
+    }
+
+    private void ProcessLevelStart()
+    {
+        UICanvasView.ProcessLevelStart();
+    }
+
+    private void ProcessLevelWin()
+    {
+        UICanvasView.ProcessLevelWin();
+    }
+
+}

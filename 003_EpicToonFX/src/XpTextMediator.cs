@@ -1,0 +1,32 @@
+public class XpTextMediator : BaseMediator
+{
+    [Inject]
+    public XpTextView TextView { get; set; }
+    [Inject]
+    public DataManager DataManager { get; set; }
+    [Inject]
+    public EnemyDeadSignal EnemyDeadSignal { get; set; }
+
+    /// <summary>
+    /// Sets the starting value, then re-reads XP after each enemy death on the assumption that
+    /// deaths are what change it.
+    /// </summary>
+    public override void OnRegister()
+    {
+        TextView.SetXpAmount(DataManager.XPData.Xp);
+
+        EnemyDeadSignal.AddListener(ProcessCurrencyAmountUpdate);
+    }
+
+    public override void OnRemove()
+    {
+        EnemyDeadSignal.RemoveListener(ProcessCurrencyAmountUpdate);
+    }
+
+    private void ProcessCurrencyAmountUpdate(IEnemy enemy)
+    {
+        TextView.SetXpAmount(DataManager.XPData.Xp);
+    }
+
+
+}

@@ -28,6 +28,17 @@ namespace RenteVio.Internal.DataBank
             public object Key => dataKey;
 
             #endregion
+
+            /// <summary>
+            /// Adds a subscriber to the raw changes of the key, which the data asset of that key mirrors
+            /// (<see cref="ScriptableData.OnRawValueChange"/>).
+            /// </summary>
+            public void Subscribe(Action<object> action) => EventProvider<object>.RegisterEvent(Key, action);
+
+            /// <summary>
+            /// Removes a subscriber added by <see cref="Subscribe"/>.
+            /// </summary>
+            public void Unsubscribe(Action<object> action) => EventProvider<object>.UnregisterEvent(Key, action);
             
             #region Private fields
 

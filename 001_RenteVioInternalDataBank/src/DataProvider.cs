@@ -15,6 +15,11 @@ namespace RenteVio.Internal.DataBank
         /// </summary>
         private static Dictionary<object, T> values = new Dictionary<object, T>();
 
+        /// <summary>
+        /// Change subscribers per key; a HashSet ignores adding the same delegate twice.
+        /// </summary>
+        private static Dictionary<object, HashSet<Action<T>>> subscribers = new Dictionary<object, HashSet<Action<T>>>();
+
         #endregion
 
         #region Data Retrieval
@@ -30,12 +35,19 @@ namespace RenteVio.Internal.DataBank
         /// </summary>
         public static void RegisterOnValueChange(object key, Action<T> action)
         {
+            RegisterOnValueChange_NoDebug(key, action);
         }
         
         /// <see cref="RegisterOnValueChange(object, System.Action{T})"/>
         internal static void RegisterOnValueChange_NoDebug(object key, Action<T> action)
         {
-            
+            if (!subscribers.TryGetValue(key, out HashSet<Action<T>> actions))
+            {
+                actions = new HashSet<Action<T>>();
+                subscribers[key] = actions;
+            }
+
+            actions.Add(action);
         }
 
         /// <summary>
@@ -54,13 +66,23 @@ namespace RenteVio.Internal.DataBank
             {
                 values[key] = newValue;
             }
+
+            // Subscribers hear the value as set, removal included; a copy is walked, so a handler may
+            // subscribe or unsubscribe.
+            if (subscribers.TryGetValue(key, out HashSet<Action<T>> actions))
+            {
+                foreach (Action<T> action in new List<Action<T>>(actions))
+                {
+                    action.Invoke(newValue);
+                }
+            }
         }
 
         private static bool IsNullAssignment(object key, T newValue)
         {
             // For example, with 5 stored, setting 0 for int removes the key; setting 0 when absent
             // stores 0.
-            return bool.Equals(newValue, default) && TryGetValue(key, out T currentValue) &&
+            return Equals(newValue, default(T)) && TryGetValue(key, out T currentValue) &&
                    !Equals(currentValue, newValue);
         }
 
@@ -76,6 +98,10 @@ namespace RenteVio.Internal.DataBank
         /// </summary>
         public static void UnregisterOnValueChange(object key, Action<T> action)
         {
+            if (subscribers.TryGetValue(key, out HashSet<Action<T>> actions))
+            {
+                actions.Remove(action);
+            }
         }
 
         #endregion

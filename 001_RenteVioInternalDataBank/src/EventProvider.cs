@@ -77,6 +77,9 @@ namespace RenteVio.Internal.DataBank
                     action.Invoke(value);
                 }
             }
+
+            // A typed invoke also reaches the raw listeners of the name (BaseScriptableEvent.OnRawInvoked).
+            if (typeof(T) != typeof(object)) EventProvider<object>.Invoke(name, value);
         }
     }
 

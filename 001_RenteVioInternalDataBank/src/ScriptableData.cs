@@ -90,6 +90,52 @@ namespace RenteVio.Internal.DataBank
 
         public bool TryGetValue(out T value) => DataProvider<T>.TryGetValue(Key, out value);
 
+        /// <summary>
+        /// Runs the value through the preprocessors of the key, stores it and tells the change subscribers.
+        /// </summary>
+        public void Set(T value) => DataBank.SetValue(Key, value);
+
+        /// <summary>
+        /// The stored value, or default when the key holds none.
+        /// </summary>
+        protected T InternalGet() => Value;
+
+        /// <summary>
+        /// A value written here is held until <see cref="OnChangedMethod"/> passes it to <see cref="Set"/>;
+        /// until then reads give it back, and afterwards they give the stored value.
+        /// </summary>
+        protected T _value
+        {
+            get => hasPendingValue ? pendingValue : InternalGet();
+            set
+            {
+                pendingValue = value;
+                hasPendingValue = true;
+            }
+        }
+        private T pendingValue;
+        private bool hasPendingValue;
+
+        /// <summary>
+        /// Passes the value written to <see cref="_value"/> on through <see cref="Set"/>.
+        /// </summary>
+        protected void OnChangedMethod()
+        {
+            T value = _value;
+            hasPendingValue = false;
+            Set(value);
+        }
+
+        /// <summary>
+        /// Adds a change subscriber for the key of this asset.
+        /// </summary>
+        public void Subscribe(Action<T> action) => OnValueChange += action;
+
+        /// <summary>
+        /// Removes a change subscriber added by <see cref="Subscribe(Action{T})"/>.
+        /// </summary>
+        public void Unsubscribe(Action<T> action) => OnValueChange -= action;
+
         #region MonoBehaviour
 
         /// <summary>
@@ -115,7 +161,7 @@ namespace RenteVio.Internal.DataBank
         }
 
         /// <inheritdoc />
-        public override void LoadPreprocessors() => Preprocessors.ForEach(x => x.LoadInto(this));
+        public override void LoadPreprocessors() => Preprocessors?.ForEach(x => x.LoadInto(this));
 
         /// <summary>
         /// Link from the typed event to the raw object one
@@ -169,6 +215,26 @@ namespace RenteVio.Internal.DataBank
         /// </summary>
         public abstract Type GetValueType { get; }
 
+        /// <summary>
+        /// The stored value as an object; see <see cref="RawValue"/>.
+        /// </summary>
+        public object Value => RawValue;
+
+        /// <summary>
+        /// The type of value being stored; see <see cref="GetValueType"/>.
+        /// </summary>
+        public Type DataType => GetValueType;
+
+        /// <summary>
+        /// Adds a subscriber to <see cref="OnRawValueChange"/>.
+        /// </summary>
+        public void Subscribe(Action<object> action) => OnRawValueChange += action;
+
+        /// <summary>
+        /// Removes a subscriber from <see cref="OnRawValueChange"/>.
+        /// </summary>
+        public void Unsubscribe(Action<object> action) => OnRawValueChange -= action;
+
         /// <inheritdoc />
         public override string ToString() => RawValue.ToString();
 
@@ -178,9 +244,9 @@ namespace RenteVio.Internal.DataBank
         /// </summary>
         public event Action<object> OnRawValueChange
         {
-            // Uses the object-typed provider, which is a separate table from the typed one.
-            add => DataProvider<object>.RegisterOnValueChange(Key, value);
-            remove => DataProvider<object>.UnregisterOnValueChange(Key, value);
+            // The raw channel that the typed change event is mirrored to (Internal_RawEventCallback).
+            add => EventProvider<object>.RegisterEvent(Key, value);
+            remove => EventProvider<object>.UnregisterEvent(Key, value);
         }
     }
 }

@@ -28,5 +28,15 @@ namespace RenteVio.Internal.DataBank
         /// Invokes all <see cref="OnInvoked"/> subscribers .
         /// </summary>
         public override void Invoke() => EventProvider.Invoke(Key);
+
+        /// <summary>
+        /// Adds a subscriber to <see cref="OnInvoked"/>.
+        /// </summary>
+        public void Subscribe(Action action) => OnInvoked += action;
+
+        /// <summary>
+        /// Removes a subscriber from <see cref="OnInvoked"/>.
+        /// </summary>
+        public void Unsubscribe(Action action) => OnInvoked -= action;
     }
 }

@@ -48,6 +48,16 @@ namespace RenteVio.Internal.DataBank
         /// Invokes all subscribers with a <see cref="UnityEngine.Object"/> as parameter.
         /// </summary>
         public void Invoke(UnityEngine.Object o) => EventProvider<T>.Invoke(Key, (T)(object)o);
+
+        /// <summary>
+        /// Adds a subscriber to <see cref="OnInvoked"/>.
+        /// </summary>
+        public void Subscribe(Action<T> action) => OnInvoked += action;
+
+        /// <summary>
+        /// Removes a subscriber from <see cref="OnInvoked"/>.
+        /// </summary>
+        public void Unsubscribe(Action<T> action) => OnInvoked -= action;
     }
 
     /// <summary>
@@ -70,5 +80,15 @@ namespace RenteVio.Internal.DataBank
             add => EventProvider<object>.RegisterEvent(Key, value);
             remove => EventProvider<object>.UnregisterEvent(Key, value);
         }
+
+        /// <summary>
+        /// Adds a subscriber to <see cref="OnRawInvoked"/>.
+        /// </summary>
+        public void Subscribe(Action<object> action) => OnRawInvoked += action;
+
+        /// <summary>
+        /// Removes a subscriber from <see cref="OnRawInvoked"/>.
+        /// </summary>
+        public void Unsubscribe(Action<object> action) => OnRawInvoked -= action;
     }
 }

@@ -31,6 +31,11 @@ namespace RenteVio.Internal.DataBank
                 // Set before OnStart so a scene loaded from inside OnStart does not start it
                 // twice.
                 anySceneLoaded = true;
+                // A kept proxy object gives this asset the per-frame calls that an asset does not get.
+                MonoProxy proxy = new GameObject(name + " (MonoProxy)").AddComponent<MonoProxy>();
+                Object.DontDestroyOnLoad(proxy.gameObject);
+                proxy.OnUpdate += OnUpdate;
+                proxy.OnFixedUpdate += OnFixedUpdate;
                 OnStart();
             }
         }

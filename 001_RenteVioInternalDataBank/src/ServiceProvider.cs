@@ -1,4 +1,3 @@
-using RenteVio.Utilities.Services;
 using UnityEngine;
 
 namespace RenteVio.Internal.DataBank

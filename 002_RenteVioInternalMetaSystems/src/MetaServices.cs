@@ -52,14 +52,27 @@ namespace RenteVio.Internal.MetaSystems
                 _instance = CreateInstance<MetaServices>();
             }
 
-            // A created fallback has null service fields, so Initialize dereferences null for it.
+            // A created fallback has no services; Initialize starts only the ones that are set.
             _instance.Initialize();
         }
         
         private void Initialize()
         {
-            // Restore runs before the OnProductsRestored subscription below, so restore results
-            // raised synchronously during this call are not applied.
+            // Init Reward Video
+            rewardVideoService?.RewardedVideo?.Initialize(null);
+
+            if (storeService?.Store == null)
+            {
+                return;
+            }
+
+            // Subscribe to events from Meta Store Service before the restore below raises them
+            storeService.Store.OnProductsRestored += OnStoreProductsRestored;
+            foreach (var subscription in storeService.Subscriptions)
+            {
+                subscription.Initialize();
+            }
+
             if (storeService.InitializeStoreWithServices)
             {
                 // Initialize implementation
@@ -68,17 +81,14 @@ namespace RenteVio.Internal.MetaSystems
                 // Refresh Purchases
                 storeService.Store.RestorePurchases();
             }
-
-            // Init Reward Video
-            rewardVideoService.RewardedVideo.Initialize(null);
-            
-            // Subscribe to events from Meta Store Service
-            storeService.Store.OnProductsRestored += OnStoreProductsRestored;
         }
 
         private void OnDestroy()
         {
-            storeService.Store.OnProductsRestored -= OnStoreProductsRestored;
+            if (storeService?.Store != null)
+            {
+                storeService.Store.OnProductsRestored -= OnStoreProductsRestored;
+            }
         }
 
         /// <summary>

@@ -1,10 +1,19 @@
+using System;
 using RenteVio.Internal.Utilities.Attributes;
 using UnityEngine;
 
 namespace RenteVio.Internal.MetaSystems
 {
+    /// <summary>
+    /// Base class for UI objects that display the contents of an IProductContainer
+    /// </summary>
+    [AddComponentMenu("")]
+    [RequireComponent(typeof(RectTransform))]
     public abstract class ProductContainerBase<P> : MonoBehaviour, IProductContainer<P>, IProductContainer where P : class, IProduct
     {
+        public event Action onBeforeProductChanged;
+        public event Action onProductChanged;
+        
         [SerializeField]
         [ReadOnly]
         private P product = null;
@@ -13,13 +22,52 @@ namespace RenteVio.Internal.MetaSystems
         {
             get => product;
             // Every assignment, even of the same value, triggers OnProductChanged.
-            set
+            set => SetProduct(value, true);
+        }
+
+        /// <summary>
+        /// Changes the current product to diplay
+        /// </summary>
+        /// <param name="value"></param>
+        /// <param name="handleStates">Whether the actual state will be displayed or not</param>
+        protected void SetProduct(P value, bool handleStates)
+        {
+            // Stored before onBeforeProductChanged, so listeners already see the new product.
+            product = value;
+            onBeforeProductChanged?.Invoke();
+            OnProductChanged();
+            onProductChanged?.Invoke();
+        }
+
+        protected virtual void Awake()
+        {
+            // In play mode the runtime hook runs; in edit mode the null-tolerant editor hook is
+            // used instead.
+            if (UnityEngine.Application.isPlaying)
             {
-                product = value;
                 OnProductChanged();
+            }
+            else
+            {
+                OnProductChangedInEditor(product);
             }
         }
 
+        /// <summary>
+        /// Virtual so subclasses can extend it; overrides must call base to keep the inspector
+        /// preview.
+        /// </summary>
+        protected virtual void OnValidate()
+        {
+            if (UnityEngine.Application.isPlaying == false)
+            {
+                OnProductChangedInEditor(product);
+            }
+        }
+
+        /// <summary>
+        /// Logic when the product data changes
+        /// </summary>
         protected virtual void OnProductChanged()
         { }
 

@@ -1,5 +1,6 @@
 namespace RenteVio.Internal.MetaSystems
 {
+    using Login;
     using UnityEngine;
     using UnityEngine.UI;
     using TMPro;

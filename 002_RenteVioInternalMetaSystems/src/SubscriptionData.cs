@@ -1,7 +1,9 @@
 namespace RenteVio.Internal.MetaSystems
 {
+	using Login;
 	using UnityEngine;
 	using System;
+	using System.Linq;
 
 	[CreateAssetMenu(fileName = "SubscriptionData", menuName = "RenteVio/MetaSystems/SubscriptionData")]
 	public class SubscriptionData : ScriptableObject
@@ -24,6 +26,13 @@ namespace RenteVio.Internal.MetaSystems
 		public string WeeklySubscriptionId => weeklySubscriptionId;
 		public string MonthlySubscriptionId => monthlySubscriptionId;
 		public string YearlySubscriptionId => yearlySubscriptionId;
+
+		/// <summary>
+		/// The id of the period the store reports owned (a restore answers with it); null when none is.
+		/// </summary>
+		public string ProductId => new[] { weeklySubscriptionId, monthlySubscriptionId, yearlySubscriptionId }
+			.FirstOrDefault(id => id != null && (Client.Instance.MetaSystemsStore.StoreImplementation.IsSubscriptionActive(id)
+				|| Client.Instance.MetaSystemsStore.StoreImplementation.IsProductPurchased(id)));
 		
 		/// <summary>
 		/// Reflects store state directly; the asset keeps no initialized flag of its own.
@@ -48,6 +57,14 @@ namespace RenteVio.Internal.MetaSystems
 		public event Action Initialized;
 
 		public event Action Purchased;
+
+		/// <summary>
+		/// Applies an owned (restored) subscription: its listeners refresh as after a purchase.
+		/// </summary>
+		public void Apply()
+		{
+			Purchased?.Invoke();
+		}
 
 		public void Initialize()
 		{

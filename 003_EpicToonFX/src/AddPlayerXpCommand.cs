@@ -1,4 +1,3 @@
-using HomaBelly;
 using strange.extensions.command.impl;
 using UnityEngine;
 

@@ -1,19 +1,7 @@
 using UnityEngine;
-using Events;
-using Events.BangerEvents;
-using Events.Boss;
-using Signals;
-using Towers;
-using Series.Scripts;
 using UI;
-using UnityEngine.Rendering;
-using UnityEngine.Serialization;
-using Pathfinding;
 using EpicToonFX;
-using Boss;
 using System;
-using Enemy;
-using Enemy.Defenders;
 
 /// <summary>
 /// One barracks wave entry: which enemy type, how many, and at what spawn rate. It is serializable

@@ -1,6 +1,7 @@
 using System.Collections;
 using DG.Tweening;
 using Dreamteck.Splines;
+using MoreMountains.NiceVibrations;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using Variables;
@@ -104,7 +105,7 @@ public class BaseEnemyView : BaseView, IEnemy
     public float XpPoints => xpPoints;
     public float DamageAmount => damageAmount;
     public int RewardAmount => rewardAmount;
-    public Transform EnemyTransform => transform;
+    public Transform Transform => transform;
 
     public bool IsInited { get => isInited; protected set => isInited = value; }
 
@@ -352,8 +353,8 @@ public class BaseEnemyView : BaseView, IEnemy
         transform.position = position;
         
         
-        GameObject.FindWithTag("Player").GetComponent<Player>().StartBoss();
-        HapticManager.PlayHaptic(HapticType.Selection, 10);
+        GameObject.FindWithTag("Player").GetComponent<PlayerCharacterView>().StartBoss();
+        HapticManager.PlayHaptic(HapticTypes.Selection, 10);
     }
 
     /// <summary>
@@ -369,7 +370,7 @@ public class BaseEnemyView : BaseView, IEnemy
         splineFollower.followSpeed = followingSpeed;
         animator.SetTrigger("attack");
         
-        HapticManager.PlayHaptic(HapticType.Selection, 10);
+        HapticManager.PlayHaptic(HapticTypes.Selection, 10);
     }
 
     public virtual void AttackPlayer()
@@ -411,8 +412,8 @@ public class BaseEnemyView : BaseView, IEnemy
 
             ApplyEffect(type == EnemyType.Fast_Tolerance ? DamageEffectType.Custom : DamageEffectType.Knock, damageAmount, 0.2f);
 
-            Player player = playerTransform.GetComponent<Player>();
-            player.ProcessHit(damageAmount);
+            PlayerCharacterView player = playerTransform.GetComponent<PlayerCharacterView>();
+            player.ApplyDamage(damageAmount, this);
             OnPlayerAttackedSignal.Dispatch(damageAmount);
 
             // If the player is dead, the enemy stops on the spline and plays its win pose. Higher
@@ -508,8 +509,7 @@ public class BaseEnemyView : BaseView, IEnemy
     }
 
     /// <summary>
-    /// Reaching the base dispatches a fixed 100 rather than rewardAmount, then returns the enemy to
-    /// its reset state.
+    /// Reaching the base reports the enemy as unfollowing, then returns it to its reset state.
     /// </summary>
     public virtual void ProcessPlayerBaseReached()
     {
@@ -520,7 +520,7 @@ public class BaseEnemyView : BaseView, IEnemy
         StopAllCoroutines();
         IsInited = false;
         
-        OnEnemyUnfollowPlayerSignal.Dispatch(this, 100);
+        OnEnemyUnfollowPlayerSignal.Dispatch(this);
         
         Reset();
     }
@@ -539,12 +539,12 @@ public class BaseEnemyView : BaseView, IEnemy
 
         // A player bullet kill shrinks the enemy and keeps its ragdoll loose. Any other source
         // makes it kinematic again and makes sure the mesh is visible.
-        if (sourceType == DamageSourceType.PlayerBullet)
+        if (sourceType == DamageSourceType.Player)
         {
             currentHitPoints = 0;
             IsInited = false;
 
-            hitpointsBar.ShowHitPoints(1, 0);
+            hitpointsBar.SetProgress(0);
 
             deadSequence?.Kill();
             deadSequence = DOTween.Sequence();
@@ -562,9 +562,8 @@ public class BaseEnemyView : BaseView, IEnemy
 
         ChangeMaterial(deadMaterial);
 
-        // The reward is sent through the unfollow signal, the same channel that uses 0 when an
-        // enemy leaves without being killed.
-        OnEnemyUnfollowPlayerSignal.Dispatch(this, rewardAmount);
+        // A killed enemy is reported through the unfollow signal too, so its attack can pass on.
+        OnEnemyUnfollowPlayerSignal.Dispatch(this);
 
         OnDeadSignal.Dispatch(sourceType);
     }
@@ -605,10 +604,10 @@ public class BaseEnemyView : BaseView, IEnemy
             // The unfollow check below still runs in the same frame after AttackCamp.
             if (distance < attackDistance) AttackCamp();
             
-            // Leaving the range gives no reward (0) and sends the enemy back to its pooled state.
+            // Leaving the range sends the enemy back to its pooled state.
             if (distance > unfollowDistance)
             {
-                OnEnemyUnfollowPlayerSignal.Dispatch(this, 0);
+                OnEnemyUnfollowPlayerSignal.Dispatch(this);
                 isFollowingPlayer = false;
                 Reset();
                 return;
@@ -622,14 +621,14 @@ public class BaseEnemyView : BaseView, IEnemy
             transform.position = Vector3.MoveTowards(transform.position, defencePoint, followingSpeed * Time.deltaTime);
             Vector3 position = transform.position;
 
-            // Reaching the camp point is reported with a reward of 0, and from then on Update
-            // skips this enemy.
+            // Reaching the camp point is reported as unfollowing, and from then on Update skips
+            // this enemy.
             if (Vector3.Distance(position, defencePoint) <= attackDistance)
             {
                 IsInited = false;
                 IsAttackingCamp = false;
 
-                OnEnemyUnfollowPlayerSignal.Dispatch(this, 0);
+                OnEnemyUnfollowPlayerSignal.Dispatch(this);
                 return;
             }
 
@@ -648,7 +647,7 @@ public class BaseEnemyView : BaseView, IEnemy
         isFollowingPlayer = false;
         IsAttackingCamp = true;
 
-        DefenceEnemyAttackedSignal.Dispatch((int)playerAttackDamage);
+        DefenceEnemyAttackedSignal.Dispatch(this);
 
         FxPool.SpawnVibration(type);
 
@@ -728,9 +727,9 @@ public class BaseEnemyView : BaseView, IEnemy
 
                 break;
             }
-            case DamageEffectType.Frost:
+            case DamageEffectType.Slowing:
             {
-                // Frost subtracts from the current speed, so repeated frost stacks. Only None
+                // Slowing subtracts from the current speed, so repeated slowing stacks. Only None
                 // restores followingSpeed.
                 splineFollower.followSpeed -= amount;
                 break;
@@ -765,7 +764,7 @@ public class BaseEnemyView : BaseView, IEnemy
 
         damageColoringSequence = DOTween.Sequence();
 
-        // The container children are indexed 0 Knock/Custom/None, 1 Frost, 2 Stun, 3 Burning. Only
+        // The container children are indexed 0 Knock/Custom/None, 1 Slowing, 2 Stun, 3 Burning. Only
         // Fast_Tolerance picks by currentEffect; every other type always shows Knock.
         DamageEffectType localEffectType = this.type == EnemyType.Fast_Tolerance ? currentEffect : DamageEffectType.Knock;
 
@@ -789,7 +788,7 @@ public class BaseEnemyView : BaseView, IEnemy
                 damageEffectContainer.GetChild(0).gameObject.SetActive(true);
                 break;
             }
-            case DamageEffectType.Frost:
+            case DamageEffectType.Slowing:
             {
                 if (damageEffectContainer.GetChild(1).gameObject.activeSelf == false)
                 {
@@ -854,27 +853,27 @@ public class BaseEnemyView : BaseView, IEnemy
         while (duration > 0)
         {
             ApplyDamage(actualDamageAmount, transform, DamageSourceType.PlayerProjectile);
-            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxParams(transform.position + new Vector3(0, 1, 0), DamageEffectType.Burning));
+            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxModel(PooledFxType.EnemyBurnFx, transform, transform, 0));
             yield return new WaitForSeconds(0.2f);
 
             ApplyDamage(actualDamageAmount, transform, DamageSourceType.PlayerProjectile);
-            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxParams(transform.position + new Vector3(0, 1, 0), DamageEffectType.Burning));
+            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxModel(PooledFxType.EnemyBurnFx, transform, transform, 0));
             yield return new WaitForSeconds(0.2f);
 
             ApplyDamage(actualDamageAmount, transform, DamageSourceType.PlayerProjectile);
-            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxParams(transform.position + new Vector3(0, 1, 0), DamageEffectType.Burning));
+            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxModel(PooledFxType.EnemyBurnFx, transform, transform, 0));
             yield return new WaitForSeconds(0.2f);
 
             ApplyDamage(actualDamageAmount, transform, DamageSourceType.PlayerProjectile);
-            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxParams(transform.position + new Vector3(0, 1, 0), DamageEffectType.Burning));
+            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxModel(PooledFxType.EnemyBurnFx, transform, transform, 0));
             yield return new WaitForSeconds(0.2f);
 
             ApplyDamage(actualDamageAmount, transform, DamageSourceType.PlayerProjectile);
-            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxParams(transform.position + new Vector3(0, 1, 0), DamageEffectType.Burning));
+            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxModel(PooledFxType.EnemyBurnFx, transform, transform, 0));
             yield return new WaitForSeconds(0.2f);
 
             ApplyDamage(actualDamageAmount, transform, DamageSourceType.PlayerProjectile);
-            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxParams(transform.position + new Vector3(0, 1, 0), DamageEffectType.Burning));
+            SpawnDamageFxSignal.Dispatch(new SpawnDamageFxModel(PooledFxType.EnemyBurnFx, transform, transform, 0));
 
             burningRoutine = null;
 

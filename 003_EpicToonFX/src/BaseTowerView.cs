@@ -102,14 +102,14 @@ public class BaseTowerView : BaseView, ITower
             0.0f
         );
         this.spawnBulletModel = new SpawnBulletModel();
-        this.spawnBulletModel.bulletType = this.bulletPrefab;
-        this.spawnBulletModel.firePoint = this.firePoint;
-        this.spawnBulletModel.damage = this._playerOptions.damagePerShoot;
-        this.spawnBulletModel.onCollisionCallback = null;
+        this.spawnBulletModel.BulletPrefab = this.bulletPrefab;
+        this.spawnBulletModel.FirePosition = this.firePoint;
+        this.spawnBulletModel.CustomDamage = this._playerOptions.damagePerShoot;
+        this.spawnBulletModel.OnCollisionCallback = null;
         // Life time is range divided by speed, so a bullet dies at about the edge of range; for
         // example, range 10 and speed 20 give 0.5 s.
-        this.spawnBulletModel.bulletLifeTime = this._playerOptions.attackRange / this._playerOptions.bulletSpeed;
-        this.spawnBulletModel.targetEnemy = null;
+        this.spawnBulletModel.BulletLifeTime = this._playerOptions.attackRange / this._playerOptions.bulletSpeed;
+        this.spawnBulletModel.TargetEnemy = null;
     }
 
     public virtual void Init(ITriggerEventsListener listener)
@@ -145,7 +145,7 @@ public class BaseTowerView : BaseView, ITower
 
     public virtual void SetCustomDamage(float damage)
     {
-        this.spawnBulletModel.damage = damage;
+        this.spawnBulletModel.CustomDamage = damage;
     }
 
     protected virtual void Update()
@@ -206,7 +206,7 @@ public class BaseTowerView : BaseView, ITower
             if (this.targetEnemy != null)
             {
                 this.targetDirection = this.targetEnemy.Transform.position - this.firePoint.position;
-                this.spawnBulletModel.targetEnemy = this.targetEnemy;
+                this.spawnBulletModel.TargetEnemy = this.targetEnemy;
             }
         }
         // The rest runs only while hidden; the target is then kept only while stopShootingSequnce

@@ -26,4 +26,6 @@ public enum BulletType
     ShotgunBullet_0 = 80,
     [Description("Prefabs/Bullets/PlaneBomb_0")]
     PlaneBomb_0 = 90,
+    [Description("Prefabs/Bullets/Rocket")]
+    Rocket = 100,
 }

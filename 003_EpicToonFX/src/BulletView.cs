@@ -335,7 +335,7 @@ public class BulletView : BaseView, IBullet {
 				// Only the splash path raises this signal, after damage and after
 				// CheckNextOrRelease.
 				if (OnPlayerCampAttackedSignal != null && sourceType == DamageSourceType.Enemy) {
-					OnPlayerCampAttackedSignal.Dispatch();
+					OnPlayerCampAttackedSignal.Dispatch(currentDamage);
 				}
 
 				return;
@@ -356,7 +356,7 @@ public class BulletView : BaseView, IBullet {
 				CheckNextOrRelease();
 
 				if (OnPlayerCampAttackedSignal != null && sourceType == DamageSourceType.Enemy) {
-					OnPlayerCampAttackedSignal.Dispatch();
+					OnPlayerCampAttackedSignal.Dispatch(currentDamage);
 				}
 
 				return;
@@ -406,12 +406,12 @@ public class BulletView : BaseView, IBullet {
 						direction.y += yForce;
 						direction.z += zForce;
 
-						SpawnFxData spawnFxData = new SpawnFxData(units.Enemy.LookAtPoint.position,
-							DamageEffect.ToString(),
-							EffectAmount,
-							EffectDuration);
+						SpawnDamageFxModel spawnFxData = new SpawnDamageFxModel(PooledFxType.SplashExplosionFx,
+							units.Enemy.LookAtPoint,
+							units.Enemy.Transform,
+							damageRandomRadius);
 
-						SpawnDamageFxSignal.Dispatch(spawnFxData, SourceType);
+						SpawnDamageFxSignal.Dispatch(spawnFxData);
 
 						enemy.OnTriggerBulletHit(currentDamage,
 							SourceType,
@@ -439,12 +439,12 @@ public class BulletView : BaseView, IBullet {
 			// a point one unit beyond the target.
 			Vector3 positionResult = (Target.LookAtPoint.position - (startPos + directionPos).normalized);
 
-			SpawnFxData spawnFxData = new SpawnFxData(Target.LookAtPoint.position,
-				DamageEffect.ToString(),
-				EffectAmount,
-				EffectDuration);
+			SpawnDamageFxModel spawnFxData = new SpawnDamageFxModel(PooledFxType.EnemyHitExplosionFx,
+				Target.LookAtPoint,
+				Target.Transform,
+				0);
 
-			SpawnDamageFxSignal.Dispatch(spawnFxData, SourceType);
+			SpawnDamageFxSignal.Dispatch(spawnFxData);
 
 			Target.OnTriggerBulletHit(currentDamage,
 				SourceType,
@@ -476,12 +476,12 @@ public class BulletView : BaseView, IBullet {
 					damageRadius,
 					specificDirection: true);
 
-				SpawnFxData spawnFxData = new SpawnFxData(targetInRadius.LookAtPoint.transform.position,
-					DamageEffect.ToString(),
-					EffectAmount,
-					EffectDuration);
+				SpawnDamageFxModel spawnFxData = new SpawnDamageFxModel(PooledFxType.EnemyDamageFx,
+					targetInRadius.LookAtPoint.transform,
+					targetInRadius.Transform,
+					damageRadius);
 
-				SpawnDamageFxSignal.Dispatch(spawnFxData, SourceType);
+				SpawnDamageFxSignal.Dispatch(spawnFxData);
 			}
 		}
 	}

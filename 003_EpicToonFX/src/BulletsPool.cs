@@ -54,19 +54,19 @@ public class BulletsPool
 
     private void OnReturnedToPool(IBullet bullet)
     {
-        bullet.GetGameObject().SetActive(false);
+        bullet.Transform.gameObject.SetActive(false);
         // Scale is reset on return so that a bullet resized while in use comes back out at the
         // base scale.
-        bullet.GetGameObject().transform.localScale = commonOptions.BulletBaseScale;
+        bullet.Transform.gameObject.transform.localScale = commonOptions.BulletBaseScale;
     }
 
     private void OnTakeFromPool(IBullet bullet)
     {
-        bullet.GetGameObject().SetActive(true);
+        bullet.Transform.gameObject.SetActive(true);
     }
 
     private void OnDestroyPoolObject(IBullet bullet)
     {
-        Destroy(bullet.GetGameObject());
+        Destroy(bullet.Transform.gameObject);
     }
 }

@@ -1,4 +1,3 @@
-using LevityDefender.Utils;
 using UnityEngine;
 
 /// <summary>

@@ -47,8 +47,8 @@ public class CampUpgradePopupView : BaseView
         {
             // Each panel gets a fresh signal here, so any listener attached to it earlier is
             // dropped.
-            statPanel.OnUpgradeClickSignal = new Signal<CampStatsType>();
-            statPanel.OnUpgradeClickSignal.AddListener(StatPanelUpgradeClick);
+            statPanel.OnUpgradeButtonClickSignal = new Signal<CampStatsType>();
+            statPanel.OnUpgradeButtonClickSignal.AddListener(StatPanelUpgradeClick);
             statPanel.Init();
         }
 

@@ -1,6 +1,5 @@
 using System;
 using strange.extensions.signal.impl;
-using static UnitCustomization;
 
 public class CampUpgradeStatsPanel : UpgradeStatsPanel
 {

@@ -15,7 +15,7 @@ public class CurrencyAmountTextMediator : BaseMediator
     public override void OnRegister()
     {
         var currency = CurrencyManager.GetCurrency(TextView.Type);
-        TextView.SetCurrencyAmount(currency);
+        TextView.SetCurrencyAmount(currency.Amount);
         OnCurrencyAmountUpdated.AddListener(ProcessCurrencyAmountUpdate);
     }
 
@@ -33,7 +33,7 @@ public class CurrencyAmountTextMediator : BaseMediator
         if(type == TextView.Type)
         {
             var currency = CurrencyManager.GetCurrency(type);
-            TextView.SetCurrencyAmount(currency);
+            TextView.SetCurrencyAmount(currency.Amount);
         }
     }
 

@@ -8,6 +8,11 @@ using UnityEngine;
 public class CurrencyManager
 {
     public Dictionary<CurrencyType, int> Currencies { get; private set; }
+    public int Gold => Currencies[CurrencyType.Coins];
+    /// <summary>
+    /// Number of the stage being played, as StatesManager keeps it in PlayerData.
+    /// </summary>
+    public int CurrentLevelNumber => PlayerData.CurrentLevel;
     [Inject]
     public PlayerOptions PlayerOptions { get => playerOptions; set => playerOptions = value; }
     [Inject]
@@ -25,15 +30,19 @@ public class CurrencyManager
     private OnCurrencyAmountUpdatedSignal onCurrencyAmountUpdated;
     private SpawnCurrencySignal spawnCurrencySignal;
 
+    /// <summary>
+    /// A player with saved progress starts with the saved coins; a new player with the base amount.
+    /// </summary>
     public void Init()
     {
         Currencies = new()
         {
             {
                 CurrencyType.Coins,
-                playerOptions.BaseCurrencies[CurrencyType.Coins]
+                dataManager.HasSavedData ? dataManager.PlayerData.CurrentCoins : playerOptions.BaseCurrencies[CurrencyType.Coins]
             }
         };
+        dataManager.PlayerData.CurrentCoins = Currencies[CurrencyType.Coins];
     }
 
     /// <summary>
@@ -48,11 +57,11 @@ public class CurrencyManager
         {
             dataManager.PlayerData.CurrentCoins = Currencies[type];
             if (saveImmediately)
-                dataManager.Save(DataType.Player);
+                dataManager.SaveData();
         }
 
-        // Listeners receive only the new total, not the currency type or the change.
-        onCurrencyAmountUpdated.Dispatch(Currencies[type]);
+        // Listeners receive the currency type and read the new total from Currencies.
+        onCurrencyAmountUpdated.Dispatch(type);
     }
 
     public void RemoveCurrency(CurrencyType type, int amount)
@@ -64,10 +73,23 @@ public class CurrencyManager
         if (type == CurrencyType.Coins)
         {
             dataManager.PlayerData.CurrentCoins = Currencies[type];
-            dataManager.Save(DataType.Player);
+            dataManager.SaveData();
         }
 
-        onCurrencyAmountUpdated.Dispatch(Currencies[type]);
+        onCurrencyAmountUpdated.Dispatch(type);
+    }
+
+    public Currency GetCurrency(CurrencyType type)
+    {
+        return new Currency(this, type);
+    }
+
+    /// <summary>
+    /// Saves the player data, including additions made with saveImmediately false.
+    /// </summary>
+    public void Save()
+    {
+        dataManager.SaveData();
     }
 
     public void ResetCoinsProgress()
@@ -75,7 +97,7 @@ public class CurrencyManager
         // Memory and saved data are zeroed together so the persisted balance cannot disagree with
         // the in-game one.
         dataManager.PlayerData.CurrentCoins = Currencies[CurrencyType.Coins] = 0;
-        dataManager.Save(DataType.Player);
-        onCurrencyAmountUpdated.Dispatch(Currencies[CurrencyType.Coins]);
+        dataManager.SaveData();
+        onCurrencyAmountUpdated.Dispatch(CurrencyType.Coins);
     }
 }

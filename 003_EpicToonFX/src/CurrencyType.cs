@@ -1,7 +1,7 @@
 /// <summary>
-/// Gold is the only value, so every ICurrencyContainer holds Gold.
+/// Coins is the only value, so every ICurrencyContainer holds Coins.
 /// </summary>
 public enum CurrencyType
 {
-    Gold
+    Coins
 }

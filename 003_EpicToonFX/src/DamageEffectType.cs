@@ -5,5 +5,8 @@ public enum DamageEffectType
     /// </summary>
     None,
     Slowing,
-    Burning
+    Burning,
+    Knock,
+    Custom,
+    Stun
 }

@@ -6,5 +6,6 @@ public enum DamageSourceType
     Player,
     Tower,
     Enemy,
-    Camp
+    Camp,
+    PlayerProjectile
 }

@@ -39,7 +39,7 @@ public class EnemiesStateMediator : BaseMediator
 	[Inject]
 	public AttackFinishedSignal AttackFinishedSignal { get; set; }
 	
-	private bool IsActiveState => StatesManager.CurrentState is EnemiesState;
+	private bool IsActiveState => StatesManager.CurrentEnemyState == (IEnemyState)EnemiesStateView;
 
 	#endregion
 	public override void OnRegister()
@@ -88,7 +88,7 @@ public class EnemiesStateMediator : BaseMediator
 
 		// When the enemy index has reached the count of enemies in this state, no attacks are left
 		// to start.
-		if (DataManager.SaveData.mCurrentEnemyIndex >= DataManager.SaveData.mEnemiesOnCurrentState.Count)
+		if (DataManager.GetStateInfo(EnemiesStateView.Id).DoneWavesCount >= EnemiesStateView.WaveObjects.Count)
 		{
 			return;
 		}
@@ -113,8 +113,7 @@ public class EnemiesStateMediator : BaseMediator
 	    if (id == EnemyID.BOSS_1 || id == EnemyID.BOSS_2 || id == EnemyID.BOSS_3)
 	    {
 		    GameModel.CaptureCastleNode();
-		    var payload = new StateEnemyDeadPayload() {EnemyID = id};
-		    StartStateWinEffectSignal.Dispatch(payload);
+		    StartStateWinEffectSignal.Dispatch(StatesManager.CurrentEnemyState);
 		    return;
 	    }
 
@@ -146,7 +145,7 @@ public class EnemiesStateMediator : BaseMediator
 	    tween.SetUpdate(true);
     }
     
-    private void ProcessWin()
+    private void ProcessWin(IEnemyState state)
     {
 	    EnemiesStateView.Clear();
     }

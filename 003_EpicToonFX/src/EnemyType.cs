@@ -35,5 +35,11 @@ public enum EnemyType
 	[Description("Prefabs/Enemies/EnemyHeli")]
 	Heli = 22,
 	[Description("Prefabs/Enemies/EnemyPlane")]
-	Plane = 23
+	Plane = 23,
+	[Description("Prefabs/Enemies/EnemyFastTolerance")]
+	Fast_Tolerance = 24,
+	/// <summary>
+	/// No enemy: a spawner set to NONE spawns nothing, so it has no prefab path.
+	/// </summary>
+	NONE = -1
 }

@@ -1,7 +1,7 @@
 public interface ICurrencyContainer
 {
 	/// <summary>
-	/// Type uses CurrencyType, whose only value is Gold.
+	/// Type uses CurrencyType, whose only value is Coins.
 	/// </summary>
 	CurrencyType Type           { get; set; }
 	int          CurrencyAmount { get; set; }

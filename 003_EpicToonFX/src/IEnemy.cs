@@ -7,7 +7,7 @@ public interface IEnemy
 	bool       IsAttackingCamp { get; }
 	bool       IsInited        { get; }
 	bool       IsInvisible     { get; }
-	Transform  EnemyTransform  { get; }
+	Transform  Transform       { get; }
 	/// <summary>
 	/// A double, like IEnemyState.CampSplinePosition, so the two compare without conversion.
 	/// </summary>

@@ -16,8 +16,18 @@ public interface ITowerPoint
     public bool IsUpgradedToMax { get; }
 
     public TowerUpgradingStageInfo CurrentUpgradingStage { get; }
+
+    /// <summary>
+    /// The tower standing on this point, or null while the point is empty.
+    /// </summary>
+    public ITower Tower { get; }
     
     void Upgrade();
 
     void Sell();
+
+    /// <summary>
+    /// True shows the point as a build menu; false hides that menu.
+    /// </summary>
+    void DisplayAsMenu(bool isMenu = true);
 }

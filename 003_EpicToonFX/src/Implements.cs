@@ -145,13 +145,15 @@ public class Mediates : System.Attribute
 /// <summary>
 /// Inject attribute can be attached to Properties to receive injected values.
 /// </summary>
-[System.AttributeUsage(System.AttributeTargets.Property, AllowMultiple = false, Inherited = true)]
+[System.AttributeUsage(System.AttributeTargets.Property | System.AttributeTargets.Parameter, AllowMultiple = false, Inherited = true)]
 public class Inject : System.Attribute
 {
 	/// <summary>
 	/// Stays null when the attribute is written bare, as [Inject].
 	/// </summary>
 	private object nameValue;
+
+	public Inject(object name = null) { nameValue = name; }
 
 	/// <summary>
 	/// Public and settable so it can be given as a named argument: [Inject(name = X)].

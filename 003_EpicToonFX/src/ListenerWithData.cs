@@ -5,6 +5,14 @@ using System;
 /// </summary>
 public class ListenerWithData
 {
-    public readonly Action<object> actionWithData;
-    public readonly int order;
+    public readonly UnityEngine.Object TargetUnityObject;
+    public readonly Action<object> Action;
+    public readonly int Order;
+
+    public ListenerWithData(UnityEngine.Object targetUnityObject, Action<object> action, int order)
+    {
+        TargetUnityObject = targetUnityObject;
+        Action = action;
+        Order = order;
+    }
 }

@@ -3,7 +3,6 @@ using strange.extensions.context.api;
 using strange.extensions.context.impl;
 using strange.extensions.command.api;
 using strange.extensions.injector.api;
-using RenteVio.HomaConsole.Attributes;
 using UnityEngine;
 using RenteVio.Internal.MetaSystems;
 using LevityDefender;

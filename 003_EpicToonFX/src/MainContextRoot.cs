@@ -3,7 +3,6 @@ using strange.extensions.command.impl;
 using strange.extensions.context.impl;
 using UnityEngine;
 using strange.extensions.context.api;
-using RenteVio.HomaConsole.Attributes;
 using MatchingFlow;
 
 public class MainContextRoot : ContextView

@@ -3,7 +3,6 @@ using strange.extensions.signal.impl;
 using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 public class PlayerCampView : BaseView, IPlayerCamp
@@ -246,7 +245,7 @@ public class PlayerCampView : BaseView, IPlayerCamp
             // Each paid coin restores one hit point. Once the remaining price is 1 or less, the
             // camp jumps straight to max so rounding cannot leave it short.
             currentHitPoints = paidAmount <= 1 ? maxHitPoints : Mathf.Min(maxHitPoints, currentHitPoints + 1);
-            DataManager.PlayerDataObject.TotalDamageValue = currentHitPoints;
+            DataManager.PlayerCampDataObject.CurrentHitPoints = currentHitPoints;
 
             hitpointsBar.SetProgress(currentHitPoints / maxHitPoints);
         }
@@ -263,7 +262,7 @@ public class PlayerCampView : BaseView, IPlayerCamp
         float valueIncrement = CriteriaRepository.MoneyCampRepairStatsInfo.ValueIncrement;
         // The result is truncated toward zero by the int cast. For example, with max 100,
         // TotalDamageValue 60, additive 5 and increment 2, the price is (40 + 5) * 2 = 90.
-        return (int)(((maxHitPoints - DataManager.PlayerDataObject.TotalDamageValue) + additive) * valueIncrement);
+        return (int)(((maxHitPoints - DataManager.PlayerCampDataObject.CurrentHitPoints) + additive) * valueIncrement);
     }
 
     private void ProcessLose() =>

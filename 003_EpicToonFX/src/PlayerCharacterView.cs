@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using DG.Tweening;
-using Firebase.Messaging;
 using RenteVio.HomaBelly;
 using UnityEngine;
 
@@ -144,7 +143,7 @@ public class PlayerCharacterView : BaseView, IPlayer
     {
         currentHitPoints = maxHitpoints;
 
-        hitpointsBar.SetValue(currentHitPoints / maxHitpoints);
+        hitpointsBar.SetProgress(currentHitPoints / maxHitpoints);
     }
 
     public void StopMoving()
@@ -175,7 +174,7 @@ public class PlayerCharacterView : BaseView, IPlayer
         attacker.ProcessPlayerAttack();
         currentHitPoints -= amount;
 
-        SpawnDamageFxSignal.Dispatch(playerBody.position);
+        SpawnDamageFxSignal.Dispatch(new SpawnDamageFxModel(PooledFxType.EnemyDamageFx, playerBody, transform, 0));
 
         // Death happens at zero or below. IsDead is set first so later hits return early and
         // FixedUpdate stops aiming and shooting.
@@ -218,7 +217,7 @@ public class PlayerCharacterView : BaseView, IPlayer
             StartCoroutine(ProcessDamageAnimationAsync());
         }
 
-        hitpointsBar.SetValue(currentHitPoints / maxHitpoints);
+        hitpointsBar.SetProgress(currentHitPoints / maxHitpoints);
     }
 
     public void UpdateStats()
@@ -302,15 +301,12 @@ public class PlayerCharacterView : BaseView, IPlayer
 
                 var startPointPosition = currentWeapon.StartPoint.position;
 
-                var spawnBulletMetaData = new SpawnBulletMetaData()
+                var spawnBulletMetaData = new SpawnBulletModel()
                 {
-                    playerCharacter = this,
-                    startPosition = startPointPosition,
-                    targetPosition = targetEnemy.AttackPoint.position,
-                    damage = currentWeaponInfo.damage,
-                    speed = currentWeaponInfo.speed,
-                    recovery = currentWeaponInfo.recovery,
-                    critParams = currentWeaponInfo.critParams
+                    FirePosition = currentWeapon.StartPoint,
+                    TargetEnemy = targetEnemy,
+                    CustomDamage = currentWeaponInfo.damage,
+                    BulletPrefab = currentWeaponInfo.BulletType
                 };
 
                 SpawnBulletSignal.Dispatch(spawnBulletMetaData);
@@ -391,7 +387,7 @@ public class PlayerCharacterView : BaseView, IPlayer
     private void CreateCurrentWeaponObject()
     {
         const string weaponFolder = "Weapons/";
-        var weaponPrefabName = currentWeaponInfo.prefabName;
+        var weaponPrefabName = currentWeaponInfo.WeaponType.ToString();
 
         GameObject weaponGameObject =
             PrefabsManager.InstantiatePrefab(weaponFolder + weaponPrefabName, weaponParentTransforms[0]);
@@ -401,7 +397,7 @@ public class PlayerCharacterView : BaseView, IPlayer
         if (weaponGameObject == null)
         {
             weaponGameObject =
-                PrefabsManager.InstantiatePrefab(weaponFolder + GameModel.WeaponsInfo[0].prefabName,
+                PrefabsManager.InstantiatePrefab(weaponFolder + GameModel.WeaponsInfo[0].WeaponType.ToString(),
                     weaponParentTransforms[0]);
         }
 

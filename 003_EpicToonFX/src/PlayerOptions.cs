@@ -1,8 +1,5 @@
-using MatchingFlow;
 using UnityEngine;
 using System.Collections.Generic;
-using LevityDefender.Utils;
-using LevityDefender.Components.Skins;
 
 /// <summary>
 /// Inspector-tuned player settings; OnBinding registers nothing, so consumers must reach these
@@ -44,6 +41,23 @@ public class PlayerOptions : BaseOptions
     public Transform InitCurrencyPoint;
     public Transform CoinsTargetPoint;
 	public Transform RespawnPoint;
+
+    [Header("Camp Upgrade Options")]
+    public UpgradeStatsInfo HpCampUpgradeStatsInfo = new UpgradeStatsInfo();
+    public UpgradeStatsInfo DmgCampUpgradeStatsInfo = new UpgradeStatsInfo();
+    public UpgradeStatsInfo CampPayStreakUpgradeStatsInfo = new UpgradeStatsInfo();
+    public RepairStatsInfo MoneyCampRepairStatsInfo = new RepairStatsInfo();
+
+    [Header("Camp Popup Stats")]
+    public List<float> AirOutputPerSecondValues = new List<float>();
+    public List<float> OxygenTankVolumeValues = new List<float>();
+    public List<float> CampCapacityValues = new List<float>();
+    public List<float> ExtractionTimeValues = new List<float>();
+    public List<float> EfficiencyValues = new List<float>();
+    public List<float> MiningSpeedValues = new List<float>();
+
+    [Header("Hero References")]
+    public Transform PlayerHead;
 
     public override void OnBinding(strange.extensions.injector.api.ICrossContextInjectionBinder injectionBinder)
     {

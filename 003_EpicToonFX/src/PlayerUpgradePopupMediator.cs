@@ -117,7 +117,6 @@ public class PlayerUpgradePopupMediator : BaseMediator
     private void ProcessCurrencyUpdated(CurrencyType type)
     {
         PopupView.UpdateCurrentGold(CurrencyManager.Gold);
-        PopupView.UpdateCurrentGems(CurrencyManager.Gems);
     }
     
     private void UpgradeOrUnlockWeapon(WeaponInfo info, bool isFromAd)
@@ -133,21 +132,21 @@ public class PlayerUpgradePopupMediator : BaseMediator
 
         // The cost is deducted even when the action comes from an ad. CostsUtility picks gold or
         // gems for this weapon.
-        CurrencyManager.AddValue(type, -value);
+        CurrencyManager.RemoveCurrency(type, value);
         
         if (info.isUnlocked)
         {
-            PlayerManager.UpgradePlayerStats(GameModel.CurrentPlayerStatsInfo, info.id, isFromAd);
+            PlayerManager.UpgradePlayerStats(GameModel.CurrentPlayerStatsInfo, info.Id, isFromAd);
         }
         else
         {
-            PlayerManager.UnlockWeapon(GameModel.CurrentStatsInfoInfo, info.id);
+            PlayerManager.UnlockWeapon(GameModel.CurrentStatsInfoInfo, info.Id);
         }
 
         // Currency is saved before the game data so both persist the deduction and the new stats
         // together.
         CurrencyManager.Save();
-        DataManager.SaveGame();
+        DataManager.SaveData();
 
         // Set before Show, which clears it again unless the popup is hidden. While isShown is
         // true, Show returns early and keeps the flag.
@@ -176,7 +175,7 @@ public class PlayerUpgradePopupMediator : BaseMediator
         int totalGoldUnlocked = StatsHelper.GetTotalGoldUnlocked();
         
         CurrencyManager.Save();
-        DataManager.SaveGame();
+        DataManager.SaveData();
         ServiceLocator.Instance.GameModel.SetCurrentCarForHighestStage();
 
         isStatsUpdated = true;

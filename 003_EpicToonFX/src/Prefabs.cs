@@ -47,12 +47,19 @@ public enum Prefabs
     [Description("Prefabs/Fx/TowerUpgradeFx")]
     TowerUpgradeFx = 155,
     /// <summary>
-    /// ExplosionFx is 156 and PlayerLevelUpFx is 157.
+    /// ExplosionFx is 156, PlayerLevelUpFx 157, FxEnemyInvisFx 158, FxPortal 159 and
+    /// FloatingTextPrefab 160.
     /// </summary>
     [Description("Prefabs/Fx/ExplosionFx")]
     ExplosionFx,
     [Description("Prefabs/Fx/PlayerLevelUpFx")]
     PlayerLevelUpFx,
+    [Description("Prefabs/Fx/EnemyInvisFx")]
+    FxEnemyInvisFx,
+    [Description("Prefabs/Fx/PortalFx")]
+    FxPortal,
+    [Description("Prefabs/UI/FloatingText")]
+    FloatingTextPrefab,
     
     [Description("Prefabs/UI/WeaponPanel")]
     WeaponPanel = 1000,

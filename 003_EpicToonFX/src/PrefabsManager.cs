@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using HomaBelly;
 using UnityEngine;
 
 public class PrefabsManager

@@ -12,8 +12,8 @@ public class ProcessLevelStartCommand : Command
 	{
 		// The level, hero, map, boost flags and advanced-mode flag are all captured at the moment
 		// play starts.
-		Events.StartLevel value = new Events.StartLevel(this.GameModel.Level, this.GameModel.SelectedHero.ToString(), this.GameModel.SelectedMap, this.GameModel.IsCoinsBoosted, this.GameModel.IsXpBoosted, this.GameModel.IsAdvancedMode);
-		this.EventsManager.AddEvent<Events.StartLevel>(value);
+		StartLevel value = new StartLevel(this.GameModel.Level, this.GameModel.SelectedHero.ToString(), this.GameModel.SelectedMap, this.GameModel.IsCoinsBoosted, this.GameModel.IsXpBoosted, this.GameModel.IsAdvancedMode);
+		this.EventsManager.AddEvent<StartLevel>(value);
 		// Sending straight after adding means this event is flushed immediately rather than
 		// waiting for a later batch.
 		this.EventsManager.SendEvents();

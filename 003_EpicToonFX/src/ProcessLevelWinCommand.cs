@@ -9,8 +9,8 @@ public class ProcessLevelWinCommand : Command
 	{
 		// The timing, map, level and hero reported here are read from EventsManager, not from the
 		// game model.
-		Events.CompleteLevel value = new Events.CompleteLevel(this.EventsManager.StartTime, this.EventsManager.TotalTime, this.EventsManager.Map, this.EventsManager.Level, this.EventsManager.Hero);
-		this.EventsManager.AddEvent<Events.CompleteLevel>(value);
+		CompleteLevel value = new CompleteLevel(this.EventsManager.StartTime, this.EventsManager.TotalTime, this.EventsManager.Map, this.EventsManager.Level, this.EventsManager.Hero);
+		this.EventsManager.AddEvent<CompleteLevel>(value);
 		this.EventsManager.SendEvents();
 	}
 }

@@ -27,8 +27,8 @@ public class ProcessStateLoseCommand : Command
 		this.StatesManager.SetState(StatesManager.State.Loss);
 		if (!flag)
 		{
-			Events.FailLevel value = new Events.FailLevel(this.EventsManager.StartTime, this.EventsManager.TotalTime, this.EventsManager.Map, this.EventsManager.Level, this.EventsManager.Hero);
-			this.EventsManager.AddEvent<Events.FailLevel>(value);
+			FailLevel value = new FailLevel(this.EventsManager.StartTime, this.EventsManager.TotalTime, this.EventsManager.Map, this.EventsManager.Level, this.EventsManager.Hero);
+			this.EventsManager.AddEvent<FailLevel>(value);
 			this.EventsManager.SendEvents();
 		}
 	}

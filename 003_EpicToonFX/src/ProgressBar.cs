@@ -7,9 +7,14 @@ public class ProgressBar : MonoBehaviour {
     [SerializeField] private Slider slider = null;
 
     /// <summary>
-    /// The value is clamped to the slider's own min and max.
+    /// True once the slider has reached its max.
     /// </summary>
-    public void UpdageProgress(float value) {
-        slider.value = value;
+    public bool completedProgress => slider.value >= slider.maxValue;
+
+    /// <summary>
+    /// Adds value to the progress; the result is clamped to the slider's own min and max.
+    /// </summary>
+    public void progressUpdate(float value) {
+        slider.value += value;
     }
 }

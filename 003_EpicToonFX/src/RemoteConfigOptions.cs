@@ -1,5 +1,4 @@
 using UnityEngine;
-using DentedPixel;
 using RenteVio.Internal.MetaSystems;
 using LitJson;
 using System.Collections.Generic;
@@ -24,6 +23,7 @@ public class RemoteConfigOptions : BaseOptions
     [SerializeField] private bool enableIntersOnStateWinNoThanks;
     [SerializeField] private bool enableIntersOnWaveStart;
     [SerializeField, Space] private int rewardedButtonCoinsAmount;
+    [SerializeField] private int timeBetweenRewarded;
     [Header("Other Options")]
     [SerializeField] private int playerDeathEnablingStateNum;
     /// <summary>
@@ -46,6 +46,10 @@ public class RemoteConfigOptions : BaseOptions
     public int InterTimerStartState => interTimerStartState;
     public int InterOnSessionStartDelayTime => interOnSessionStartDelayTime;
     public int RewardedButtonCoinsAmount => rewardedButtonCoinsAmount;
+    /// <summary>
+    /// The break between two rewarded ads, in milliseconds.
+    /// </summary>
+    public int TimeBetweenRewarded => timeBetweenRewarded;
     public string StarterPackProductId => starterPackProductId;
     public int StarterPackShowingStateNum => starterPackShowingStateNum;
     public int StarterPackShowingSeconds => starterPackShowingSeconds;

@@ -31,8 +31,7 @@ public class ResetPlayerProgressCommand : Command
 			// kept.
 			Debug.LogError("<color='yellow'>[Debug mode]</color> Erasing data. Closing sesion.");
 			this.DataManager.EraseData();
-			this.CurrencyManager.Credits = 0;
-			this.CurrencyManager.Touchstones = 0;
+			this.CurrencyManager.ResetCoinsProgress();
 			// The camp stats are replaced with a new empty dictionary rather than cleared in
 			// place.
 			this.GameModel.CampStats = new Dictionary<string, Dictionary<string, Dictionary<string, float>>>(0);

@@ -51,7 +51,7 @@ public class RewardedCoinsButtonMediator: BaseMediator
     {
         // The coin amount comes from remote config and is written once at registration, so later
         // config changes show only after re-registering.
-        ButtonView.SetCoinsAmount(RemoteConfigOptions.CoinsRewardedButtonCoinsAmount);
+        ButtonView.SetCoinsAmount(RemoteConfigOptions.RewardedButtonCoinsAmount);
 
         // Clearing first keeps exactly one click listener even if the mediator registers more than
         // once.
@@ -100,7 +100,7 @@ public class RewardedCoinsButtonMediator: BaseMediator
         {
             var currency = CurrencyManager.GetCurrency(CurrencyType.Coins);
             currency.IncreaseAmount(
-                RemoteConfigOptions.CoinsRewardedButtonCoinsAmount,
+                RemoteConfigOptions.RewardedButtonCoinsAmount,
                 (int)IncreaseCurrencyOrigins.RewardedButton);
 
             // Once the reward is credited, both handlers are detached so this mediator stops

@@ -29,6 +29,17 @@ public class SaveInfo
 
     public bool ProgressResetted;
     public bool AvoidCollisionPopupShown;
+
+    public string CurrentStateId;
+    public int PlayTimeInSeconds;
+    public float CampHitPoints;
+    public List<CampUpgradeProceedData> CampUpgrades;
+    public HeroUpgradeData HeroUpgradeData;
+    public GameData GameData;
+    public int DeathCount;
+    public int OldActiveIndex;
+    public int SkinsCount;
+    public float BaseSpeedMultiplier;
 }
 
 /// <summary>

@@ -1,9 +1,10 @@
+using System;
 using UnityEngine;
 
 /// <summary>
-/// Carries one bullet request into SpawnBulletCommand. Target, damage and fire position are
-/// writable from outside; prefab, fx and source type have private setters, so only this class can
-/// set them.
+/// Carries one bullet request into SpawnBulletCommand. Target, damage, fire position, prefab, life
+/// time and hit callback are writable from outside; fx and source type have private setters, so
+/// only this class can set them.
 /// </summary>
 public class SpawnBulletModel
     {
@@ -15,6 +16,8 @@ public class SpawnBulletModel
         private BulletType _bulletPrefab;
         private ShootFxType _fxPrefab;
         private DamageSourceType _sourceType;
+        private float _bulletLifeTime;
+        private Action<IEnemy> _onCollisionCallback;
 
         #endregion
 
@@ -39,12 +42,12 @@ public class SpawnBulletModel
         }
 
         /// <summary>
-        /// Set only inside this class, so it stays at the enum default unless changed here.
+        /// Stays at the enum default unless the shooter sets it.
         /// </summary>
         public BulletType BulletPrefab
         {
             get => _bulletPrefab;
-            private set => _bulletPrefab = value;
+            set => _bulletPrefab = value;
         }
 
         public ShootFxType FxPrefab
@@ -57,6 +60,24 @@ public class SpawnBulletModel
         {
             get => _sourceType;
             private set => _sourceType = value;
+        }
+
+        /// <summary>
+        /// Seconds the bullet may fly before it is released without a hit.
+        /// </summary>
+        public float BulletLifeTime
+        {
+            get => _bulletLifeTime;
+            set => _bulletLifeTime = value;
+        }
+
+        /// <summary>
+        /// Called with the enemy the bullet hits; null when the shooter needs no report.
+        /// </summary>
+        public Action<IEnemy> OnCollisionCallback
+        {
+            get => _onCollisionCallback;
+            set => _onCollisionCallback = value;
         }
 
         #endregion

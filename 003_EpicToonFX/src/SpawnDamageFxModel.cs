@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Every setter is private and there is no constructor, so outside code can only read these values.
-/// Both Transforms stay null and HitRadius stays zero unless set inside this class.
+/// Every setter is private, so outside code fills these values only through the constructor.
 /// </summary>
 public class SpawnDamageFxModel
     {
@@ -14,6 +13,14 @@ public class SpawnDamageFxModel
         private float _hitRadius;
 
         #endregion
+
+        public SpawnDamageFxModel(PooledFxType fxType, Transform damagePosition, Transform damagedObject, float hitRadius)
+        {
+            _fxType = fxType;
+            _damagePosition = damagePosition;
+            _damagedObject = damagedObject;
+            _hitRadius = hitRadius;
+        }
 
         #region Properties
 

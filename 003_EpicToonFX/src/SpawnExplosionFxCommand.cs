@@ -3,6 +3,12 @@ using UnityEngine;
 
 public class SpawnExplosionFxModel
 {
+    public SpawnExplosionFxModel(Vector3 spawnPosition, Transform spawnContainer)
+    {
+        SpawnPosition = spawnPosition;
+        SpawnContainer = spawnContainer;
+    }
+
     public Vector3 SpawnPosition { get; private set; }
     public Transform SpawnContainer { get; private set; }
 }

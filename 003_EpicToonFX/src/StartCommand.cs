@@ -1,4 +1,3 @@
-using Firebase.Messaging;
 using strange.extensions.command.impl;
 using UnityEngine;
 

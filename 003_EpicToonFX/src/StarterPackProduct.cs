@@ -1,9 +1,6 @@
 using System;
-using RenteVio.GameAnalytics.Scripts.Items;
 using RenteVio.Internal.MetaSystems;
 using Random = UnityEngine.Random;
-using RenteVio.MetaSystems.Runtime.Internal.Rewards;
-using DeltaDNA;
 using UnityEngine;
 
 /// <summary>

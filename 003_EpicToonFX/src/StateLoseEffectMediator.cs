@@ -32,7 +32,7 @@ public class StateLoseEffectMediator : BaseMediator
 
     private void StartLoseEffect()
     {
-        EffectView.Init();
+        EffectView.StartLoseEffect();
     }
 
     #endregion

@@ -1,7 +1,6 @@
 using DG.Tweening;
 using TowerDefense.Game.GameScenes;
 using UnityEngine;
-using UnityEngine.Serialization;
 using RenteVio.HomaBelly;
 
 /// <summary>
@@ -73,7 +72,7 @@ public class StateLoseEffectView : BaseView
         // TowerFallingHeight, not at the tower's base.
         var animatedTowerCenter = CommonOptions.PlaceableTower.transform.position.Y(CommonOptions.TowerFallingHeight);
         CommonOptions.PlaceableTower.DamageAnimator.SetTrigger(DestroyStateHash);
-        SpawnExplosionFxSignal.Dispatch(animatedTowerCenter, CommonOptions.PlaceableTower.transform);
+        SpawnExplosionFxSignal.Dispatch(new SpawnExplosionFxModel(animatedTowerCenter, CommonOptions.PlaceableTower.transform));
         HapticManager.DoSuccessHaptic();
         // The popup waits loseScreenShowingDelay seconds after the destroy trigger so the
         // explosion can play first.

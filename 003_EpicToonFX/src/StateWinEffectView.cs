@@ -2,7 +2,6 @@ using System;
 using TowerDefense.Game.GameScenes;
 using UnityEngine;
 using DG.Tweening;
-using UnityEngine.Serialization;
 using RenteVio.HomaBelly;
 
 /// <summary>
@@ -65,7 +64,7 @@ public class StateWinEffectView : BaseView
         var cameraMove = CommonOptions.CameraGroundTarget.DOMove(defaultPosition+new Vector3(0,0,dragDistance), dragDistanceDuration)
             .SetEase(dragAcceleration).SetDelay(cameraMovingDelay);
 
-        var opposite = CommonOptions.PlaceableTower.transform.position - cachedStateRef.Position;
+        var opposite = CommonOptions.PlaceableTower.transform.position - cachedStateRef.StatePosition;
         // Points away from the captured state, five units long, so the flag lands behind the
         // player's tower.
         var backwardDirection = opposite.normalized * 5;
@@ -126,7 +125,7 @@ public class StateWinEffectView : BaseView
             .AppendInterval(startDelay)
             .Append(winFlagMove)
             .AppendInterval(0)
-            .AppendCallback(() => SpawnNewCampTowerPointsSignal.Dispatch(cachedStateRef))
+            .AppendCallback(() => SpawnNewCampTowerPointsSignal.Dispatch())
             .Append(nextCampMove)
             .Join(coloringSequence)
             .Append(oldCampDestroy)
@@ -145,7 +144,7 @@ public class StateWinEffectView : BaseView
                 }
             })
             .AppendInterval(2)
-            .AppendCallback(() => ShowStateWinPopupSignal.Dispatch())
+            .AppendCallback(() => ShowStateWinPopupSignal.Dispatch(cachedStateRef))
             ;
     }
 

@@ -86,7 +86,7 @@ public class StateWinPopupMediator : BaseMediator
         AdsManager.SetAdditionalRewarded(stateConfiguration.SecondaryRewarded);
 
         // Show Starter Pack Popup
-        ShowStarterPackPopupSignal.Dispatch(ShowStarterPackPopupOption.AfterLevelWinPopup);
+        ShowStarterPackPopupSignal.Dispatch();
     }
 
     private void Hide()
@@ -165,7 +165,7 @@ public class StateWinPopupMediator : BaseMediator
                 });
 
             // Save GameData
-            DataManager.SaveManagedData();
+            DataManager.SaveData();
         }
     }
 

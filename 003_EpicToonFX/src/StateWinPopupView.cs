@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 using DG.Tweening;
-using Bralavio.CurrencySystem;
-using RenteVio.HomaConsole.Attributes;
 using Bralavio;
 using strange.extensions.signal.impl;
 

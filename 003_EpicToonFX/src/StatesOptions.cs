@@ -1,4 +1,3 @@
-using MatchingFlow;
 using UnityEngine;
 using System.Collections.Generic;
 

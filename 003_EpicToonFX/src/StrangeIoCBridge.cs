@@ -15,12 +15,16 @@ public class StrangeIoCBridge
     [Inject] 
     public ApplyStarterPackSignal ApplyStarterPackSignal {get;set;}
 
+    [Inject]
+    public CurrencyManager CurrencyManager {get;set;}
+
     /// <summary>
     /// Call only after injection, because CoroutineExecutor is an injected property.
     /// </summary>
     public void Init()
     {
-        CoroutineExecutor.Execute(InitStoreServices());
+        Instance = this;
+        CoroutineExecutor.StartCoroutine(InitStoreServices());
     }
 
     public void ApplyStarterPack()

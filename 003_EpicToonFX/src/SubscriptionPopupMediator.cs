@@ -1,5 +1,6 @@
 using System;
 using DG.Tweening;
+using RenteVio.HomaBelly;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

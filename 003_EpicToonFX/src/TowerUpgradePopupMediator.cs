@@ -82,11 +82,11 @@ public class TowerUpgradePopupMediator : BaseMediator
 			return;
 		}
 
-		// Gold is credited before the tower is destroyed, because the price is read from the
-		// tower's data and level.
-		DataManager.Player.Gold += selectedPoint.Tower.Data.GetSellPriceForLevel(selectedPoint.Tower.Level);
+		// Gold is credited before the tower is sold, because the price is read from the point's
+		// current stage.
+		CurrencyManager.AddCurrency(CurrencyType.Coins, selectedPoint.SellPrice);
 
-		selectedPoint.DestroyTower();
+		selectedPoint.Sell();
 
 		// After selling, the empty point is shown as a build menu again; Hide then skips turning
 		// it off because the tower is gone.
@@ -108,9 +108,9 @@ public class TowerUpgradePopupMediator : BaseMediator
 
 		// No affordability check here; the button is enabled only when gold covers the price, and
 		// that is refreshed on gold updates.
-		DataManager.Player.Gold -= selectedPoint.Tower.Data.upgradePrice;
+		CurrencyManager.RemoveCurrency(CurrencyType.Coins, selectedPoint.CurrentUpgradePrice);
 
-		selectedPoint.UpgradeTower();
+		selectedPoint.Upgrade();
 
 		Hide();
 
@@ -119,7 +119,7 @@ public class TowerUpgradePopupMediator : BaseMediator
 
 	private void ProcessCurrencyAmountUpdated(CurrencyType type)
 	{
-		if (type != CurrencyType.Gold)
+		if (type != CurrencyType.Coins)
 		{
 			return;
 		}
@@ -131,11 +131,10 @@ public class TowerUpgradePopupMediator : BaseMediator
 	{
 		if (selectedPoint != null && selectedPoint.Tower != null)
 		{
-			// If the price is null the comparison is false, so the button is disabled. Example:
-			// gold 50 and price 60 show "Not Enough!".
-			PopupView.UpgradeTowerButton.SetEnabled(DataManager.Player.Gold >= selectedPoint.Tower?.Data?.upgradePrice);
+			// Example: gold 50 and price 60 disable the button and show "Not Enough!".
+			PopupView.UpgradeTowerButton.SetEnabled(CurrencyManager.Gold >= selectedPoint.CurrentUpgradePrice);
 
-			PopupView.UpgradePriceText.text = DataManager.Player.Gold >= selectedPoint.Tower?.Data?.upgradePrice ? "-" + selectedPoint.Tower.Data.upgradePrice + "<sprite name=\"Token\">" : "Not Enough! " + "<sprite name=\"Token\">";
+			PopupView.UpgradePriceText.text = CurrencyManager.Gold >= selectedPoint.CurrentUpgradePrice ? "-" + selectedPoint.CurrentUpgradePrice + "<sprite name=\"Token\">" : "Not Enough! " + "<sprite name=\"Token\">";
 		}
 	}
 }

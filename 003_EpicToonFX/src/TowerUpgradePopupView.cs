@@ -12,6 +12,7 @@ public class TowerUpgradePopupView : BaseView
 {
     public Signal OnUpgradeClickSignal { get; set; } = new Signal();
     public Signal OnSellButtonClick { get; set; } = new Signal();
+    public Signal OnClosedPopUp { get; set; } = new Signal();
 
     [Header("References")]
     [SerializeField]
@@ -34,10 +35,15 @@ public class TowerUpgradePopupView : BaseView
     [SerializeField]
     private float fadingTime = 0.3f;
 
+    public Button SellTowerButton => sellButton;
+    public Button UpgradeTowerButton => upgradeButton;
+    public TextMeshProUGUI UpgradePriceText => upgradeCostText;
+
     public void Init()
     {
         upgradeButton.onClick.AddListener(OnUpgradeButtonClick);
         sellButton.onClick.AddListener(OnSellTowerButtonClick);
+        closeButton.onClick.AddListener(OnClosedPopUp.Dispatch);
     }
 
     public void SetUpgradeButtonInteractible(bool isInteractible)
@@ -67,9 +73,9 @@ public class TowerUpgradePopupView : BaseView
     /// </summary>
     public void InitTexts(ITowerPoint towerPoint)
     {
-        upgradeCostText.text = towerPoint.UpgradeCost.ToString();
-        sellCostText.text = towerPoint.SellCost.ToString();
-        currentLevelText.text = towerPoint.CurrentLevel.ToString();
+        upgradeCostText.text = towerPoint.CurrentUpgradePrice.ToString();
+        sellCostText.text = towerPoint.SellPrice.ToString();
+        currentLevelText.text = towerPoint.CurrentUpgradingStageNum.ToString();
     }
 
     public void Hide()

@@ -192,9 +192,9 @@ public class TutorialArrowMediator : BaseMediator
     /// </summary>
     private void ProcessEnemyDead(IEnemy enemy)
     {
-        // Only kills of the concrete Enemy type count; other IEnemy implementations leave the
+        // Only kills of the basic EnemyView type count; other IEnemy implementations leave the
         // arrow in place.
-        if (enemy is Enemy && TutorialArrowView.CurrentTargetNum == 3
+        if (enemy is EnemyView && TutorialArrowView.CurrentTargetNum == 3
             && IAPManager.PurchaseUpgradeExist(ProductConst.RECEIVED_COINS_ID))
         {
 

@@ -1,4 +1,3 @@
-using HomaBelly;
 using RenteVio.HomaBelly;
 using UnityEngine;
 
@@ -121,7 +120,7 @@ public class WavesProgressBarMediator : BaseMediator
 
 	private void ProcessAttackStarted()
 	{
-		var stateInfo = DataManager.BarrackStatesInfo[StatesManager.CurrentState];
+		var stateInfo = DataManager.BarrackStatesInfo[StatesManager.CurrentEnemyState];
 		// No stage number is passed, so the view keeps its default of -1.
 		BarView.ProcessAttackStarted(stateInfo.NumOfWaves, stateInfo.StateName);
 	}

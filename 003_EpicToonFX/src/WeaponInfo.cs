@@ -10,7 +10,9 @@ public class WeaponInfo : ScriptableObject
 {
 	[Header("Parameters")]
 	public string Id;
+	public int index;
 	public int UnlockLevel;
+	public bool isUnlocked;
 	public List<WeaponLevelInfo> Levels;
 
 	[Header("Visual")] 
@@ -21,6 +23,11 @@ public class WeaponInfo : ScriptableObject
 	public BulletType BulletType;
 	public ShootFxType ShootFxType;
 	public int ParentTransformIndex;
+
+	[Header("Shooting")]
+	public float damage;
+	public float speed;
+	public float recovery;
 
 	[Header("Debug Values"), SerializeField] private List<float> levelDPSes;
 

@@ -13,7 +13,7 @@ public class XpTextMediator : BaseMediator
     /// </summary>
     public override void OnRegister()
     {
-        TextView.SetXpAmount(DataManager.XPData.Xp);
+        TextView.SetXpAmount(DataManager.PlayerData.Xp);
 
         EnemyDeadSignal.AddListener(ProcessCurrencyAmountUpdate);
     }
@@ -25,7 +25,7 @@ public class XpTextMediator : BaseMediator
 
     private void ProcessCurrencyAmountUpdate(IEnemy enemy)
     {
-        TextView.SetXpAmount(DataManager.XPData.Xp);
+        TextView.SetXpAmount(DataManager.PlayerData.Xp);
     }
 
 

@@ -123,6 +123,10 @@ namespace RenteVio.Internal.MelvoVan
 
         bool IsRewardedVideoAdAvailable { get; }
         bool IsRewardedVideoAdShowing { get; }
+        /// <summary>
+        /// Starts the ad network; onInitialized (may be null) runs once it is ready.
+        /// </summary>
+        void Initialize(Action onInitialized);
         void InformAdVideoSuggested(string placement);
         bool ShowRewardedVideo(string placement);
     }

@@ -23,8 +23,9 @@ namespace RenteVio.Internal.DataBank.BasicTypes
 
         public void FromObject(UnityEngine.Object obj)
         {
-            // Writes the field directly, so no change callback runs for this assignment.
+            // Stores the object's name like the other writes, so the change callbacks run.
             _value = obj.name;
+            OnChangedMethod();
         }
 
         public void Concatenate(string obj)

@@ -18,11 +18,12 @@ namespace RenteVio.Internal.DataBank.BasicTypes
         public override DataInitialisation<Vector2> Initialisation => _initialisation;
 
         /// <summary>
-        /// The Vector3 position is narrowed to x and y, dropping z, and no change callback runs.
+        /// The Vector3 position is narrowed to x and y, dropping z.
         /// </summary>
         public void Set(Transform position)
         {
             _value = position.position;
+            OnChangedMethod();
         }
 
         public void Add(Vector2 vector3)

@@ -17,11 +17,12 @@ namespace RenteVio.Internal.DataBank.BasicTypes
         public override DataInitialisation<Vector3> Initialisation => _initialisation;
 
         /// <summary>
-        /// Sets the field without raising change callbacks.
+        /// Sets the value to the transform's position.
         /// </summary>
         public void Set(Transform position)
         {
             _value = position.position;
+            OnChangedMethod();
         }
 
         public void Add(Vector3 vector3)

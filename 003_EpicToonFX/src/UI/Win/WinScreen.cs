@@ -1,6 +1,4 @@
 using DG.Tweening;
-using Events;
-using Events.PlayerEvents;
 using TMPro;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using JetBrains.Annotations;
-using Sinbad;
 using UnityEngine;
 
 namespace RenteVio.Internal.MetaSystems
@@ -62,10 +61,11 @@ namespace RenteVio.Internal.MetaSystems
             InAppShopManager.RestorePurchases();
         }
 
-        public bool IsInitialised { get; }
+        public bool IsInitialised { get; private set; }
 
         private void OnStoreInitialize()
         {
+            IsInitialised = true;
             OnInitialised?.Invoke();
         }
         
@@ -80,6 +80,14 @@ namespace RenteVio.Internal.MetaSystems
 
         public void PurchaseProduct(string productId)
         {
+            // The relays detach themselves once they fire, so each purchase attaches them again;
+            // removing first keeps one copy of a relay left attached by an earlier purchase.
+            InAppShopManager.PurchaseInitiatedForProduct -= PurchaseInitiatedForProduct;
+            InAppShopManager.PurchaseInitiatedForProduct += PurchaseInitiatedForProduct;
+            InAppShopManager.PurchaseSuccessForProduct -= PurchaseSuccessForProduct;
+            InAppShopManager.PurchaseSuccessForProduct += PurchaseSuccessForProduct;
+            InAppShopManager.PurchaseFinishedForProduct -= PurchaseFinishedForProduct;
+            InAppShopManager.PurchaseFinishedForProduct += PurchaseFinishedForProduct;
             InAppShopManager.BuyProduct(productId);
         }
 

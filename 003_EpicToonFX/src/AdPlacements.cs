@@ -1,0 +1,7 @@
+/// <summary>
+/// Where an ad is shown from, as reported with the ad.
+/// </summary>
+public enum AdPlacements
+{
+    Rewarded
+}

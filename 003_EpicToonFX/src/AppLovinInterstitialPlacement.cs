@@ -1,0 +1,7 @@
+/// <summary>
+/// Screens an interstitial ad is shown from.
+/// </summary>
+public enum AppLovinInterstitialPlacement
+{
+    FinalPopUp
+}

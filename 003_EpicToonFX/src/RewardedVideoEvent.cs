@@ -1,0 +1,7 @@
+/// <summary>
+/// What a rewarded video pays out when it is watched to the end.
+/// </summary>
+public enum RewardedVideoEvent
+{
+    Multiplyreward_x2
+}

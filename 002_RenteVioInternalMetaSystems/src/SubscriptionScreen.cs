@@ -31,7 +31,35 @@ namespace RenteVio.Internal.MetaSystems
 		private UnityEvent onOpened;
 
 		[SerializeField]
-		private UnityEvent onClosed;
+		private UnityEvent onClosed = new UnityEvent();
+
+		public UnityEvent OnClosed => onClosed;
+
+		/// <summary>
+		/// Raised while the screen is shown, when a purchase of its subscription finishes unpaid.
+		/// </summary>
+		public UnityEvent OnPurchaseFailed { get; } = new UnityEvent();
+
+		public void TransitionIn(bool immediate)
+		{
+			Client.Instance.MetaSystemsStore.StoreImplementation.OnPurchaseFinishedForProduct -= OnStorePurchaseFinished;
+			Client.Instance.MetaSystemsStore.StoreImplementation.OnPurchaseFinishedForProduct += OnStorePurchaseFinished;
+			gameObject.SetActive(true);
+		}
+
+		public void TransitionOut(bool immediate)
+		{
+			// The store may not be made yet when the screen starts hidden.
+			var store = Client.Instance.MetaSystemsStore.StoreImplementation;
+			if (store != null) store.OnPurchaseFinishedForProduct -= OnStorePurchaseFinished;
+			gameObject.SetActive(false);
+		}
+
+		private void OnStorePurchaseFinished(string product)
+		{
+			if (subscriptionData.IsProductIdForSubscription(product) && !subscriptionData.IsPurchased)
+				OnPurchaseFailed.Invoke();
+		}
 		
 		/// <summary>
 		/// Method to enable store window

@@ -22,7 +22,28 @@ public class ApplyStarterPackCommand : Command
     [Inject]
     public PlayerStatsUpdatedSignal PlayerStatsUpdatedSignal {get;set;}
 
+    [Inject]
+    public PlayerOptions PlayerOptions {get;set;}
+
+    /// <summary>
+    /// Grants the pack once: its coins and its weapon, as remote config sets them. The store applies
+    /// owned products on every refresh and restore, so a later run finds the pack kept as bought.
+    /// </summary>
     public override void Execute()
     {
+        if (PlayerOptions.StarterPackBought)
+        {
+            return;
+        }
+
+        PlayerOptions.StarterPackBought = true;
+        CurrencyManager.AddCurrency(CurrencyType.Coins, RemoteConfigOptions.StarterPackCurrencyAmount, false);
+        if (!string.IsNullOrEmpty(RemoteConfigOptions.StarterPackWeaponId))
+        {
+            PlayerManager.UnlockWeapon(null, RemoteConfigOptions.StarterPackWeaponId);
+        }
+
+        DataManager.SaveData();
+        PlayerStatsUpdatedSignal.Dispatch();
     }
 }

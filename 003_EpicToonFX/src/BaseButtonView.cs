@@ -18,6 +18,8 @@ public class BaseButtonView : BaseView
     [Header("References")]
     protected Button button;
 
+    public Button Button => button;
+
 
 
     public virtual void Init()

@@ -51,6 +51,9 @@ public class BaseEnemyView : BaseView, IEnemy
     [SerializeField]                                     protected float      damageHitRadius;
     [SerializeField]                                     protected int        rewardAmount;
     [SerializeField]                                     protected float      initInvisibleTime;
+    [SerializeField]                                     protected EnemyID    enemyId;
+    [SerializeField]                                     protected bool       shouldRespawn;
+    [SerializeField]                                     protected UnitsCamp  camp = UnitsCamp.Enemy;
     
     
     [Header("Player Attack Options")]
@@ -69,6 +72,7 @@ public class BaseEnemyView : BaseView, IEnemy
     [SerializeField]                                     protected Rigidbody[]         ragdollBodies;
     [SerializeField]                                     protected Collider[]          ragdollColliders;
     [SerializeField]                                     protected Transform           damageEffectContainer;
+    [SerializeField]                                     protected Transform           lookAtPoint;
 
     [Header("Animation Options")]
     [SerializeField]                                     protected float               coloringTime;
@@ -90,11 +94,15 @@ public class BaseEnemyView : BaseView, IEnemy
     protected Color                                      defaultColor;
     protected Vector3                                    defencePoint;
     protected bool                                       isInitedFromFake;
+    protected int?                                       netId;
+    protected bool                                       isApplyingForce;
+    protected float                                      burningDuration;
+    protected float                                      burningTakeDamage;
 
     public Signal OnAttackingStartSignal { get => onAttackingStartSignal; private set => onAttackingStartSignal = value; }
     public Signal<DamageSourceType> OnDeadSignal { get => onDeadSignal; private set => onDeadSignal = value; }
     public EnemyType Type => type;
-    public bool IsDead { get => isDead; protected set => isDead = value; }
+    public bool IsDead { get => isDead; set => isDead = value; }
     public bool IsAttacking { get => isAttacking; protected set => isAttacking = value; }
     public bool IsAttackingCamp { get => isAttackingCamp; protected set => isAttackingCamp = value; }
     public bool IsInvisible { get => isInvisible; protected set => isInvisible = value; }
@@ -108,6 +116,33 @@ public class BaseEnemyView : BaseView, IEnemy
     public Transform Transform => transform;
 
     public bool IsInited { get => isInited; protected set => isInited = value; }
+    /// <summary>
+    /// The network id StartAttackPoint gave the enemy, or its instance id until then.
+    /// </summary>
+    public int Id => netId ?? GetInstanceID();
+    public EnemyID EnemyId => enemyId;
+    /// <summary>
+    /// The enemy's index among its state's enemy views; the state sets it.
+    /// </summary>
+    public int IndexId { get; set; }
+    public bool ShouldRepsawn => shouldRespawn;
+    /// <summary>
+    /// A reset enemy, neither in play nor dying, can be taken from the pool again.
+    /// </summary>
+    public bool Ready => !IsInited && !IsDead;
+    public bool IsDestroyed => this == null;
+    public bool IsApplyingForce => isApplyingForce;
+    public UnitsCamp Camp => camp;
+    /// <summary>
+    /// The point bullets aim at; the enemy's own transform when none is set.
+    /// </summary>
+    public Transform LookAtPoint => lookAtPoint != null ? lookAtPoint : transform;
+    public Renderer Mesh => meshRenderer;
+    /// <summary>
+    /// Seconds of flame burning left; Update burns BurningTakeDamage per second until it is 0.
+    /// </summary>
+    public float BurningDuration { get => burningDuration; set => burningDuration = value; }
+    public float BurningTakeDamage { get => burningTakeDamage; set => burningTakeDamage = value; }
 
     #region Accessors
 
@@ -322,6 +357,7 @@ public class BaseEnemyView : BaseView, IEnemy
         playerTransform     = null;
         followingSpeed      = 0;
         attackingDelay      = 0;
+        burningDuration     = 0;
 
         if(splineFollower != null) splineFollower.spline = null;
 
@@ -390,7 +426,7 @@ public class BaseEnemyView : BaseView, IEnemy
 
         // From level 9 the enemy only turns to face the player. Below that it also lunges onto the
         // player's position.
-        if (NormalGameMode.CurrentLevel >= 9)
+        if (GameSession.Level.Value >= 9)
         {
             attackSequence.Append(transform.DOLookAt(playerTransform.position, 0.2f, AxisConstraint.Y));
         }
@@ -575,6 +611,8 @@ public class BaseEnemyView : BaseView, IEnemy
     protected virtual void Update()
     {
         if(!IsInited || IsDead) return;
+
+        ProcessBurning();
 
         if (isAttackingPlayer)
         {
@@ -795,7 +833,7 @@ public class BaseEnemyView : BaseView, IEnemy
                     damageEffectContainer.GetChild(1).gameObject.SetActive(true);
                     // The fx scales up from zero only when it first appears. Later hits only queue
                     // another hide after 0.5 s.
-                    damageColoringSequence.Join(damageEffectContainer.GetChild(1).localScale.FromZero(0.2f));
+                    damageColoringSequence.Join(damageEffectContainer.GetChild(1).FromZero(0.2f));
                 }
                 
                 damageColoringSequence.Append(damageEffectContainer.GetChild(1).gameObject.WaitAndSetActive(false, 0.5f));
@@ -806,7 +844,7 @@ public class BaseEnemyView : BaseView, IEnemy
                 if (damageEffectContainer.GetChild(2).gameObject.activeSelf == false)
                 {
                     damageEffectContainer.GetChild(2).gameObject.SetActive(true);
-                    damageColoringSequence.Join(damageEffectContainer.GetChild(2).localScale.FromZero(0.2f));
+                    damageColoringSequence.Join(damageEffectContainer.GetChild(2).FromZero(0.2f));
                 }
 
                 damageColoringSequence.Append(damageEffectContainer.GetChild(2).gameObject.WaitAndSetActive(false, 0.5f));
@@ -817,7 +855,7 @@ public class BaseEnemyView : BaseView, IEnemy
                 if (damageEffectContainer.GetChild(3).gameObject.activeSelf == false)
                 {
                     damageEffectContainer.GetChild(3).gameObject.SetActive(true);
-                    damageColoringSequence.Join(damageEffectContainer.GetChild(3).localScale.FromZero(0.2f));
+                    damageColoringSequence.Join(damageEffectContainer.GetChild(3).FromZero(0.2f));
                 }
 
                 damageColoringSequence.Append(damageEffectContainer.GetChild(3).gameObject.WaitAndSetActive(false, 0.5f));
@@ -895,5 +933,135 @@ public class BaseEnemyView : BaseView, IEnemy
         {
             damageEffectContainer.GetChild(i).gameObject.SetActive(false);
         }
+    }
+
+    /// <summary>
+    /// Burns BurningTakeDamage per second of the frame until BurningDuration runs out.
+    /// </summary>
+    protected virtual void ProcessBurning()
+    {
+        if (burningDuration <= 0) return;
+
+        float burningTime = Mathf.Min(Time.deltaTime, burningDuration);
+        burningDuration -= burningTime;
+
+        ApplyDamage(burningTakeDamage * burningTime, transform, DamageSourceType.Tower);
+    }
+
+    /// <summary>
+    /// Shows or hides the body and the hit points bar, and runs or stops the animator.
+    /// </summary>
+    protected virtual void SetEnable(bool enable)
+    {
+        meshRenderer.enabled = enable;
+        animator.enabled = enable;
+
+        if (hitpointsBar != null) hitpointsBar.gameObject.SetActive(enable);
+    }
+
+    /// <summary>
+    /// Brings a respawning enemy back as it first came: reset for the pool, then initialised.
+    /// </summary>
+    public virtual void ResetEnemyAtributes()
+    {
+        Reset();
+        Init();
+    }
+
+    /// <summary>
+    /// Knocks the enemy back, away from the point it attacks, by the options' knockback distance.
+    /// </summary>
+    public virtual void PushBack()
+    {
+        if (!IsInited || IsDead) return;
+
+        Vector3 direction = SupportFunctions.GetVectorXZ(transform.position - defencePoint).normalized;
+        transform.DOMove(transform.position + direction * EnemyOptions.EnemyProperties.KnockbackDistance, 0.2f);
+    }
+
+    /// <summary>
+    /// The player took this enemy's hit, so the enemy keeps attacking it; Update lunges again
+    /// whenever the last lunge has ended.
+    /// </summary>
+    public virtual void ProcessPlayerAttack()
+    {
+        isAttackingPlayer = true;
+    }
+
+    /// <summary>
+    /// Puts the enemy at the spawn point, initialises it and scales it up over the options'
+    /// spawn scaling time. An enemy that was in play before is reset first.
+    /// </summary>
+    public virtual IEnumerator ExecuteSpawn(Vector3 spawnPoint)
+    {
+        if (defaultMaterial != null) Reset();
+
+        transform.position = spawnPoint;
+        gameObject.SetActive(true);
+        Init();
+
+        transform.localScale = Vector3.zero;
+        transform.DOScale(1f, EnemyOptions.SpawnScalingTime);
+
+        yield return new WaitForSeconds(EnemyOptions.SpawnScalingTime);
+    }
+
+    /// <summary>
+    /// Sends a spawned enemy to the attack point at once, under the network id of its sender.
+    /// </summary>
+    public virtual void StartAttackPoint(Vector3 attackPoint, int level, int netId)
+    {
+        this.netId = netId;
+
+        StartAttackCamp(attackPoint, 0, 0, false);
+    }
+
+    /// <summary>
+    /// A bullet hit: damage from its source, then its effect on a survivor. A killed enemy is
+    /// thrown: along direction for a splash hit, toward the point past it for the direct hit.
+    /// </summary>
+    public virtual void OnTriggerBulletHit(float damage, DamageSourceType sourceType, IEnemy target, Vector3 direction, DamageEffectType effect, float effectAmount, float effectDuration)
+    {
+        ApplyDamage(damage, transform, sourceType);
+
+        if (IsDead)
+        {
+            bool isSplashHit = !ReferenceEquals(target, this);
+            ApplyPhysicsForceBasedOnPosition(damage, Camp, isSplashHit ? direction : direction - transform.position, damageHitRadius, specificDirection: true);
+            return;
+        }
+
+        if (effect != DamageEffectType.None) ApplyEffect(effect, effectAmount, effectDuration);
+    }
+
+    /// <summary>
+    /// Throws the body of an enemy of the given camp: along direction, or away from the position
+    /// direction holds when specificDirection is false. An impulse of force on a unit mass under
+    /// the body's drag travels force / drag, at most radius, over DeathPhysicsReactingTime.
+    /// </summary>
+    public virtual void ApplyPhysicsForceBasedOnPosition(float force, UnitsCamp camp, Vector3 direction, float radius, bool specificDirection = false)
+    {
+        if (camp != Camp || IsApplyingForce) return;
+
+        Vector3 push = specificDirection ? direction.normalized : (transform.position - direction).normalized;
+        Rigidbody body = GetComponent<Rigidbody>();
+        float distance = Mathf.Min(force / Mathf.Max(body != null ? body.drag : 1f, 1f), radius);
+
+        isApplyingForce = true;
+        transform.DOMove(transform.position + push * distance, EnemyOptions.DeathPhysicsReactingTime)
+            .OnComplete(() => isApplyingForce = false);
+    }
+
+    /// <summary>
+    /// A destroyed enemy leaves the pool, and the pool tells the states it is gone.
+    /// </summary>
+    protected override void OnDestroy()
+    {
+        base.OnDestroy();
+
+        if (EnemiesPool == null) return;
+
+        EnemiesPool.Enemies.Remove(this);
+        EnemiesPool.EnemyDestroyedSignal.Dispatch(this);
     }
 }

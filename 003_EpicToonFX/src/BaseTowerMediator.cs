@@ -25,6 +25,7 @@ public abstract class BaseTowerMediator : BaseMediator, ITriggerEventsListener
     public override void OnRegister()
     {
         this._enemyDeadSignal.AddListener(new Action<IEnemy>(this.ProcessEnemyDead));
+        this.BaseTowerView.Init(this);
     }
 
     public override void OnRemove()

@@ -118,6 +118,17 @@ public class BaseTowerView : BaseView, ITower
         this.StartIdleAnimation();
     }
 
+    /// <summary>
+    /// Called as the tower's mediator goes: its trigger reports to nobody and its tweens stop.
+    /// </summary>
+    public virtual void OnRemove()
+    {
+        this.triggerEventsSender.Listener = null;
+        this.idleSequence?.Kill();
+        this.stopShootingSequnce?.Kill();
+        this.EnemiesInAttackRange.Clear();
+    }
+
     public virtual void PlayShowingAnimation()
     {
         this.IsShown = true;

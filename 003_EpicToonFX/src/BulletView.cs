@@ -161,7 +161,7 @@ public class BulletView : BaseView, IBullet {
 		shootPosition = transform.position;
 		// Aim is set only here. Translate moves along local forward, so the bullet keeps this
 		// heading.
-		transform.LookAt(target.LookAtTransform);
+		transform.LookAt(target.LookAtPoint);
 
 		Target = target;
 
@@ -387,7 +387,7 @@ public class BulletView : BaseView, IBullet {
 
 					// The primary Target takes no hit from this loop. Enemies already under force
 					// are skipped too.
-					if (Target.ID != enemy.ID) {
+					if (Target.Id != enemy.Id) {
 						if (enemy.IsApplyingForce) {
 							continue;
 						}

@@ -9,6 +9,10 @@ using static UnityEngine.Object;
 public class BulletsPool
 {
     public Dictionary<BulletType, IObjectPool<IBullet>> Pools { get => pools; private set => pools = value; }
+    /// <summary>
+    /// The container that bullets go back under when released.
+    /// </summary>
+    public UnityEngine.Transform Transform => commonOptions.BulletsContainer;
     [Inject]
     public PrefabsManager PrefabsManager { get => prefabsManager; set => prefabsManager = value; }
     [Inject]

@@ -11,11 +11,16 @@ public class CoroutineExecutor
     [Inject(ContextKeys.CONTEXT_VIEW)]
     public GameObject ContextView { get => contextView; set => contextView = value; }
 
+    /// <summary>
+    /// The context view's MonoBehaviour that runs the coroutines.
+    /// </summary>
+    public MonoBehaviour Executor => contextView.GetComponent<MonoBehaviour>();
+
     private GameObject contextView;
 
     public Coroutine StartCoroutine(IEnumerator routine)
     {
         // Coroutines stop when that component or its object is disabled or destroyed.
-        return contextView.GetComponent<MonoBehaviour>().StartCoroutine(routine);
+        return Executor.StartCoroutine(routine);
     }
 }

@@ -39,7 +39,7 @@ public class CurrencyManager
         {
             {
                 CurrencyType.Coins,
-                dataManager.HasSavedData ? dataManager.PlayerData.CurrentCoins : playerOptions.BaseCurrencies[CurrencyType.Coins]
+                dataManager.HasSavedData ? dataManager.PlayerData.CurrentCoins : playerOptions.DefaultGoldAmount
             }
         };
         dataManager.PlayerData.CurrentCoins = Currencies[CurrencyType.Coins];

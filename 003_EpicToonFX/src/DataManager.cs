@@ -52,8 +52,12 @@ public class DataManager
 
     private float sessionStartTime;
 
+    /// <summary>
+    /// Runs once, right after injection: reads the save and registers this manager for static
+    /// access.
+    /// </summary>
     [PostConstruct]
-    public void Init()
+    public void LoadOnCreate()
     {
         PlayerData = new PlayerProgress(this);
         PlayerCampDataObject = new PlayerCampData(this);

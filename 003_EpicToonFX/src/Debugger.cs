@@ -1,9 +1,7 @@
-using Controllers;
 using DG.Tweening;
 using RenteVio.HomaBelly;
 using RenteVio.HomaConsole.Core.Attributes;
 using MoreMountains.NiceVibrations;
-using Signals;
 using UnityEngine;
 
 /// <summary>

@@ -86,9 +86,8 @@ public class EnemiesStateMediator : BaseMediator
 			return;
 		}
 
-		// When the enemy index has reached the count of enemies in this state, no attacks are left
-		// to start.
-		if (DataManager.GetStateInfo(EnemiesStateView.Id).DoneWavesCount >= EnemiesStateView.WaveObjects.Count)
+		// When every wave of this state is done, no attacks are left to start.
+		if (DataManager.GetStateInfo(EnemiesStateView.StateName).DoneWavesCount >= EnemiesStateView.WaveObjects.Count)
 		{
 			return;
 		}

@@ -47,6 +47,11 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     public List<GameObject> WinShowingObjects => winShowingObjects;
     public List<GameObject> WinHidingObjects => winHidingObjects;
     public List<GameObject> TowerPoints => towerPoints;
+    public Transform CampParent => campParent;
+    public Animator CampSpringAnimator => campSpringAnimator;
+    public List<GameObject> ColorChangables => colorChangables;
+    public int FactionIndex => factionIndex;
+    public GameObject LevelPrefab => levelPrefab;
 
     [Inject]
     public EnemyOptions EnemyOptions { get; set; }
@@ -109,6 +114,19 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     [SerializeField]
     private List<GameObject> winShowingObjects;
     
+    [SerializeField, Header("Win Options")]
+    private StateConfiguration stateConfiguration = new StateConfiguration();
+    [SerializeField]
+    private GameObject levelPrefab;
+    [SerializeField]
+    private int factionIndex;
+    [SerializeField]
+    private Transform campParent;
+    [SerializeField]
+    private Animator campSpringAnimator;
+    [SerializeField]
+    private List<GameObject> colorChangables = new List<GameObject>();
+
     [SerializeField, Header("Attack Options")]
     private float attackRange;
     [SerializeField]
@@ -121,6 +139,11 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
 
     private List<FakeEnemy> attackingFakeEnemies;
     private List<FakeEnemy> defenceEnemies;
+
+    /// <summary>
+    /// The state's enemy views while it is active.
+    /// </summary>
+    public EnemiesStateData mData = new EnemiesStateData();
 
     protected override void Awake()
     {
@@ -135,6 +158,13 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
         EnemiesPool.EnemyDestroyedSignal.Listener += ProcessEnemyUnfollowPlayer;
     }
     
+    /// <summary>
+    /// The coins the win is worth before an ad multiplies them.
+    /// </summary>
+    public long GetRewardAmount() => stateConfiguration.Reward.ExponentialMultiplier;
+
+    public StateConfiguration GetSelectedStateConfiguration() => stateConfiguration;
+
     public void Init()
     {
         // Captured once, before the object is deactivated, so StatePosition stays fixed even if
@@ -209,5 +239,72 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
 
     private void ReplaceMaterialToWin(MeshRenderer meshRenderer)
     {
+    }
+
+    /// <summary>
+    /// Collects the state's enemy views from its attacking and defence containers, numbers them by
+    /// IndexId, and brings out and initialises every one but the bosses, which wait for
+    /// SpawnBossIfNeeded.
+    /// </summary>
+    public void ActivateEnemies()
+    {
+        mData.Views.Clear();
+        mData.Views.AddRange(attackingEnemiesContainer.GetComponentsInChildren<BaseEnemyView>(true));
+        mData.Views.AddRange(defenceEnemiesContainer.GetComponentsInChildren<BaseEnemyView>(true));
+
+        for (int i = 0; i < mData.Views.Count; i++)
+        {
+            BaseEnemyView view = mData.Views[i];
+            view.IndexId = i;
+
+            bool isBoss = view.EnemyId != EnemyID.None;
+            view.gameObject.SetActive(!isBoss);
+            if (!isBoss) view.Init();
+        }
+    }
+
+    /// <summary>
+    /// Once no ordinary enemy of the state is left alive, its bosses come out and attack.
+    /// </summary>
+    public void SpawnBossIfNeeded()
+    {
+        if (mData.Views.Exists(view => view != null && view.EnemyId == EnemyID.None && view.IsInited && !view.IsDead)) return;
+
+        foreach (BaseEnemyView view in mData.Views)
+        {
+            if (view == null || view.EnemyId == EnemyID.None || view.gameObject.activeSelf) continue;
+
+            view.gameObject.SetActive(true);
+            view.Init();
+            view.SetAsAttacker();
+        }
+    }
+
+    /// <summary>
+    /// Passes the attack of an enemy that stopped to the next living ordinary enemy of the state
+    /// that is not attacking yet, at a random spline offset; false when none is left.
+    /// </summary>
+    public bool TryReassingAttack(IEnemy enemy)
+    {
+        BaseEnemyView next = mData.Views.Find(view => view != null && !ReferenceEquals(view, enemy)
+            && view.EnemyId == EnemyID.None && view.IsInited && !view.IsDead && !view.IsAttackingCamp);
+
+        if (next == null) return false;
+
+        next.StartAttackCamp(attackPosition.position, Random.Range(minMaxSplineOffset.x, minMaxSplineOffset.y), 0, false);
+        return true;
+    }
+
+    /// <summary>
+    /// Resets the state's enemies that were in play and forgets them all.
+    /// </summary>
+    public void Clear()
+    {
+        foreach (BaseEnemyView view in mData.Views)
+        {
+            if (view != null && (view.IsInited || view.IsDead)) view.Reset();
+        }
+
+        mData.Views.Clear();
     }
 }

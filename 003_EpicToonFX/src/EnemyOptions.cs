@@ -26,6 +26,8 @@ public class EnemyOptions : BaseOptions
     [Header("Defence Options")]
     public float AttackedHelpingRadius;
 
+    public EnemyProperties EnemyProperties;
+
     [Header("Death Options")]
     public float DeathDelay;
 
@@ -39,6 +41,13 @@ public class EnemyOptions : BaseOptions
     public SplineComputer EnemyPath;
 
     public Transform EnemiesPool;
+
+    public PoolEntity Prefab;
+
+    /// <summary>
+    /// The enemy initialised last, set as each enemy is initialised.
+    /// </summary>
+    public IEnemy Enemy { get; set; }
 
     public override void OnBinding(ICrossContextInjectionBinder injectionBinder)
     {

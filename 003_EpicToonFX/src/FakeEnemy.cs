@@ -12,6 +12,7 @@ public class FakeEnemy : MonoBehaviour
 
     [Header("References")]
     public Animator Animator;
+    public Renderer MeshRenderer;
 
     [Header("Options")]
     public float HitPoints;

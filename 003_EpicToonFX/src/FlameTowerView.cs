@@ -33,7 +33,7 @@ public class FlameTowerView : BaseTowerView
             // enemy is not burning already, but the burn rate is replaced on every shot.
             foreach (IEnemy enemy in damagedEnemies)
             {
-                enemy.TakeDamage(this.PlayerOptions.damagePerShoot, this.transform);
+                enemy.ApplyDamage(this.PlayerOptions.damagePerShoot, this.transform, DamageSourceType.Tower);
                 if ((double)enemy.BurningDuration == 0.0)
                     enemy.BurningDuration = this.burningDuration;
                 

@@ -45,8 +45,8 @@ public static class GameHelper
     /// </summary>
     public static Vector3 GetRandomVector3(MinMaxVec3 minMaxVec3)
     {
-        return new Vector3(Random.Range(minMaxVec3.X.Min, minMaxVec3.X.Max),
-            Random.Range(minMaxVec3.Y.Min, minMaxVec3.Y.Max),
-            Random.Range(minMaxVec3.Z.Min, minMaxVec3.Z.Max));
+        return new Vector3(Random.Range(minMaxVec3.min.x, minMaxVec3.max.x),
+            Random.Range(minMaxVec3.min.y, minMaxVec3.max.y),
+            Random.Range(minMaxVec3.min.z, minMaxVec3.max.z));
     }
 }

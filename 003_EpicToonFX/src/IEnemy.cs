@@ -1,8 +1,9 @@
+using System.Collections;
 using UnityEngine;
 
 public interface IEnemy
 {
-	bool       IsDead          { get; }
+	bool       IsDead          { get; set; }
 	bool       IsAttacking     { get; }
 	bool       IsAttackingCamp { get; }
 	bool       IsInited        { get; }
@@ -12,6 +13,18 @@ public interface IEnemy
 	/// A double, like IEnemyState.CampSplinePosition, so the two compare without conversion.
 	/// </summary>
 	double     SplinePosition  { get; }
+	int        Id              { get; }
+	EnemyID    EnemyId         { get; }
+	int        IndexId         { get; }
+	bool       ShouldRepsawn   { get; }
+	bool       Ready           { get; }
+	bool       IsDestroyed     { get; }
+	bool       IsApplyingForce { get; }
+	UnitsCamp  Camp            { get; }
+	Transform  LookAtPoint     { get; }
+	Renderer   Mesh            { get; }
+	float      BurningDuration { get; set; }
+	float      BurningTakeDamage { get; set; }
 
 	void SetAsAttacker();
 	void AttackPlayer();
@@ -26,4 +39,11 @@ public interface IEnemy
 	void ProcessPlayerBaseReached();
 	void InitFromFakeEnemy(FakeEnemy fakeEnemy);
 	void Reset();
+	void ResetEnemyAtributes();
+	void PushBack();
+	void ProcessPlayerAttack();
+	IEnumerator ExecuteSpawn(Vector3 spawnPoint);
+	void StartAttackPoint(Vector3 attackPoint, int level, int netId);
+	void OnTriggerBulletHit(float damage, DamageSourceType sourceType, IEnemy target, Vector3 direction, DamageEffectType effect, float effectAmount, float effectDuration);
+	void ApplyPhysicsForceBasedOnPosition(float force, UnitsCamp camp, Vector3 direction, float radius, bool specificDirection = false);
 }

@@ -22,6 +22,14 @@ public interface IEnemyState : IState
     int WinRewardAmount { get; }
     bool ResetProgressOnWin { get; }
     bool ChangeCampPosition { get; }
+    Transform CampParent { get; }
+    Animator CampSpringAnimator { get; }
+    List<GameObject> ColorChangables { get; }
+    int FactionIndex { get; }
+    GameObject LevelPrefab { get; }
+
+    long GetRewardAmount();
+    StateConfiguration GetSelectedStateConfiguration();
 
     /// <summary>
     /// Each transition takes its duration as a float.

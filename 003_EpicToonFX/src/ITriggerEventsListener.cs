@@ -10,4 +10,13 @@ public interface ITriggerEventsListener
     void OnTriggerStaySent(Collider collider);
 
     void OnTriggerExitSent(Collider collider);
+
+    // The tutorial areas, found by tag; a listener that has none ignores them.
+    void PlayerTriggeredPartyArea() { }
+    void PlayerTriggeredPartyMissionArea() { }
+    void PlayerTriggeredMissionArea() { }
+    void PlayerTriggeredSwitchGameModeArea() { }
+    void PlayerInPartyArea() { }
+    void PlayerInPartyMissionArea() { }
+    void PlayerInMissionArea() { }
 }

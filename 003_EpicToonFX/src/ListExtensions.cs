@@ -10,4 +10,14 @@ public static class ListExtensions
     {
         return list[Random.Range(0, list.Count)];
     }
+
+    /// <summary>
+    /// Any element not in excluded, with equal chance; default when there is none.
+    /// </summary>
+    public static T GetRandomItemInList<T>(this List<T> list, List<T> excluded)
+    {
+        List<T> candidates = list.FindAll(item => excluded == null || !excluded.Contains(item));
+
+        return candidates.Count > 0 ? candidates.GetRandomElement() : default;
+    }
 }

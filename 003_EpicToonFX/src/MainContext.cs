@@ -29,7 +29,7 @@ public class MainContext : MVCSContext
 
 		ICrossContextInjectionBinder injectionBinder = this.injectionBinder as ICrossContextInjectionBinder;
 		// Options bind first, since the services built next read values from them.
-		optionsRoot.OnBinding(injectionBinder);
+		optionsRoot.BindOptions(injectionBinder);
 
 		IStyleController styleController = new StyleController();
 		injectionBinder.Bind<IStyleController>().ToValue(styleController);

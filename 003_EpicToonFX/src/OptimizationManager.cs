@@ -31,7 +31,7 @@ public class OptimizationManager
 	public void Init()
 	{
 		// The loop never ends, so each extra Init call starts another parallel checker.
-		CoroutineExecutor.ExecuteCoroutine(UpdateEnabledStates());
+		CoroutineExecutor.StartCoroutine(UpdateEnabledStates());
 	}
 
 	public IEnumerator UpdateEnabledStates()

@@ -10,6 +10,11 @@ public class OptionsRoot : MonoBehaviour
 {
     [Header("Options")] [SerializeField] List<BaseOptions> options;
 
+    /// <summary>
+    /// The common options among those held here; null when none is.
+    /// </summary>
+    public CommonOptions CommonOptions => options.Find(option => option is CommonOptions) as CommonOptions;
+
     public void BindOptions(ICrossContextInjectionBinder injectionBinder)
     {
         foreach (BaseOptions option in options)

@@ -19,4 +19,16 @@ public class PlayerCampData
     }
 
     public List<CampUpgradeProceedData> UpgradesCampProceedDataList => dataManager.SaveInfo.CampUpgrades;
+
+    /// <summary>
+    /// The camp's level: how many camp upgrades have been bought.
+    /// </summary>
+    public int CurrentLevel
+    {
+        get => CampProgress.CampUpgradingItemsCount;
+        set => CampProgress.CampUpgradingItemsCount = value;
+    }
+
+    private CampUpgradeProceedData CampProgress =>
+        UpgradesCampProceedDataList.Find(value => value.StatType == CampUpgradeType.UPGRADE_CAMP_PROGRESS);
 }

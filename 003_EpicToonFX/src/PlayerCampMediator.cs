@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using StrikersWorld.FirebaseCrashlyticsClient;
-using StrikersWorld.Modules.Audio;
 using strange.extensions.signal.impl;
-using StrikersWorld.Modules.Popups;
 
 
 
@@ -38,7 +35,7 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
         // the caller.
         try
         {
-            PlayerCampView.TriggerObservable.SetEventSentListener (this);
+            PlayerCampView.Init (this);
 
             EventsManager.OnCampLevelUpgradeSignal += ProcessCampUpgraded;
             EventsManager.OnCampHealthUpgradeSignal.AddListener (ProcessCampHealed);
@@ -49,8 +46,6 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
             ReviveBaseSignal.AddListener (ProcessRevive);
             CampStatsUpdatedSignal.AddListener (ProcessStatsUpdated);
             SetCampSavedPosition ();
-            PlayerCampView.SetGenericStatSprite (EventsManager);
-            PlayerCampView.SetGenericPowerSprite (EventsManager);
         }
         catch (Exception exception)
         {
@@ -66,7 +61,7 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
     {
         try
         {
-            PlayerCampView.TriggerObservable.RemoveEventSentListener (this);
+            PlayerCampView.RemoveEventSentListener (this);
             EventsManager.OnCampLevelUpgradeSignal -= ProcessCampUpgraded;
             EventsManager.OnCampHealthUpgradeSignal.RemoveListener (ProcessCampHealed);
             ShowUpgradeCampPopupSignal.RemoveListener (ResetPayDelay);
@@ -237,7 +232,7 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
 
     private void SpawnCampTowerPoints ()
     {
-        PlayerCampView.SpawnCampTowers ();
+        PlayerCampView.SpawnCampTowerPoints ();
     }
 
     /// <summary>

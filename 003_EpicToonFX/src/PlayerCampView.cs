@@ -1,6 +1,8 @@
 using DG.Tweening;
 using strange.extensions.signal.impl;
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,6 +27,12 @@ public class PlayerCampView : BaseView, IPlayerCamp
     [SerializeField] private ParticleSystem healFx;
     [SerializeField] private List<ParticleSystem> upgradeFxs;
     [SerializeField] private Transform upgradeTriggerTransform;
+    [SerializeField] private Transform campVisual;
+    [SerializeField] private GameObject selectHeroesPopup;
+    [SerializeField] private List<CampStatsDataView> spawnedCampDataView;
+
+    [Header("Stats Options")]
+    [SerializeField] private CampStatsInfoList campStatsInfo;
 
     [Header("Animation Options")]
     [SerializeField] float pointShowingTime;
@@ -38,6 +46,7 @@ public class PlayerCampView : BaseView, IPlayerCamp
     private float currentHitPoints, maxHitPoints;
     private Sequence damageSequence;
     protected Sequence payLockingSequence;
+    private CampHealthData healthData;
     #endregion
 
     #region Events
@@ -57,6 +66,21 @@ public class PlayerCampView : BaseView, IPlayerCamp
     public bool IsMaxHitPoints => Mathf.Approximately(currentHitPoints, maxHitPoints);
     public float PayDelayTime => payDelayTime;
     public float CurrentPayStreakValue => GetCurrentPayStreakValue();
+    public CampHealthData HealthData => healthData ??= new CampHealthData(() => currentHitPoints, SetCurrentHitPoints, () => maxHitPoints);
+    public PlayerCampData PlayerCampData => DataManager.PlayerCampDataObject;
+    /// <summary>
+    /// The units inside the camp's triggers; a unit that entered twice without leaving is in twice.
+    /// </summary>
+    public List<ITargetable> TargetsGrabbed { get; } = new List<ITargetable>();
+    public Transform CampVisual => campVisual;
+    public GameObject SelectHeroesPopup => selectHeroesPopup;
+    public CampStatsInfoList CampStatsInfo => campStatsInfo;
+    public List<CampStatsDataView> SpawnedCampDataView => spawnedCampDataView;
+    /// <summary>
+    /// Each camp stat with its name, in the order of CampStatsType.
+    /// </summary>
+    public Dictionary<CampStatsType, string> CampStatsNamePair { get; } =
+        Enum.GetValues(typeof(CampStatsType)).Cast<CampStatsType>().ToDictionary(type => type, type => type.ToString());
 
     #region DI
     [Inject] public PlayerOptions PlayerOptions { get; set; }
@@ -90,6 +114,57 @@ public class PlayerCampView : BaseView, IPlayerCamp
 
         UpdateStats();
     } 
+
+    /// <summary>
+    /// The listener gets no more trigger reports from the camp.
+    /// </summary>
+    public void RemoveEventSentListener(ITriggerEventsListener eventsListener)
+    {
+        foreach (var triggerEventsSender in triggerEventsSenders)
+            if (triggerEventsSender.Listener == eventsListener)
+                triggerEventsSender.Listener = null;
+    }
+
+    /// <summary>
+    /// Makes this camp the game's camp and loads its hit points and maximum.
+    /// </summary>
+    public void ConfigureData(IGameModel gameModel)
+    {
+        gameModel.PlayerCamp = this;
+        UpdateStats();
+    }
+
+    /// <summary>
+    /// Changes the hit points by the amount, e.g. -25 for a hit of 25, and shows them on the bar. An
+    /// attack goes through ApplyDamage (pulse, report, lose at zero); otherwise it heals up to the
+    /// maximum.
+    /// </summary>
+    public void SetHealthBarValue(float changeAmount, bool isAttack)
+    {
+        if (isAttack)
+            ApplyDamage(-changeAmount);
+        else
+            SetCurrentHitPoints(currentHitPoints + changeAmount);
+
+        hitpointsBar.SetProgress(currentHitPoints / maxHitPoints);
+    }
+
+    /// <summary>
+    /// Drops the grabbed units that have fallen.
+    /// </summary>
+    public void HandleGrabbedTargets()
+    {
+        TargetsGrabbed.RemoveAll(target => target == null || target.IsDead);
+    }
+
+    /// <summary>
+    /// The camp comes back at the winner's place, with its stats loaded again.
+    /// </summary>
+    public void HandleTeleport(SimulationWinner winner)
+    {
+        campVisual.position = winner.Position;
+        ProcessRevive();
+    }
 
     public void ApplyDamage(float damageAmount)
     {
@@ -203,6 +278,14 @@ public class PlayerCampView : BaseView, IPlayerCamp
             });
     }
 
+    /// <summary>
+    /// The repair icon shows only while coins can be paid.
+    /// </summary>
+    protected virtual void VisualizePaymentLock(bool isPayAllowed)
+    {
+        repairIcon.SetActive(isPayAllowed);
+    }
+
     public void SetFillProgressValue(float value)
     {
         fillProgress.fillAmount = value;
@@ -251,6 +334,12 @@ public class PlayerCampView : BaseView, IPlayerCamp
         }
 
         EventsManager.TriggerEvent(CustomEventType.PLAYER_REPAIR);
+    }
+
+    private void SetCurrentHitPoints(float hitPoints)
+    {
+        currentHitPoints = Mathf.Clamp(hitPoints, 0f, maxHitPoints);
+        hitpointsBar.SetProgress(currentHitPoints / maxHitPoints);
     }
 
     private void UpdateCoinsText() =>

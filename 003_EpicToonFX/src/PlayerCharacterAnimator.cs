@@ -15,6 +15,8 @@ public class PlayerCharacterAnimator : MonoBehaviour {
     private int IsFiringHash;
     private int IsDeadHash;
 
+    private float movingSpeed;
+
     private void Awake() {
         SetHashes();
     }
@@ -53,6 +55,30 @@ public class PlayerCharacterAnimator : MonoBehaviour {
 
     public void UpdateSpeed(float speed) {
         animator.SetFloat(SpeedHash, speed);
+    }
+
+    /// <summary>
+    /// The speed the run animation plays at from the next StartMoving.
+    /// </summary>
+    public void SetMovingSpeed(float speed) {
+        movingSpeed = speed;
+    }
+
+    public void StartMoving() => UpdateSpeed(movingSpeed);
+
+    public void StopMoving() => UpdateSpeed(0f);
+
+    public void SetFire(bool isFiring) => SetFiring(isFiring);
+
+    public void ProcessDeath() => SetDead(true);
+
+    /// <summary>
+    /// Back to standing alive, not moving and not firing.
+    /// </summary>
+    public void ResetStates() {
+        SetAlive();
+        SetFiring(false);
+        StopMoving();
     }
 
 }

@@ -222,9 +222,9 @@ public class PlayerCharacterView : BaseView, IPlayer
 
     public void UpdateStats()
     {
-        maxMovingSpeed = StatsHelper.GetMaxSpeedValue(Options.MaxSpeedLevel);
-        recoverySpeed = StatsHelper.GetRecoverySpeedValue(Options.RecoverySpeedLevel);
-        maxHitpoints = StatsHelper.GetHitpointsValue(Options.HitpointsLevel);
+        maxMovingSpeed = StatsHelper.GetMaxSpeedValue(DataManager.PlayerData.CharacterLevel);
+        recoverySpeed = StatsHelper.GetRecoverySpeedValue(DataManager.PlayerData.CharacterLevel);
+        maxHitpoints = StatsHelper.GetHitpointsValue(DataManager.PlayerData.CharacterLevel);
     }
 
     private void StopAcceleration()
@@ -361,9 +361,9 @@ public class PlayerCharacterView : BaseView, IPlayer
 
     private void UpdateWeaponData()
     {
-        // Falls back to the first weapon entry when the chosen index is not found, so WeaponsInfo
+        // Falls back to the first weapon entry when the chosen weapon is not found, so WeaponsInfo
         // must not be empty.
-        currentWeaponInfo = GameModel.WeaponsInfo.Find(x => x.index == Options.CurrentWeaponIndex);
+        currentWeaponInfo = GameModel.WeaponsInfo.Find(x => x.Id == GameModel.SelectedHero);
 
         if (currentWeaponInfo == null)
         {
@@ -417,7 +417,7 @@ public class PlayerCharacterView : BaseView, IPlayer
 
     private void ProcessRecovery()
     {
-        if (!Options.StarterPackBought)
+        if (!IAPManager.IsStarterPackPurchased())
         {
             // Tweens speed toward the maximum times the stored base multiplier over recoverySpeed
             // seconds, only when the starter pack is not bought.

@@ -73,7 +73,7 @@ public class PlayerUpgradePopupMediator : BaseMediator
         isShown = true;
         isStatsUpdated = false;
         
-        PopupView.Show(GameModel.CurrentStatsInfoInfo, EventsManager.GetCurrentEvent());
+        PopupView.Show(GameModel.CurrentPlayerStatsInfo, EventsManager.GetCurrentEvent());
     }
     
     private void Hide()
@@ -140,7 +140,7 @@ public class PlayerUpgradePopupMediator : BaseMediator
         }
         else
         {
-            PlayerManager.UnlockWeapon(GameModel.CurrentStatsInfoInfo, info.Id);
+            PlayerManager.UnlockWeapon(GameModel.CurrentPlayerStatsInfo, info.Id);
         }
 
         // Currency is saved before the game data so both persist the deduction and the new stats

@@ -8,6 +8,9 @@ public class ProcessLevelStartCommand : Command
 	[Inject]
 	public EventsManager EventsManager { get; set; }
 
+	[Inject]
+	public StatesManager StatesManager { get; set; }
+
 	public override void Execute()
 	{
 		// The level, hero, map, boost flags and advanced-mode flag are all captured at the moment
@@ -17,5 +20,8 @@ public class ProcessLevelStartCommand : Command
 		// Sending straight after adding means this event is flushed immediately rather than
 		// waiting for a later batch.
 		this.EventsManager.SendEvents();
+		// Play has left the main menu, so a later loss is reported.
+		this.StatesManager.RemoveState(StatesManager.State.MainMenu);
+		this.StatesManager.SetMapState(StatesManager.MapState.Playing);
 	}
 }

@@ -22,6 +22,7 @@ public class RemoteConfigOptions : BaseOptions
     [SerializeField] private bool enableIntersOnCampDestroyed;
     [SerializeField] private bool enableIntersOnStateWinNoThanks;
     [SerializeField] private bool enableIntersOnWaveStart;
+    [SerializeField] private bool interDisable;
     [SerializeField, Space] private int rewardedButtonCoinsAmount;
     [SerializeField] private int timeBetweenRewarded;
     [Header("Other Options")]
@@ -38,6 +39,8 @@ public class RemoteConfigOptions : BaseOptions
     [SerializeField] private string starterPackWeaponId;
     [SerializeField] private bool addStarterCoinsOnReset;
     [SerializeField, Header("Subscription")] private SubscriptionData subscriptionData;
+    [SerializeField] private bool showIntersPopupSubsLV1;
+    [SerializeField] private bool showSubIfSubscribed;
 
     private List<LevelConfig> parsedLevelConfig;
     
@@ -59,10 +62,22 @@ public class RemoteConfigOptions : BaseOptions
     public int PlayerDeathEnablingStateNum => playerDeathEnablingStateNum;
     public List<LevelConfig> LevelConfig => levelConfig;
     public SubscriptionData SubscriptionData => subscriptionData;
+    /// <summary>
+    /// Whether the subscription popup opens after the interstitial (or in its place).
+    /// </summary>
+    public bool GetShowIntersPopupSubsLV1() => showIntersPopupSubsLV1;
+    /// <summary>
+    /// Whether the subscription popup still opens for a player who is already subscribed.
+    /// </summary>
+    public bool GetShowSubIfSubscribed() => showSubIfSubscribed;
     public bool EnableIntersOnPlayerDeath => enableIntersOnPlayerDeath;
     public bool EnableIntersOnCampDestroyed => enableIntersOnCampDestroyed;
     public bool EnableIntersOnStateWinNoThanks => enableIntersOnStateWinNoThanks;
     public bool EnableIntersOnWaveStart => enableIntersOnWaveStart;
+    /// <summary>
+    /// Switches interstitials off remotely.
+    /// </summary>
+    public bool InterDisable => interDisable;
 
     public override void OnBinding(strange.extensions.injector.api.ICrossContextInjectionBinder injectionBinder)
     {

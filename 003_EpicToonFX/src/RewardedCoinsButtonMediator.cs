@@ -84,7 +84,7 @@ public class RewardedCoinsButtonMediator: BaseMediator
         // the UI.
         try
         {
-            AdsManager.TryShowRewardedAd(RewardedCoinsAdName);
+            AdsManager.ShowRewarded(RewardedCoinsAdName);
         }
         catch (Exception e)
         {

@@ -60,5 +60,6 @@ public class SceneLoader : MonoBehaviour
 	private void ChangeScene()
 	{
 		_isCompleted = true;
+		ApplicationContextView.FinishIntro();
 	}
 }

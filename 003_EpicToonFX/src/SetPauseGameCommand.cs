@@ -22,10 +22,14 @@ public class SetPauseGameCommand : Command
 		}
 	}
 
+	[Inject]
+	public StatesManager StatesManager { get; set; }
+
 	public override void Execute()
 	{
 		if (this.m_Pause)
 		{
+			this.StatesManager.SetState(StatesManager.State.Paused);
 			// A time scale of 0 freezes scaled time; Homa Belly updates are halted at the same
 			// point and resumed when play continues.
 			Time.timeScale = 0f;
@@ -33,6 +37,7 @@ public class SetPauseGameCommand : Command
 		}
 		else
 		{
+			this.StatesManager.RemoveState(StatesManager.State.Paused);
 			Time.timeScale = 1f;
 			HomaBelly.Instance.ResetUpdates(null);
 		}

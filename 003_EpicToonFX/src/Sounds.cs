@@ -3,5 +3,6 @@
 /// </summary>
 public enum Sounds
 {
-    sfx_portal_spawn_monster
+    sfx_portal_spawn_monster,
+    sfx_enemy_destroy
 }

@@ -37,7 +37,7 @@ public class SpawnEnemyCommand : Command
         IEnemy enemy = EnemiesPool.Enemies.FirstOrDefault(x => x.Ready);
         if (enemy != null)
         {
-            CoroutineExecutor.Executor.StartCoroutine(StartEnemyAttackCamp(enemy, Data.AttackPoint));
+            CoroutineExecutor.StartCoroutine(StartEnemyAttackCamp(enemy, Data.AttackPoint));
             
             return;
         }
@@ -46,7 +46,7 @@ public class SpawnEnemyCommand : Command
         // pool for later reuse.
         PoolEntity poolEntity = UnityEngine.Object.Instantiate(EnemyOptions.Prefab, Vector3.zero, Quaternion.identity, EnemiesPool.Container);
         EnemiesPool.Enemies.Add(poolEntity.GetComponentInChildren<IEnemy>());
-        CoroutineExecutor.Executor.StartCoroutine(StartEnemyAttackCamp(poolEntity.GetComponentInChildren<IEnemy>(), Data.AttackPoint));
+        CoroutineExecutor.StartCoroutine(StartEnemyAttackCamp(poolEntity.GetComponentInChildren<IEnemy>(), Data.AttackPoint));
     }
     
     private IEnumerator StartEnemyAttackCamp(IEnemy enemy, Vector3 attackPoint)
@@ -57,7 +57,7 @@ public class SpawnEnemyCommand : Command
             ? StatesManager.PlayerCamp.SpawnEnemyPoint
             : StatesManager.BotCamp.SpawnEnemyPoint;
         // The attack starts only after the spawn coroutine has finished.
-        yield return CoroutineExecutor.Executor.StartCoroutine(enemy.ExecuteSpawn(spawnEnemyPoint));
+        yield return CoroutineExecutor.StartCoroutine(enemy.ExecuteSpawn(spawnEnemyPoint));
         enemy.StartAttackPoint(Data.EnemyOwner == Owner.PLAYER 
             ? StatesManager.BotCamp.Position 
             : StatesManager.PlayerCamp.Position, Data.Level, Data.NetId);

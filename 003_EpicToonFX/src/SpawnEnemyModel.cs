@@ -12,6 +12,9 @@ public class SpawnEnemyModel
         private readonly Vector3 _spawnPosition;
         private readonly Vector3 _attackPoint;
         private readonly bool _attackCamp;
+        private readonly Owner _enemyOwner;
+        private readonly int _netId;
+        private readonly int _level;
 
         #endregion
 
@@ -21,6 +24,9 @@ public class SpawnEnemyModel
         public Vector3 SpawnPosition => _spawnPosition;
         public Vector3 AttackPoint => _attackPoint;
         public bool AttackCamp => _attackCamp;
+        public Owner EnemyOwner => _enemyOwner;
+        public int NetId => _netId;
+        public int Level => _level;
 
         #endregion
     }

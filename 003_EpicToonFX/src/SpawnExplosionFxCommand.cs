@@ -22,8 +22,8 @@ public class SpawnExplosionFxCommand : Command
 
     public override void Execute()
     {
-        // Find returns null when no entry has type EXPLOSION, and reading Prefab then throws.
-        GameObject prefab = PrefabsManager.Prefabs.Find(x => x.Type == FxType.EXPLOSION).Prefab;
+        // LoadPrefab returns null when no prefab is at the ExplosionFx path, and Instantiate then throws.
+        GameObject prefab = PrefabsManager.LoadPrefab(Prefabs.ExplosionFx);
         // The effect is created at the requested position, parented to the requested container.
         Transform particleSystemGo = UnityEngine.Object.Instantiate(prefab, Data.SpawnPosition, Quaternion.identity, Data.SpawnContainer).transform;
     }

@@ -2,7 +2,7 @@ using strange.extensions.command.impl;
 using UnityEngine;
 
 /// <summary>
-/// Injects the managers and pools used at startup; Execute takes no action with them.
+/// Injects the managers and pools used at startup; Execute starts them.
 /// </summary>
 public class StartCommand : Command
 {
@@ -32,9 +32,18 @@ public class StartCommand : Command
     public OptimizationManager OptimizationManager { get; set; }
     
     /// <summary>
-    /// Execute is empty, so running this command changes nothing.
+    /// The data manager, the stats helper and the debugger wrapper start on their injection
+    /// ([PostConstruct]), so only the rest are started here.
     /// </summary>
     public override void Execute()
     {
+        CurrencyManager.Init();
+        CoinsPool.Init();
+        BulletsPool.Init();
+        FxPool.Init();
+        StatesManager.Init();
+        AdsManager.Init();
+        StrangeIoCBridge.Init();
+        OptimizationManager.Init();
     }
 }

@@ -5,7 +5,6 @@ using DG.Tweening;
 using TMPro;
 using Bralavio;
 using System.Collections.Generic;
-using Bralavio.Analytics;
 using System.Linq;
 
 /// <summary>
@@ -119,7 +118,7 @@ public class StateWinPopupMediator : BaseMediator
         if (videoReward.Name == AdditionalRewardedName)
         {
             // Get Real Reward
-            StateConfiguration state = StatesManager.CurrentStateInLevel.configuration;
+            StateConfiguration state = StatesManager.CurrentEnemyState.GetSelectedStateConfiguration();
 
             // Save real reward on Push Notifications when rewarded is success
             long multiplierReward = state.Reward.ExponentialMultiplier * (long)GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier;
@@ -132,7 +131,7 @@ public class StateWinPopupMediator : BaseMediator
             AdsManager.RemoveAdditionalRewarded();
 
             // Show x2 reward animation
-            CurrencyUtils.AddCashAndShowReward(displayRewardAmount, PopupView.rewardButton.transform.position, () =>
+            CurrencyUtils.AddCashAndShowReward(multiplierReward, PopupView.rewardButton.transform.position, () =>
             {
                 // Hide this popup and show Next Level
                 Hide();
@@ -141,7 +140,7 @@ public class StateWinPopupMediator : BaseMediator
         else
         {
             int cashMultiplier = GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier;
-            IStateConfiguration state = StatesManager.CurrentStateInLevel.configuration;
+            IStateConfiguration state = StatesManager.CurrentEnemyState.GetSelectedStateConfiguration();
 
             // Update cash multiplier based on reward
             cashMultiplier = state.RewardMultiplierValue == "2" ? cashMultiplier * 2 : cashMultiplier * 3;

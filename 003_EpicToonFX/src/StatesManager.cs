@@ -74,11 +74,25 @@ public partial class StatesManager
 	public void Init()
 	{
 		ResetPlayerProgressSignal.AddListener(ResetProgressData);
+
+		CollectStates();
+		// A new player has no saved stage yet: the first stage gets a saved entry before it is
+		// restored.
+		DataManager.GetStateInfo(GetCurrentPlayerState().StateName);
+		SetCurrentEnemyState();
+		ApplyCurrentEnemyState();
+		SetState(State.MainMenu);
 	}
 
 	public void ProcessCurrentStateWin()
 	{
 		CurrentEnemyState?.OnStateWin();
+
+		if (CurrentEnemyState == null)
+			return;
+
+		PlayerProgressTracking.Instance.AddBossWin(CurrentEnemyState.StateName, CurrentEnemyStateNum);
+		AdvanceToNextState();
 	}
 
 	public void ProcessCurrentStateLose()
@@ -213,7 +227,7 @@ public partial class StatesManager
 	{
 		var currentKey = DataManager.CurrentEnemyStateKey.Value;
 
-		var savedStateInfo = DataManager.StateInfos.Value.FirstOrDefault(saveValue => saveValue.EnemyType == currentKey);
+		var savedStateInfo = DataManager.StateInfos.Value.FirstOrDefault(saveValue => saveValue.Id == currentKey);
 
 		if (savedStateInfo == null)
 		{
@@ -239,7 +253,7 @@ public partial class StatesManager
 		else
 		{
 			CurrentEnemyState = States.Find(state =>
-				String.Compare(savedStateInfo.EnemyType, state.StateName, StringComparison.Ordinal) == 0);
+				String.Compare(savedStateInfo.Id, state.StateName, StringComparison.Ordinal) == 0);
 		}
 		
 		//assign
@@ -265,7 +279,7 @@ public partial class StatesManager
 		{
 			var data = PlayerProgressTracking.Instance.GetStateData(state.StateName);
 
-			return data != null ? data.bossWin == 3 : saveValue.EnemyType.Equals(state.StateName);
+			return data != null ? data.bossWin == 3 : saveValue.Id.Equals(state.StateName);
 		}
 
 		switch (target2)
@@ -313,7 +327,7 @@ public partial class StatesManager
 		{
 			var statsLevelData = PlayerProgressTracking.Instance.GetLevelData(value.Level);
 
-			return statsLevelData != null && SaveManager<ClicoreSave>.Instance.currentLevel > statsLevelData.level;
+			return statsLevelData != null && PlayerData.CurrentLevel > statsLevelData.level;
 		}
 
 		switch (target2)

@@ -14,6 +14,10 @@ public class StatesOptions : BaseOptions
     /// State number after which the rate prompt appears; its use is not in this code.
     /// </summary>
     public int ShowRateUsAfterStateNum;
+    /// <summary>
+    /// Seconds that must pass between two rate prompts.
+    /// </summary>
+    public float CallRateUsButtonCooldown;
 
     [Header("Options")]
     public float TowerPointShowingTime;

@@ -73,13 +73,13 @@ public class SubscriptionPopupMediator : BaseMediator
 	{
 		// An existing subscriber skips the offer unless remote config asks to show it anyway, and
 		// the subscription is applied straight away.
-		if (IAPManager.IsSubscribed && !RemoteConfigOptions.GetShowSubIfSubscribed())
+		if (IAPManager.IsSubscriptionActive() && !RemoteConfigOptions.GetShowSubIfSubscribed())
 		{
 			ProcessPurchased();
 			return;
 		}
 
-		EventsManager.ShowSubsPopUp();
+		EventsManager.LogSubscriptionShown();
 		PopupView.Show();
 	}
 

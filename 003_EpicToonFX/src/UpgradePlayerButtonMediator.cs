@@ -110,7 +110,7 @@ public class UpgradePlayerButtonMediator: BaseMediator
 
             if (savedWeapon == null) continue;
 
-            var level = savedWeapon.CurrentLevel;
+            var level = savedWeapon.Level;
 
             // Weapons at or above the max level cannot upgrade and are skipped.
             if (level >= PlayerOptions.PlayerMaxLevel) continue;

@@ -32,6 +32,14 @@ public class WeaponInfo : ScriptableObject
 	[Header("Debug Values"), SerializeField] private List<float> levelDPSes;
 
 	/// <summary>
+	/// The entry of a level given as text, e.g. "3" gives Levels[3].
+	/// </summary>
+	public WeaponLevelInfo GetLevelInfo(string level)
+	{
+		return Levels[int.Parse(level)];
+	}
+
+	/// <summary>
 	/// Fills the debug list of DPS per level: each level's damage times the averaged bullet amount
 	/// and averaged fire rate taken across all levels.
 	/// </summary>

@@ -5,6 +5,7 @@ using System;
 public class WeaponLevelInfo
 {
     public int UpradeToNextCost;
+    public int UpgradeCost => UpradeToNextCost;
     public List<WeaponStatInfo> WeaponStats;
 }
 
@@ -12,7 +13,12 @@ public class WeaponLevelInfo
 public class WeaponStatInfo
 {
     public WeaponStatType Type;
+    /// <summary>
+    /// The stat's name in the level tables, e.g. "damage", "fireRate" or "bulletAmount".
+    /// </summary>
+    public string Id;
     public float Value;
+    public float CurrentValue => Value;
 }
 
 /// <summary>

@@ -67,8 +67,8 @@ namespace UnityEngine
                 if (!hooksRun.Contains((asm, when))) RunInitializeHooks(asm, when);
         }
 
-        /// <summary>Loads a scene: the startup hooks not yet run (up to BeforeSceneLoad), then build() (its objects
-        /// get no messages until it returns), then Awake+OnEnable of each active object in creation order,
+        /// <summary>Loads a scene: the startup hooks not yet run (up to BeforeSplashScreen), then build() (its objects
+        /// get no messages until it returns), the BeforeSceneLoad hooks, then Awake+OnEnable of each active object in creation order,
         /// SceneManager.sceneLoaded, then the AfterSceneLoad hooks. Objects of an earlier scene are destroyed first,
         /// except those kept by DontDestroyOnLoad.</summary>
         public static void LoadScene(string name, Action build, params Assembly[] hookAssemblies)
@@ -80,11 +80,12 @@ namespace UnityEngine
             RunHooksOnce(hookAssemblies, RuntimeInitializeLoadType.SubsystemRegistration);
             RunHooksOnce(hookAssemblies, RuntimeInitializeLoadType.AfterAssembliesLoaded);
             RunHooksOnce(hookAssemblies, RuntimeInitializeLoadType.BeforeSplashScreen);
-            RunHooksOnce(hookAssemblies, RuntimeInitializeLoadType.BeforeSceneLoad);
 
             PlayerLoop.buildingScene = true;
             try { build?.Invoke(); }
             finally { PlayerLoop.buildingScene = false; }
+            // The scene's objects are loaded but not yet awake.
+            RunHooksOnce(hookAssemblies, RuntimeInitializeLoadType.BeforeSceneLoad);
 
             var made = new List<GameObject>();
             foreach (Object o in Object.allObjects.ToArray())

@@ -1,0 +1,9 @@
+namespace LevityDefender
+{
+    /// <summary>
+    /// Bound for injection beside the other skins services.
+    /// </summary>
+    public interface ISkinsManipulationService
+    {
+    }
+}

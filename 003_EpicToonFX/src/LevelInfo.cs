@@ -1,0 +1,7 @@
+/// <summary>
+/// The level being played and the stage selected in it.
+/// </summary>
+public class LevelInfo
+{
+    public SelectedStateInfo ActualSelectedState { get; } = new SelectedStateInfo();
+}

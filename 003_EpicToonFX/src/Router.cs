@@ -1,0 +1,9 @@
+namespace MatchingFlow
+{
+    /// <summary>
+    /// Single instance behind IRouter, made on its first lookup.
+    /// </summary>
+    public class Router : IRouter
+    {
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The stage being played: StateCashMultiplier multiplies its cash reward; it starts at 1 and a
+/// rewarded ad raises it.
+/// </summary>
+public class SelectedStateInfo
+{
+    public int StateCashMultiplier { get; set; } = 1;
+}

@@ -1,0 +1,9 @@
+namespace MatchingFlow
+{
+    /// <summary>
+    /// Looked up by MainContextRoot when the application regains focus; bound as a single instance.
+    /// </summary>
+    public class StageSignals
+    {
+    }
+}

@@ -14,6 +14,7 @@ namespace Host
         {
             DataBankScene.Build();
             MetaScene.Build();
+            GameScene.Build();
         }
     }
 }

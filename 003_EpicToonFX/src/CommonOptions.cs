@@ -13,6 +13,11 @@ public class CommonOptions : BaseOptions
 
     public Transform BulletsContainer;
 
+    /// <summary>
+    /// The scale a bullet has when it goes back to the pool.
+    /// </summary>
+    public Vector3 BulletBaseScale = Vector3.one;
+
     public Transform CoinsPoolContainer;
 
     public Transform FxPoolContainer;

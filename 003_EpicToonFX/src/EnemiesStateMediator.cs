@@ -87,7 +87,7 @@ public class EnemiesStateMediator : BaseMediator
 		}
 
 		// When every wave of this state is done, no attacks are left to start.
-		if (DataManager.GetStateInfo(EnemiesStateView.StateName).DoneWavesCount >= EnemiesStateView.WaveObjects.Count)
+		if (DataManager.GetStateInfo(EnemiesStateView.Id).DoneWavesCount >= EnemiesStateView.WaveObjects.Count)
 		{
 			return;
 		}

@@ -24,6 +24,21 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     public Vector3 StatePosition { get; private set; }
     public string Id => id;
     public int Order => order;
+    public Transform BackTransform => stateTransform;
+    public StateInfo StateInfo => stateInfo;
+    /// <summary>
+    /// The tower points' info bubbles are hidden while the state's number is below the Key of any
+    /// entry; only the Keys are read.
+    /// </summary>
+    public List<StateNumValue> InvisibleFrames => invisibleFrames;
+    /// <summary>
+    /// The enemies' hit points multiplier by the current state's number; 1 past the last Key.
+    /// </summary>
+    public List<StateNumValue> DamageReceiversMultipliers => damageReceiversMultipliers;
+    /// <summary>
+    /// The enemies' speed multiplier by the current state's number; 1 past the last Key.
+    /// </summary>
+    public List<StateNumValue> SpeedMultipliers => speedMultipliers;
 
     /// <summary>
     /// Writable at runtime; a set replaces the inspector value for this instance only.
@@ -74,6 +89,14 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     private int winRewardAmount;
     [SerializeField]
     private bool resetProgressOnWin;
+    [SerializeField]
+    private StateInfo stateInfo = new StateInfo();
+    [SerializeField]
+    private List<StateNumValue> invisibleFrames = new List<StateNumValue>();
+    [SerializeField]
+    private List<StateNumValue> damageReceiversMultipliers = new List<StateNumValue>();
+    [SerializeField]
+    private List<StateNumValue> speedMultipliers = new List<StateNumValue>();
 
     [SerializeField, Header("State References")]
     private Renderer stateRenderer;
@@ -216,6 +239,16 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     public void HideEnemyObjects(float hidingTime)
     {
     }
+
+    /// <summary>
+    /// The won state becomes a captured state.
+    /// </summary>
+    public void OnStateWin() => SetAsCapturedState();
+
+    /// <summary>
+    /// The lost state's enemies in play are reset and forgotten, as after a win.
+    /// </summary>
+    public void OnStateLose() => Clear();
 
     /// <summary>
     /// Runs as a coroutine, so the caller must start it with StartCoroutine.

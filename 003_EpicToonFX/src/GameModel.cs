@@ -85,8 +85,15 @@ public class GameModel : IGameModel
     /// <summary>
     /// True when the stage being played was left with some of its waves done.
     /// </summary>
-    public bool CurrentStateHasSavedData =>
-        DataManager.GetStateInfo(DataManager.CurrentEnemyStateKey.Value).DoneWavesCount > 0;
+    public bool CurrentStateHasSavedData
+    {
+        get
+        {
+            string stateKey = DataManager.CurrentEnemyStateKey.Value;
+            var stateInfo = DataManager.StateInfos.Value.Find(value => value.Id == stateKey);
+            return stateInfo != null && stateInfo.DoneWavesCount > 0;
+        }
+    }
 
     /// <summary>
     /// Number of the stage being played, as StatesManager keeps it in PlayerData.

@@ -37,4 +37,7 @@ public interface IEnemyState : IState
     void ChangeToWinFloorMaterial(float changingTime);
     void ShowWinObjects(float showingTime);
     void HideEnemyObjects(float hidingTime);
+
+    void OnStateWin();
+    void OnStateLose();
 }

@@ -10,7 +10,7 @@ public class MenuScreenMediator : BaseMediator
     public MenuScreenView MenuScreenView { get; set; }
 
     [Inject]
-    private ProcessLevelStartSignal ProcessLevelStartSignal { get; set; }
+    public ProcessLevelStartSignal ProcessLevelStartSignal { get; set; }
 
 
     /// <summary>

@@ -1,7 +1,7 @@
 using strange.extensions.mediation.impl;
 
 /// <summary>
-/// Passes pause clicks on as ShowPausePopupSignal; the view's Init has to run before OnRegister.
+/// Passes pause clicks on as ShowPausePopupSignal; the view's Init runs first in OnRegister.
 /// </summary>
 public class PauseButtonMediator : BaseMediator
 {
@@ -13,6 +13,7 @@ public class PauseButtonMediator : BaseMediator
 
     public override void OnRegister()
     {
+        ButtonView.Init();
         ButtonView.OnClickSignal.AddListener(ProcessClick);
     }
 

@@ -12,6 +12,7 @@ public class PausePopupMediator : BaseMediator
 
     public override void OnRegister()
     {
+        PopupView.Init();
         ShowPausePopupSignal.AddListener(Show);
        
     }

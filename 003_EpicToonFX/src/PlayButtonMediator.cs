@@ -1,7 +1,7 @@
 using strange.extensions.mediation.impl;
 
 /// <summary>
-/// Passes play clicks on as ProcessLevelStartSignal; the view's Init has to run before OnRegister.
+/// Passes play clicks on as ProcessLevelStartSignal; the view's Init runs first in OnRegister.
 /// </summary>
 public class PlayButtonMediator : BaseMediator
 {
@@ -13,6 +13,7 @@ public class PlayButtonMediator : BaseMediator
 
     public override void OnRegister()
     {
+        ButtonView.Init();
         ButtonView.OnClickSignal.AddListener(ProcessClick);
     }
 

@@ -237,6 +237,15 @@ public class PlayerCharacterView : BaseView, IPlayer
     /// Respawn restores full hitpoints and clears the dead flag; speed and cooldown are not reset
     /// here.
     /// </summary>
+    /// <summary>
+    /// The boss phase: the current target is dropped so the next step aims at the closest enemy, the boss.
+    /// </summary>
+    public void StartBoss()
+    {
+        targetEnemy = null;
+        CheckAroundEnemies();
+    }
+
     public void Respawn()
     {
         IsDead = false;

@@ -45,7 +45,9 @@ public class PlayerProgressTracking
             levels.Add(levelData = new LevelProgressData { level = level });
         levelData.bossWin++;
 
-        PlayerPrefs.SetString(SaveKey, JsonMapper.ToJson(this));
+        // The lists are written on their own: the static Instance would be serialised with the object.
+        var saved = new Dictionary<string, object> { ["states"] = states, ["levels"] = levels };
+        PlayerPrefs.SetString(SaveKey, JsonMapper.ToJson(saved));
         PlayerPrefs.Save();
     }
 

@@ -15,6 +15,11 @@ public class PlayerStateView : BaseView, IState
     /// Prefab type that identifies this state's camp tower point.
     /// </summary>
     public Prefabs CampTowerPointType => campTowerPointType;
+    /// <summary>
+    /// The player's state has no other transform than its own.
+    /// </summary>
+    public Transform BackTransform => transform;
+    public StateInfo StateInfo => stateInfo;
     
     [Inject]
     public EnemyOptions EnemyOptions { get; set; }
@@ -30,4 +35,5 @@ public class PlayerStateView : BaseView, IState
     [SerializeField] private List<GameObject> towerPoints;
     [SerializeField] private List<GameObject> winShowingObjects;
     [SerializeField] private Prefabs campTowerPointType;
+    [SerializeField] private StateInfo stateInfo = new StateInfo();
 }

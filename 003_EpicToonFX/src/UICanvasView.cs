@@ -9,13 +9,11 @@ public class UICanvasView : BaseView
     private GameObject playScreen;
 
     /// <summary>
-    /// The play screen is shown from Start so the canvas opens in play mode without waiting for a
-    /// signal.
+    /// The canvas opens on the menu; the play screen shows when the level starts.
     /// </summary>
     protected override void Start()
     {
         base.Start();
-        ProcessLevelStart();
     }
 
     /// <summary>

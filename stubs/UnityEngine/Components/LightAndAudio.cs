@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine: Light and AudioSource, keeping the values they are given (no light, no sound).
+// Stand-in for UnityEngine: Light, AudioSource and AudioClip, keeping the values they are given (no light, no sound).
 namespace UnityEngine
 {
     public sealed class Light : Behaviour
@@ -21,5 +21,14 @@ namespace UnityEngine
             get => m_Pitch;
             set => m_Pitch = value;
         }
+
+        /// <summary>The clip played last (no sound is made).</summary>
+        public AudioClip lastPlayed { get; private set; }
+
+        public void PlayOneShot(AudioClip clip) => lastPlayed = clip;
+    }
+
+    public sealed class AudioClip : Object
+    {
     }
 }

@@ -1,0 +1,67 @@
+// The game's start (003): MainContextRoot wakes from the host's scene, the context launches, the bootstrap binds
+// and StartCommand starts the managers; the menu shows its labels; quitting saves and the next start reads it back.
+using System;
+using System.IO;
+using Host;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class GameStartTests : IDisposable
+{
+    readonly string dataPath = Path.Combine(Path.GetTempPath(), "GameStartTests-" + Guid.NewGuid().ToString("N"));
+
+    public GameStartTests()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+    }
+
+    public void Dispose()
+    {
+        EngineHost.Reset();
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+    }
+
+    static void Start()
+    {
+        EngineHost.Reset();
+        HostScene.Load();
+        EngineHost.Frame();
+    }
+
+    static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
+
+    static T Get<T>() => ((MainContext)UnityEngine.Object.FindObjectOfType<MainContextRoot>().context).injectionBinder.GetInstance<T>();
+
+    [Fact]
+    public void StartShowsTheMenuWithTheCurrencyLabelsFilled()
+    {
+        Start();
+
+        string screen = EngineHost.Describe();
+        Assert.Contains("PlayButton [button]", screen);
+        Assert.DoesNotContain("PlayScreen", screen);
+        Assert.DoesNotContain("PausePopup", screen);
+        Assert.Equal("Coins 100", Text("CoinsLabel"));
+        Assert.Equal("Level 1", Text("LevelNumber"));
+        Assert.Equal("XP 0", Text("XpLabel"));
+        Assert.Equal("50", Text("RewardedCoinsAmount"));
+        Assert.False(EngineHost.Click("PauseButton"));
+    }
+
+    [Fact]
+    public void QuitSavesAndTheNextStartReadsTheSaveBack()
+    {
+        Start();
+        Get<CurrencyManager>().AddCurrency(CurrencyType.Coins, 25, false);
+        Assert.Equal("Coins 125", Text("CoinsLabel"));
+
+        EngineHost.ApplicationQuit();
+        Start();
+
+        Assert.True(Get<DataManager>().HasSavedData);
+        Assert.Equal("Coins 125", Text("CoinsLabel"));
+    }
+}

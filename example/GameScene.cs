@@ -376,19 +376,26 @@ namespace Host
             return state;
         }
 
-        /// <summary>An enemy: its body (child 0) with a renderer, collider and rigidbody, an animator and a hit points bar.</summary>
+        /// <summary>An enemy: its body, an animator and a hit points bar.</summary>
         static T Enemy<T>(string name, Transform parent, Vector3 position, EnemyType type) where T : BaseEnemyView
         {
             var enemyObject = Child(name, parent);
             enemyObject.transform.position = position;
-            var body = Child("Body", enemyObject.transform);
-            var renderer = body.AddComponent<MeshRenderer>();
-            renderer.material = new Material { color = Color.green };
-            body.AddComponent<CapsuleCollider>();
-            body.AddComponent<Rigidbody>();
+            var renderer = EnemyBody(enemyObject);
             var view = enemyObject.AddComponent<T>();
             EnemyFields(view, enemyObject, renderer, type);
             return view;
+        }
+
+        /// <summary>The enemy's live physics body on its root (layer Enemies), its look on the Body child (child 0).</summary>
+        static Renderer EnemyBody(GameObject enemyObject)
+        {
+            enemyObject.layer = 8;
+            enemyObject.AddComponent<Rigidbody>();
+            enemyObject.AddComponent<CapsuleCollider>();
+            var renderer = Child("Body", enemyObject.transform).AddComponent<MeshRenderer>();
+            renderer.material = new Material { color = Color.green };
+            return renderer;
         }
 
         static void EnemyFields(BaseEnemyView view, GameObject enemyObject, Renderer renderer, EnemyType type)
@@ -417,11 +424,7 @@ namespace Host
             var prefab = EngineHost.Prefab("PooledEnemy", p =>
             {
                 p.AddComponent<PoolEntity>();
-                var body = Child("Body", p.transform);
-                var renderer = body.AddComponent<MeshRenderer>();
-                renderer.material = new Material { color = Color.green };
-                body.AddComponent<CapsuleCollider>();
-                body.AddComponent<Rigidbody>();
+                var renderer = EnemyBody(p);
                 EnemyFields(p.AddComponent<EnemyView>(), p, renderer, EnemyType.Default);
             });
             return prefab.GetComponent<PoolEntity>();

@@ -5,6 +5,7 @@
 // Everything lies under MainContextRoot, made first: its Awake starts the context, and the views under it are
 // mediated (injected) right after Launch, before their own Awake.
 using System.Collections.Generic;
+using RenteVio.Internal.MetaSystems;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -19,6 +20,8 @@ namespace Host
             EngineHost.SetLayer(8, "Enemies");
             EngineHost.SetLayer(9, "CombatUnit");
             EngineHost.SetLayer(10, "UIAllowMovement");
+
+            LoadingScreen();
 
             var rootObject = new GameObject("MainContextRoot");
             var contextRoot = rootObject.AddComponent<MainContextRoot>();
@@ -78,7 +81,9 @@ namespace Host
             common.DragDistance = 5;
             common.DragDistanceDuration = 0.3f;
             common.CampLevelDataSets = new List<PrefabsManager.CampLevelDataSet> { new PrefabsManager.CampLevelDataSet { EnemyColor = Color.red } };
-            common.CurrencyContainerElements = new List<CurrencyContainerElement> { new CurrencyContainerElement { Key = "Coins", Type = CurrencyType.Coins } };
+            // A currency container's kind is the first letter of its name (CurrencyContainer: C).
+            common.CurrencyContainerElements = new List<CurrencyContainerElement> { new CurrencyContainerElement { Key = "C", Type = CurrencyType.Coins } };
+            common.CastDebug = Child("CastDebug", root).AddComponent<SpriteRenderer>();
             common.CameraOptions = new CameraOptions { DefaultCameraPosition = Vector3.zero };
             common.CameraGroundTarget = Child("CameraGroundTarget", root).transform;
             common.TowerFallingHeight = 5;
@@ -93,7 +98,7 @@ namespace Host
             enemy.BurningDamage = 5;
             enemy.BurningDelay = 0.5f;
             enemy.AttackedHelpingRadius = 10;
-            enemy.EnemyProperties = new EnemyProperties { Physic = false, Knockback = true, KnockbackDistance = 1 };
+            enemy.EnemyProperties = new EnemyProperties { Physic = true, Knockback = true, KnockbackDistance = 1 };
             enemy.DeathDelay = 1;
             enemy.DeathPhysicsReactingTime = 0.5f;
             enemy.DeathHidingTime = 0.5f;
@@ -111,6 +116,7 @@ namespace Host
             player.CampStatsUpgradingStages = new List<CampStatsUpgradingStages>();
             player.Weapons = new List<WeaponInfo> { Weapon() };
             player.CoinHpReairValue = 5;
+            player.MoneyCampRepairStatsInfo = new RepairStatsInfo { ValueAdditive = 0, ValueIncrement = 1 };
             player.DamageHitRadius = 1;
             player.EnemyAttackRadius = 2;
             player.EnemyFollowRadius = 8;
@@ -146,9 +152,13 @@ namespace Host
             EngineHost.SetField(remote, "timeBetweenRewarded", 30000);
             EngineHost.SetField(remote, "playerDeathEnablingStateNum", 2);
             EngineHost.SetField(remote, "levelConfig", new List<LevelConfig>());
-            EngineHost.SetField(remote, "starterPackShowingStateNum", 3);
+            EngineHost.SetField(remote, "starterPackShowingStateNum", 1);
             EngineHost.SetField(remote, "starterPackShowingSeconds", 300);
             EngineHost.SetField(remote, "starterPackCurrencyAmount", 500);
+            EngineHost.SetField(remote, "starterPackProductId", MetaScene.StarterPackId);
+            EngineHost.SetField(remote, "subscriptionData", MetaScene.Subscription);
+            EngineHost.SetField(remote, "showIntersPopupSubsLV1", true);
+            EngineHost.SetField(remote, "enableIntersOnStateWinNoThanks", true);
 
             var states = optionsObject.AddComponent<StatesOptions>();
             states.PlayerState = playerState;
@@ -169,7 +179,86 @@ namespace Host
             EngineHost.SetField(contextRoot, "optionsRoot", optionsRoot);
 
             Canvas(root);
+            WinLose(root, common, player, enemiesState);
+            Helpers(root, enemiesState);
             RegisterPrefabs();
+        }
+
+        /// <summary>The stage's flag (capture zone), the tutorial arrow, the off-screen enemy indicator, and the debug
+        /// console's actions as SRDebugger's options panel lists them: a button per action, steppers for its number.</summary>
+        static void Helpers(Transform root, EnemiesStateView state)
+        {
+            var flag = state.Flag;
+            flag.transform.position = new Vector3(8, 0, 22);
+            var zone = flag.gameObject.AddComponent<SphereCollider>();
+            zone.isTrigger = true;
+            zone.radius = 2;
+            var top = Child("FlagTop", flag.transform).transform;
+            top.localPosition = new Vector3(0, 3, 0);
+            var bottom = Child("FlagBottom", flag.transform).transform;
+            bottom.localPosition = new Vector3(0, 0.5f, 0);
+            var cloth = Child("FlagCloth", flag.transform);
+            cloth.transform.localPosition = top.localPosition;
+            var circle = Child("CaptureCircle", flag.transform).AddComponent<SpriteRenderer>();
+            circle.color = new Color(1, 1, 1, 0);
+            EngineHost.SetField(flag, "enemyPoints", new List<Transform> { Child("DefencePoint1", flag.transform).transform, Child("DefencePoint2", flag.transform).transform });
+            EngineHost.SetField(flag, "topFlagPoint", top);
+            EngineHost.SetField(flag, "bottomFlagPoint", bottom);
+            EngineHost.SetField(flag, "flagTransform", cloth.transform);
+            EngineHost.SetField(flag, "enemyFlag", Child("EnemyFlag", cloth.transform));
+            EngineHost.SetField(flag, "playerFlag", Hidden("PlayerFlag", cloth.transform));
+            EngineHost.SetField(flag, "capturingSphere", zone);
+            EngineHost.SetField(flag, "capturingSprite", circle);
+            EngineHost.SetField(flag, "ringAnimation", Hidden("CaptureRing", flag.transform));
+            EngineHost.SetField(flag, "capturingSpeed", 1f);
+
+            var arrow = Child("TutorialArrow", root).AddComponent<TutorialArrowView>();
+            EngineHost.SetField(arrow, "targetTransforms", new List<Transform>
+            {
+                root.Find("PlayerState/Camp"), root.Find("PlayerState/TowerPoint1"), root.Find("EnemiesState/AttackPoint"),
+                state.GetComponentInChildren<EnemyView>(true).transform, flag.transform,
+            });
+            EngineHost.SetField(arrow, "scalingTime", 0.2f);
+            EngineHost.SetField(arrow, "hidingDistance", -2f);
+
+            var indicatorObject = Child("EnemyIndicator", root);
+            EngineHost.SetField(indicatorObject.AddComponent<EnemyIndicatorView>(), "indicator", indicatorObject.AddComponent<Greyman.OffScreenIndicator>());
+
+            var debugger = Child("Debugger", root).AddComponent<Debugger>();
+            debugger.LoadedStateNumber = 2;
+            var panel = Child("DebugPanel", root).transform;
+            var number = Text("DebugStateNumber", panel, "State number 2");
+            void Step(int by)
+            {
+                debugger.LoadedStateNumber += by;
+                number.text = "State number " + debugger.LoadedStateNumber;
+            }
+            DebugButton("DebugStateNumberUp", panel, () => Step(1));
+            DebugButton("DebugStateNumberDown", panel, () => Step(-1));
+            DebugButton("DebugLoadEnemyState", panel, debugger.LoadEnemyState);
+            DebugButton("DebugWinLevel", panel, debugger.WinLevel);
+            DebugButton("DebugLoseLevel", panel, debugger.LoseLevel);
+            DebugButton("DebugAdd50Coins", panel, debugger.Add50Coins);
+            DebugButton("DebugAdd100Xp", panel, debugger.Add100Xp);
+            DebugButton("DebugDeleteSaves", panel, debugger.DeleteSaves);
+        }
+
+        static void DebugButton(string name, Transform parent, UnityEngine.Events.UnityAction action)
+        {
+            Child(name, parent).AddComponent<Button>().onClick.AddListener(action);
+        }
+
+        /// <summary>The loading screen, made before MainContextRoot so it hears the context get ready: its bar fills for a
+        /// second, and once the loading time is out too it ends the intro (attacks wait for it) and goes.</summary>
+        static void LoadingScreen()
+        {
+            var screen = new GameObject("LoadingScreen");
+            screen.AddComponent<FPSController>();
+            var bar = Child("LoadingBar", screen.transform).AddComponent<ProgressBar>();
+            var slider = bar.gameObject.AddComponent<Slider>();
+            slider.maxValue = 1;
+            EngineHost.SetField(bar, "slider", slider);
+            EngineHost.SetField(screen.AddComponent<SceneLoader>(), "loadingBar", bar);
         }
 
         /// <summary>The UI canvas: the menu, the battle UI (hidden until a level starts) and the popups (hidden).</summary>
@@ -200,6 +289,10 @@ namespace Host
             play.SetActive(false);
             ButtonView<PauseButtonView>("PauseButton", play.transform, "Pause");
             CurrencyLabel("BattleCoinsLabel", play.transform);
+            var battleXp = Text("BattleXpLabel", play.transform, "");
+            var battleXpView = battleXp.gameObject.AddComponent<XpTextView>();
+            EngineHost.SetField(battleXpView, "xpText", battleXp);
+            EngineHost.SetField(battleXpView, "textFormat", "XP {0}");
             WavesProgressBar(play.transform);
 
             EngineHost.SetField(canvas, "menuScreen", menu);
@@ -214,13 +307,221 @@ namespace Host
             EngineHost.SetField(pauseView, "continueButton", continueButton);
             EngineHost.SetField(pauseView, "fadingTime", 0.3f);
             pause.SetActive(false);
+
+            TowerUpgradePopup(canvasObject.transform);
+            PlayerUpgradePopup(canvasObject.transform);
+            SubscriptionPopup(canvasObject.transform);
+            StarterPackPopup(canvasObject.transform);
+        }
+
+        /// <summary>The tower's upgrade and sell popup (hidden): the prices, the level and close, upgrade and sell buttons.</summary>
+        static void TowerUpgradePopup(Transform parent)
+        {
+            var popup = Child("TowerUpgradePopup", parent);
+            var view = popup.AddComponent<TowerUpgradePopupView>();
+            EngineHost.SetField(view, "popupBody", popup.AddComponent<CanvasGroup>());
+            foreach (var (field, name, label) in new[] { ("closeButton", "CloseTowerPopup", "Close"), ("upgradeButton", "UpgradeTower", "Upgrade"), ("sellButton", "SellTower", "Sell") })
+            {
+                var button = Child(name, popup.transform).AddComponent<Button>();
+                Text(name + "Label", button.transform, label);
+                EngineHost.SetField(view, field, button);
+            }
+            EngineHost.SetField(view, "upgradeCostText", Text("TowerUpgradeCost", popup.transform, ""));
+            EngineHost.SetField(view, "sellCostText", Text("TowerSellPrice", popup.transform, ""));
+            EngineHost.SetField(view, "currentLevelText", Text("TowerLevel", popup.transform, ""));
+            popup.SetActive(false);
+        }
+
+        /// <summary>The hero's upgrade popup (hidden): the next level's cost, the event, the gold and the upgrade button.</summary>
+        static void PlayerUpgradePopup(Transform parent)
+        {
+            var popup = Child("PlayerUpgradePopup", parent);
+            var view = popup.AddComponent<PlayerUpgradePopupView>();
+            EngineHost.SetField(view, "popupBody", popup.AddComponent<CanvasGroup>());
+            var button = Child("UpgradeHero", popup.transform).AddComponent<Button>();
+            Text("UpgradeHeroLabel", button.transform, "Upgrade (ad)");
+            EngineHost.SetField(view, "upgradeButton", button);
+            EngineHost.SetField(view, "upgradeCostText", Text("HeroUpgradeCost", popup.transform, ""));
+            EngineHost.SetField(view, "currentEventText", Text("HeroUpgradeEvent", popup.transform, ""));
+            EngineHost.SetField(view, "currentGoldText", Text("HeroUpgradeGold", popup.transform, ""));
+            EngineHost.SetField(view, "currentGemsText", Text("HeroUpgradeGems", popup.transform, ""));
+            EngineHost.SetField(view, "selectedWeaponText", Text("HeroUpgradeWeapon", popup.transform, ""));
+            EngineHost.SetField(view, "fadingTime", 0.3f);
+            popup.SetActive(false);
+        }
+
+        /// <summary>The subscription offer: the store's subscription screen (its period buttons, a close button) in a popup.</summary>
+        static void SubscriptionPopup(Transform parent)
+        {
+            var popup = Child("SubscriptionPopup", parent);
+            var view = popup.AddComponent<SubscriptionPopupView>();
+            var screenObject = Child("GameSubscriptionScreen", popup.transform);
+            var screen = screenObject.AddComponent<SubscriptionScreen>();
+            EngineHost.SetField(screen, "subscriptionData", MetaScene.Subscription);
+            var buttons = new List<SubscriptionButton>();
+            foreach (var period in new[] { "Weekly", "Monthly", "Annual" })
+            {
+                var buttonObject = Child("Popup" + period + "Subscription", screenObject.transform);
+                var button = buttonObject.AddComponent<SubscriptionButton>();
+                EngineHost.SetField(button, "button", buttonObject.AddComponent<Button>());
+                EngineHost.SetField(button, "text", Text("Popup" + period + "Label", buttonObject.transform, period + " {0}"));
+                buttons.Add(button);
+            }
+            EngineHost.SetField(screen, "buttons", buttons.ToArray());
+            var close = Child("CloseSubscriptionPopup", screenObject.transform).AddComponent<Button>();
+            close.onClick.AddListener(screen.Close);
+            EngineHost.SetField(view, "subscriptionScreen", screen);
+            EngineHost.SetField(view, "popupBody", popup.AddComponent<CanvasGroup>());
+            EngineHost.SetField(view, "closeButton", close);
+        }
+
+        /// <summary>The starter pack offer (hidden): its countdown, the store's purchase button for the pack, a close button.</summary>
+        static void StarterPackPopup(Transform parent)
+        {
+            var popup = Child("StarterPackPopup", parent);
+            var view = popup.AddComponent<StarterPackPopupView>();
+            var timer = Text("StarterPackTimer", popup.transform, "");
+            EngineHost.SetField(timer.gameObject.AddComponent<TimerText>(), "timerText", timer);
+            var card = Child("StarterPackCard", popup.transform);
+            EngineHost.SetField(card.AddComponent<UIProductBase<StoreProductData>>(), "productData", MetaScene.StarterPack);
+            var buy = Child("BuyStarterPack", card.transform);
+            buy.AddComponent<Button>();
+            var purchase = buy.AddComponent<UIStorePurchaseButton>();
+            var notPurchased = Child("StarterPackNotPurchased", buy.transform);
+            EngineHost.SetField(purchase, "notPurchasedState", notPurchased);
+            EngineHost.SetField(purchase, "productName", Text("StarterPackName", notPurchased.transform, ""));
+            EngineHost.SetField(purchase, "priceText", Text("StarterPackPrice", notPurchased.transform, ""));
+            var close = Child("CloseStarterPack", popup.transform).AddComponent<Button>();
+            Text("CloseStarterPackLabel", close.transform, "Close");
+            EngineHost.SetField(view, "popupBody", popup.AddComponent<CanvasGroup>());
+            EngineHost.SetField(view, "closeButton", close);
+            EngineHost.SetField(view, "timer", timer.GetComponent<TimerText>());
+            EngineHost.SetField(view, "fadingTime", 0.3f);
+            popup.SetActive(false);
+        }
+
+        /// <summary>
+        /// Winning and losing a stage: the player's tower and the captured flag the effects move, the camp a won stage
+        /// raises, the stage's reward, where a revive puts the camp back, the next stage, the two effects, and under the
+        /// canvas the win popup carrying the win screen, the lose popup, and the lose screen its "No thanks" shows.
+        /// </summary>
+        static void WinLose(Transform root, CommonOptions common, PlayerOptions player, EnemiesStateView state)
+        {
+            var towerObject = Child("PlaceableTower", root.Find("PlayerState"));
+            var tower = towerObject.AddComponent<PlaceableTower>();
+            tower.DamageAnimator = towerObject.AddComponent<Animator>();
+            tower.CampSpringAnimator = Child("TowerSpring", towerObject.transform).AddComponent<Animator>();
+            common.PlaceableTower = tower;
+            common.CapturedFlag = Child("CapturedFlag", root);
+            common.CampTowerPrefab.camp = EngineHost.Prefab("CampTower", p => p.AddComponent<MeshRenderer>());
+            common.EnemyFactionOptions = new List<EnemyFaction> { new EnemyFaction { towerMaterials = { new Material { color = Color.red } } } };
+
+            EngineHost.SetField(state.GetSelectedStateConfiguration().Reward, "exponentialMultiplier", 100L);
+            var campParent = Child("StateCamp", state.transform);
+            EngineHost.SetField(state, "campParent", campParent.transform);
+            EngineHost.SetField(state, "campSpringAnimator", campParent.AddComponent<Animator>());
+            var stateTower = Child("StateTower", state.transform);
+            stateTower.AddComponent<MeshRenderer>().material = new Material { color = Color.gray };
+            EngineHost.SetField(state, "colorChangables", new List<GameObject> { stateTower });
+            player.SimulationData.Winner.Add(new SimulationWinner { MatchType = "Classic", Position = new Vector3(0, 0, -5) });
+
+            // The stage after it, which a win moves on to: its territory only, no enemies yet.
+            var nextObject = Child("EnemiesState2", root);
+            nextObject.transform.position = new Vector3(0, 0, 60);
+            var next = nextObject.AddComponent<EnemiesStateView>();
+            EngineHost.SetField(next, "id", "EnemiesState2");
+            EngineHost.SetField(next, "order", 2);
+            EngineHost.SetField(next, "stateTransform", nextObject.transform);
+            EngineHost.SetField(next, "attackWaveObjects", new List<GameObject>());
+            EngineHost.SetField(next, "attackPosition", Child("AttackPosition", nextObject.transform).transform);
+            EngineHost.SetField(next, "attackingEnemiesContainer", Child("AttackingEnemies", nextObject.transform).transform);
+            EngineHost.SetField(next, "defenceEnemiesContainer", Child("DefenceEnemies", nextObject.transform).transform);
+            EngineHost.SetField(next, "towerPoints", new List<GameObject>());
+            EngineHost.SetField(next, "winHidingObjects", new List<GameObject>());
+            EngineHost.SetField(next, "winShowingObjects", new List<GameObject>());
+            var nextCamp = Child("StateCamp", nextObject.transform);
+            EngineHost.SetField(next, "campParent", nextCamp.transform);
+            EngineHost.SetField(next, "campSpringAnimator", nextCamp.AddComponent<Animator>());
+
+            var winEffect = Child("StateWinEffect", root).AddComponent<StateWinEffectView>();
+            EngineHost.SetField(winEffect, "startDelay", 0.2f);
+            EngineHost.SetField(winEffect, "stateMovingHeightY", 2f);
+            EngineHost.SetField(winEffect, "stateColoringTime", 0.5f);
+            EngineHost.SetField(winEffect, "flagMovingTime", 0.5f);
+            EngineHost.SetField(winEffect, "cameraMovingDelay", 0.2f);
+            EngineHost.SetField(winEffect, "showingAnimationTime", 0.4f);
+            EngineHost.SetField(winEffect, "hidingAnimationTime", 0.4f);
+            EngineHost.SetField(winEffect, "campScalingTime", 0.3f);
+            var loseEffect = Child("StateLoseEffect", root).AddComponent<StateLoseEffectView>();
+            EngineHost.SetField(loseEffect, "cameraMovingDelay", 0.2f);
+            EngineHost.SetField(loseEffect, "loseScreenShowingDelay", 1f);
+
+            var canvas = root.Find("UICanvas");
+            var battleUi = new[] { canvas.Find("PlayScreen/PauseButton").gameObject, canvas.Find("PlayScreen/WavesProgressBar").gameObject };
+
+            var win = Child("StateWinPopup", canvas);
+            var winView = win.AddComponent<StateWinPopupView>();
+            var marks = new Image[] { Child("StageMark1", win.transform).AddComponent<Image>(), Child("StageMark2", win.transform).AddComponent<Image>() };
+            EngineHost.SetField(winView, "statesImages", marks);
+            EngineHost.SetField(winView, "winStateColor", Color.green);
+            EngineHost.SetField(winView, "intermediateColor", Color.gray);
+            EngineHost.SetField(winView, "fadingTime", 0.3f);
+            EngineHost.SetField(winView, "popupBody", win.AddComponent<CanvasGroup>());
+            EngineHost.SetField(winView, "rewardAmountText", Text("WinReward", win.transform, ""));
+            var noThanks = Child("WinNoThanks", win.transform);
+            EngineHost.SetField(winView, "noThanksGroup", noThanks.AddComponent<CanvasGroup>());
+            EngineHost.SetField(winView, "noThanksButton", LabeledButton("WinNoThanksButton", noThanks.transform, "No thanks"));
+            var reward = LabeledButton("WinRewardButton", win.transform, "Get x2");
+            EngineHost.SetField(winView, "rewardButton", reward);
+            EngineHost.SetField(winView, "adRewardAmountText", Text("WinAdReward", reward.transform, ""));
+            Screen(win.AddComponent<UI.Win.WinScreen>(), win.transform, "Win", battleUi);
+            win.SetActive(false);
+
+            var lose = Child("StateLosePopup", canvas);
+            var loseView = lose.AddComponent<StateLosePopupView>();
+            EngineHost.SetField(loseView, "popupBody", lose.AddComponent<CanvasGroup>());
+            EngineHost.SetField(loseView, "reviveButton", LabeledButton("ReviveButton", lose.transform, "Revive"));
+            var giveUp = Child("LoseNoThanks", lose.transform);
+            EngineHost.SetField(loseView, "noThanksGroup", giveUp.AddComponent<CanvasGroup>());
+            var giveUpButton = LabeledButton("LoseNoThanksButton", giveUp.transform, "No thanks");
+            EngineHost.SetField(loseView, "noThanksButton", giveUpButton);
+            EngineHost.SetField(loseView, "fadingTime", 0.3f);
+            EngineHost.SetField(loseView, "noThanksDelay", 1f);
+            lose.SetActive(false);
+
+            // Giving up shows the lose screen.
+            var loseScreen = Child("LoseScreen", canvas);
+            Screen(loseScreen.AddComponent<UI.Lose.LoseScreen>(), loseScreen.transform, "Lose", battleUi);
+            loseScreen.SetActive(false);
+            giveUpButton.onClick.AddListener(() => loseScreen.SetActive(true));
+        }
+
+        /// <summary>A win or lose screen: its coin amount text and its next button (a RestartButton), hidden until shown.</summary>
+        static void Screen(MonoBehaviour screen, Transform parent, string prefix, GameObject[] battleUi)
+        {
+            var coins = Text(prefix + "Coins", parent, "");
+            var next = LabeledButton(prefix + "NextButton", parent, "Next");
+            EngineHost.SetField(next.gameObject.AddComponent<RestartButton>(), "button", next);
+            next.gameObject.SetActive(false);
+            EngineHost.SetField(screen, "hideUiOnEnable", battleUi);
+            EngineHost.SetField(screen, "coinAmountText", coins);
+            EngineHost.SetField(screen, "nextButton", next.gameObject);
+        }
+
+        static Button LabeledButton(string name, Transform parent, string label)
+        {
+            var button = Child(name, parent).AddComponent<Button>();
+            Text(name + "Label", button.transform, label);
+            return button;
         }
 
         static void WavesProgressBar(Transform parent)
         {
             var barObject = Child("WavesProgressBar", parent);
             var bar = barObject.AddComponent<WavesProgressBarView>();
-            EngineHost.SetField(bar, "progressBar", Child("WavesProgress", barObject.transform).AddComponent<Slider>());
+            var progress = new GameObject("WavesProgress", typeof(RectTransform));
+            progress.transform.SetParent(barObject.transform, false);
+            EngineHost.SetField(bar, "progressBar", progress.AddComponent<Slider>());
             var pointsContainer = new GameObject("StagePoints", typeof(RectTransform));
             pointsContainer.transform.SetParent(barObject.transform);
             EngineHost.SetField(bar, "pointsContainer", (RectTransform)pointsContainer.transform);
@@ -233,7 +534,7 @@ namespace Host
             EngineHost.SetField(bar, "spawnScalingValue", 1.1f);
             EngineHost.SetField(bar, "spawnScalingSpeed", 0.2f);
             EngineHost.SetField(bar, "flagFillingTime", 0.5f);
-            EngineHost.SetField(bar, "waveTextFormat", "Wave {0}");
+            EngineHost.SetField(bar, "waveTextFormat", "{0}Wave {1}/{2}");
         }
 
         static PlayerCampView Camp(Transform parent)
@@ -267,7 +568,7 @@ namespace Host
             EngineHost.SetField(camp, "textScalingTime", 0.2f);
             EngineHost.SetField(camp, "damageScalingTime", 0.1f);
             EngineHost.SetField(camp, "damageScalingAmount", 1.1f);
-            EngineHost.SetField(camp, "payDelayTime", 0.5f);
+            EngineHost.SetField(camp, "payDelayTime", 1f);
             return camp;
         }
 
@@ -287,8 +588,9 @@ namespace Host
             rangeCollider.radius = 10;
             var bodyObject = Child("Body", heroObject.transform);
             EngineHost.SetField(hero, "playerRigidbody", body);
-            EngineHost.SetField(hero, "animator", bodyObject.AddComponent<PlayerCharacterAnimator>());
-            bodyObject.AddComponent<Animator>();
+            var heroAnimator = bodyObject.AddComponent<PlayerCharacterAnimator>();
+            EngineHost.SetField(heroAnimator, "animator", bodyObject.AddComponent<Animator>());
+            EngineHost.SetField(hero, "animator", heroAnimator);
             EngineHost.SetField(hero, "playerBody", bodyObject.transform);
             EngineHost.SetField(hero, "payPoint", Child("PayPoint", heroObject.transform).transform);
             var head = Child("Head", heroObject.transform);
@@ -313,10 +615,54 @@ namespace Host
         {
             var point = Child(name, parent);
             point.transform.localPosition = position;
-            point.AddComponent<TowerPointView>();
-            point.AddComponent<TriggerEventsSender>();
-            point.AddComponent<SphereCollider>().isTrigger = true;
+            TowerPointFields(point);
             return point;
+        }
+
+        /// <summary>A tower point: its trigger, its build menu (shown while empty) and three stages: build 30, upgrades 60 and 120.</summary>
+        static void TowerPointFields(GameObject point)
+        {
+            var view = point.AddComponent<TowerPointView>();
+            EngineHost.SetField(view, "triggerEventsSender", point.AddComponent<TriggerEventsSender>());
+            var collider = point.AddComponent<SphereCollider>();
+            collider.isTrigger = true;
+            collider.radius = 1.5f;
+            EngineHost.SetField(view, "towerContainer", point.transform);
+            var menu = Child(point.name + "BuildMenu", point.transform);
+            Text(point.name + "BuildPrice", menu.transform, "Build 30");
+            EngineHost.SetField(view, "menuObject", menu);
+            EngineHost.SetField(view, "upgradingStages", new List<TowerUpgradingStageInfo>
+            {
+                new TowerUpgradingStageInfo { UpgradePrice = 30, Prefab = TowerType.Default },
+                new TowerUpgradingStageInfo { UpgradePrice = 60, Prefab = TowerType.Upgraded_1 },
+                new TowerUpgradingStageInfo { UpgradePrice = 120, Prefab = TowerType.Upgraded_2 },
+            });
+        }
+
+        /// <summary>A cannon tower: a gun with its fire point, and its range trigger.</summary>
+        static void Tower(GameObject tower)
+        {
+            var view = tower.AddComponent<TowerView>();
+            var gun = Child("Gun", tower.transform);
+            EngineHost.SetField(view, "gunTransform", gun.transform);
+            EngineHost.SetField(view, "firePoint", Child("FirePoint", gun.transform).transform);
+            EngineHost.SetField(view, "payPoint", Child("TowerPayPoint", tower.transform).transform);
+            var range = Child("TowerRange", tower.transform);
+            var rangeCollider = range.AddComponent<SphereCollider>();
+            rangeCollider.isTrigger = true;
+            rangeCollider.radius = 8;
+            EngineHost.SetField(view, "triggerEventsSender", range.AddComponent<TriggerEventsSender>());
+            EngineHost.SetField(view, "animator", tower.AddComponent<Animator>());
+            EngineHost.SetField(view, "idleRotationAngles", 60f);
+            EngineHost.SetField(view, "idleRotationSpeed", 1f);
+            EngineHost.SetField(view, "aimingSpeed", 10f);
+            EngineHost.SetField(view, "reloadTime", 1f);
+            EngineHost.SetField(view, "bulletPrefab", BulletType.DefaultBullet);
+            EngineHost.SetField(view, "shootFx", ShootFxType.PlayerShootFx);
+            EngineHost.SetField(view, "AimingEpsilon", 5f);
+            EngineHost.SetField(view, "scalingTime", 0.2f);
+            EngineHost.SetField(view, "showingAnimationTime", 0.3f);
+            EngineHost.SetField(view, "hidingAnimTime", 0.3f);
         }
 
         static EnemiesStateView EnemiesState(Transform root)
@@ -343,15 +689,16 @@ namespace Host
             attackPosition.position = new Vector3(0, 0, 25);
             var attacking = Child("AttackingEnemies", stateObject.transform).transform;
             var defence = Child("DefenceEnemies", stateObject.transform).transform;
-            Enemy<EnemyView>("Enemy1", attacking, new Vector3(-2, 0, 28), EnemyType.Default);
-            Enemy<EnemyView>("Enemy2", attacking, new Vector3(0, 0, 28), EnemyType.Default);
-            Enemy<EnemyView>("Enemy3", attacking, new Vector3(2, 0, 28), EnemyType.Default);
-            var spider = Enemy<SpiderEnemyView>("Spider1", attacking, new Vector3(0, 0, 32), EnemyType.Spider_Lvl_1);
+            // Two waves of the state's own enemies: two soldiers, then a soldier and a spider.
+            var waves = new List<GameObject> { Child("Wave1", attacking), Child("Wave2", attacking) };
+            Enemy<EnemyView>("Enemy1", waves[0].transform, new Vector3(-2, 0, 28), EnemyType.Default);
+            Enemy<EnemyView>("Enemy2", waves[0].transform, new Vector3(2, 0, 28), EnemyType.Default);
+            Enemy<EnemyView>("Enemy3", waves[1].transform, new Vector3(-2, 0, 32), EnemyType.Default);
+            var spider = Enemy<SpiderEnemyView>("Spider1", waves[1].transform, new Vector3(2, 0, 32), EnemyType.Spider_Lvl_1);
             EngineHost.SetField(spider, "spawnOnDeadCount", new Vector2Int(2, 2));
             EngineHost.SetField(spider, "spawnType", EnemyType.Default);
             EngineHost.SetField(spider, "spawnRadius", 2f);
 
-            var waves = new List<GameObject> { Child("Wave1", stateObject.transform), Child("Wave2", stateObject.transform) };
             EngineHost.SetField(state, "id", "EnemiesState1");
             EngineHost.SetField(state, "order", 1);
             EngineHost.SetField(state, "winRewardAmount", 100);
@@ -403,18 +750,23 @@ namespace Host
             EngineHost.SetField(view, "type", type);
             EngineHost.SetField(view, "hitPoints", type == EnemyType.Default ? 30f : 60f);
             EngineHost.SetField(view, "xpPoints", type == EnemyType.Default ? 5f : 12f);
-            EngineHost.SetField(view, "damageAmount", 10f);
+            EngineHost.SetField(view, "damageAmount", 4f);
             EngineHost.SetField(view, "damageHitRadius", 1f);
             EngineHost.SetField(view, "rewardAmount", type == EnemyType.Default ? 3 : 8);
             EngineHost.SetField(view, "attackDistance", 2f);
             EngineHost.SetField(view, "playerAttackDamage", 5f);
             EngineHost.SetField(view, "minMaxMovingSpeed", new Vector2(2, 3));
-            EngineHost.SetField(view, "unfollowDistance", 12f);
+            EngineHost.SetField(view, "unfollowDistance", 30f);
             EngineHost.SetField(view, "hitpointsBar", HitpointsBar("Hitpoints", enemyObject.transform));
             EngineHost.SetField(view, "animator", enemyObject.AddComponent<Animator>());
             EngineHost.SetField(view, "meshRenderer", renderer);
             EngineHost.SetField(view, "deadMaterial", new Material { color = Color.gray });
-            EngineHost.SetField(view, "damageEffectContainer", Child("Effects", enemyObject.transform).transform);
+            // The effects shown on the enemy, by index: knock, slowing, stun, burning.
+            var effects = Child("Effects", enemyObject.transform).transform;
+            foreach (var effect in new[] { "KnockFx", "SlowingFx", "StunFx", "BurningFx" })
+                Hidden(effect, effects);
+            EngineHost.SetField(view, "damageEffectContainer", effects);
+            EngineHost.SetField(view, "splineFollower", enemyObject.AddComponent<Dreamteck.Splines.SplineFollower>());
             EngineHost.SetField(view, "lookAtPoint", Child("LookAtPoint", enemyObject.transform).transform);
             EngineHost.SetField(view, "coloringTime", 0.1f);
         }
@@ -500,7 +852,7 @@ namespace Host
                     EngineHost.SetField(bullet, "lifeTimeDistance", 30f);
                 });
             foreach (PooledFxType type in System.Enum.GetValues(typeof(PooledFxType)))
-                Register(type.GetPath(), p => Fx(p.AddComponent<EarnCoinFx>()));
+                Register(type.GetPath(), p => Fx(type == PooledFxType.EarnCoinFx ? CoinFx(p) : p.AddComponent<BaseFx>()));
             foreach (ShootFxType type in System.Enum.GetValues(typeof(ShootFxType)))
                 Register(type.GetPath(), p => Fx(p.AddComponent<ShootFx>()));
             Register("Weapons/" + WeaponType.Pistol, p =>
@@ -526,10 +878,33 @@ namespace Host
                 EngineHost.SetField(floating, "risingTime", 0.5f);
                 EngineHost.SetField(floating, "hidingTime", 0.2f);
             });
-            foreach (var fxPrefab in new[] { Prefabs.TowerUpgradeFx, Prefabs.ExplosionFx, Prefabs.PlayerLevelUpFx, Prefabs.FxEnemyInvisFx, Prefabs.FxPortal })
+            foreach (var fxPrefab in new[] { Prefabs.TowerUpgradeFx, Prefabs.PlayerLevelUpFx, Prefabs.FxEnemyInvisFx })
                 Register(fxPrefab.GetPath(), p => p.AddComponent<ParticleSystem>());
-            Register(Prefabs.TowerPoint.GetPath(), p => p.AddComponent<TowerPointView>());
-            Register(Prefabs.CampTowerPoint_Default.GetPath(), p => p.AddComponent<TowerPointView>());
+            // The EpicToonFX scripts: the portal's light fades out and the portal turns; the explosion's sound gets a random pitch.
+            Register(Prefabs.FxPortal.GetPath(), p =>
+            {
+                p.AddComponent<ParticleSystem>();
+                p.AddComponent<Light>().intensity = 2;
+                p.AddComponent<EpicToonFX.ETFXLightFade>().life = 1;
+                p.AddComponent<EpicToonFX.ETFXRotation>().rotateVector = new Vector3(0, 90, 0);
+            });
+            Register(Prefabs.ExplosionFx.GetPath(), p =>
+            {
+                p.AddComponent<ParticleSystem>();
+                p.AddComponent<AudioSource>();
+                p.AddComponent<EpicToonFX.ETFXPitchRandomizer>();
+            });
+            Register(Prefabs.TowerPoint.GetPath(), TowerPointFields);
+            Register(Prefabs.CampTowerPoint_Default.GetPath(), TowerPointFields);
+            foreach (var towerType in new[] { TowerType.Default, TowerType.Upgraded_1, TowerType.Upgraded_2 })
+                Register(towerType.GetPath(), Tower);
+        }
+
+        static EarnCoinFx CoinFx(GameObject prefab)
+        {
+            var fx = prefab.AddComponent<EarnCoinFx>();
+            EngineHost.SetField(fx, "animator", prefab.AddComponent<Animator>());
+            return fx;
         }
 
         static void Fx(BaseFx fx)

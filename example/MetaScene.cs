@@ -20,6 +20,11 @@ namespace Host
         public const string WeeklyId = "com.rentevio.vip.weekly";
         public const string MonthlyId = "com.rentevio.vip.monthly";
         public const string AnnualId = "com.rentevio.vip.annual";
+        public const string StarterPackId = "com.rentevio.starterpack";
+
+        /// <summary>The store's subscription and the game's starter pack, for the game's popups.</summary>
+        public static SubscriptionData Subscription { get; private set; }
+        public static StarterPackProduct StarterPack { get; private set; }
 
         /// <summary>The scene with the game's store, NornemexStoreImplementation.</summary>
         public static void Build()
@@ -38,11 +43,17 @@ namespace Host
                 new ShopItem { ProductId = WeeklyId, Type = ProductType.Subscription, Title = "VIP Weekly", Price = "$1.99", Tags = { "vip" } },
                 new ShopItem { ProductId = MonthlyId, Type = ProductType.Subscription, Title = "VIP Monthly", Price = "$5.99", Tags = { "vip" } },
                 new ShopItem { ProductId = AnnualId, Type = ProductType.Subscription, Title = "VIP Annual", Price = "$39.99", Tags = { "vip" } },
+                new ShopItem { ProductId = StarterPackId, Type = ProductType.Consumable, Title = "Starter Pack", Price = "$2.99" },
             });
 
             var smallCoins = Product("Small Coins Pack", SmallCoinsId, "coins_small");
             var bigCoins = Product("Big Coins Pack", BigCoinsId, "coins_big");
-            var subscription = EngineHost.Asset<SubscriptionData>("VIP Subscription", s =>
+            var starterPack = StarterPack = EngineHost.Asset<StarterPackProduct>("Starter Pack Product", p =>
+            {
+                EngineHost.SetField(p, "displayName", "Starter Pack");
+                EngineHost.SetField(p, "productId", StarterPackId);
+            });
+            var subscription = Subscription = EngineHost.Asset<SubscriptionData>("VIP Subscription", s =>
             {
                 EngineHost.SetField(s, "weeklySubscriptionId", WeeklyId);
                 EngineHost.SetField(s, "monthlySubscriptionId", MonthlyId);
@@ -52,7 +63,7 @@ namespace Host
             var ads = new AdNetworkService();
             var storeService = new MetaStoreService();
             EngineHost.SetField(storeService, "_storeImplementation", store);
-            EngineHost.SetField(storeService, "products", new List<StoreProductData> { smallCoins, bigCoins });
+            EngineHost.SetField(storeService, "products", new List<StoreProductData> { smallCoins, bigCoins, starterPack });
             EngineHost.SetField(storeService, "subscriptions", new List<SubscriptionData> { subscription });
             EngineHost.SetField(storeService, "initializeStoreWithServices", true);
             var rewardVideoService = new MetaRewardVideoService();

@@ -27,6 +27,19 @@ namespace Host
             return 0;
         }
 
+        /// <summary>A finger on the screen at position: as on a phone, it is touch 0 and the mouse's left button.</summary>
+        static void Press(Vector2 position)
+        {
+            EngineHost.SetMouse(position, true);
+            EngineHost.SetTouches(new Touch { fingerId = 0, position = position });
+        }
+
+        static void Release(Vector2 position)
+        {
+            EngineHost.SetMouse(position, false);
+            EngineHost.SetTouches();
+        }
+
         /// <summary>Runs one typed command; false when the host should stop.</summary>
         public static bool Run(string line)
         {
@@ -43,9 +56,9 @@ namespace Host
                         EngineHost.Frame();
                         break;
                     case "touch":
-                        EngineHost.SetMouse(new Vector2(F(1), F(2)), true);
+                        Press(new Vector2(F(1), F(2)));
                         EngineHost.Frame();
-                        EngineHost.SetMouse(new Vector2(F(1), F(2)), false);
+                        Release(new Vector2(F(1), F(2)));
                         EngineHost.Frame();
                         break;
                     case "drag":
@@ -55,10 +68,10 @@ namespace Host
                         var frames = Math.Max(1, (int)(seconds / EngineHost.FrameTime));
                         for (var i = 0; i <= frames; i++)
                         {
-                            EngineHost.SetMouse(Vector2.Lerp(from, to, (float)i / frames), true);
+                            Press(Vector2.Lerp(from, to, (float)i / frames));
                             EngineHost.Frame();
                         }
-                        EngineHost.SetMouse(to, false);
+                        Release(to);
                         EngineHost.Frame();
                         break;
                     case "show": Console.Write(EngineHost.Describe()); break;

@@ -196,12 +196,12 @@ public partial class AdsManager
     }
 
     /// <summary>
-    /// Shows a rewarded video for a placement. When the given offer is set and among the video's
-    /// rewards, the video is the additional rewarded one and is named so.
+    /// Shows a rewarded video for a placement. When the given offer is set and is not among the
+    /// video's rewards, the video pays that additional offer and is named so.
     /// </summary>
     public void ShowRewardedVideo(List<RewardedVideoEvent> rewardedVideoEvents, RewardedVideoEvent? alternativeObject, AdPlacements placement)
     {
-        bool isAdditional = alternativeObject.HasValue && rewardedVideoEvents.Contains(alternativeObject.Value);
+        bool isAdditional = alternativeObject.HasValue && !rewardedVideoEvents.Contains(alternativeObject.Value);
 
         ShowRewarded(isAdditional ? AdditionalRewardedName : placement.ToString());
     }

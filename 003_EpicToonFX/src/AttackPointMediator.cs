@@ -48,8 +48,12 @@ public class AttackPointMediator : BaseMediator, ITriggerEventsListener
         
     }
 
+    /// <summary>
+    /// The captured point starts the attack and is gone.
+    /// </summary>
     private void ProcessPointFillDone()
     {
-        
+        StartAttackSignal.Dispatch();
+        PointView.gameObject.SetActive(false);
     }
 }

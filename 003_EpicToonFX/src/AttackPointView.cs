@@ -26,6 +26,7 @@ public class AttackPointView : BaseView
 
     public void Init(ITriggerEventsListener eventsListener)
     {
+        triggerEventsSender.Init(eventsListener);
     }
 
     private void StartFillingTweener()
@@ -47,11 +48,18 @@ public class AttackPointView : BaseView
 
     public void ProcessFillingStart()
     {
-        
+        // The bar shows again and fills on from where it stands.
+        StopFillingTweener();
+        fillProgressBar.transform.DOScale(1f, hidingTime);
+        StartFillingTweener();
     }
 
+    /// <summary>
+    /// Shrinks the fill bar away; the next ProcessFillingStart shows it again.
+    /// </summary>
     public void Hide()
     {
+        fillProgressBar.transform.DOScale(0f, hidingTime);
     }
 
     public void ProcessFillingStop()

@@ -1,6 +1,6 @@
 /// <summary>
-/// Base for enemy mediators; every hook here is empty, so subclasses supply all register, remove,
-/// kill-all, attack and death behaviour.
+/// Base for enemy mediators: follows the view's death and the kill-all signal; subclasses add what
+/// their kind does.
 /// </summary>
 public class BaseEnemyMediator : BaseMediator
 {
@@ -41,24 +41,42 @@ public class BaseEnemyMediator : BaseMediator
 
 	public override void OnRegister()
 	{
+		BaseEnemyView.OnDeadSignal.AddListener(ProcessDead);
+		BaseEnemyView.OnAttackingStartSignal.AddListener(ProcessStartAttack);
+		KillAllEnemiesSignal.AddListener(ProcessKillAll);
 	}
 
 	public override void OnRemove()
 	{
-	}
-
-	protected virtual void ProcessKillAll()
-	{
-	}
-
-	protected virtual void ProcessStartAttack()
-	{
+		BaseEnemyView.OnDeadSignal.RemoveListener(ProcessDead);
+		BaseEnemyView.OnAttackingStartSignal.RemoveListener(ProcessStartAttack);
+		KillAllEnemiesSignal.RemoveListener(ProcessKillAll);
 	}
 
 	/// <summary>
-	/// Empty by default; death handling per damage source lives in subclasses.
+	/// An enemy in play dies at once.
+	/// </summary>
+	protected virtual void ProcessKillAll()
+	{
+		BaseEnemyView.ProcessDeath(DamageSourceType.Player);
+	}
+
+	/// <summary>
+	/// The enemy that last set off for the camp is the one the off-screen indicator points at.
+	/// </summary>
+	protected virtual void ProcessStartAttack()
+	{
+		GameModel.CurrentEnemy = BaseEnemyView;
+	}
+
+	/// <summary>
+	/// Pays for the death, the enemy's XP to the player and its reward in coins where it fell, then
+	/// reports it. Subclasses add what their kind does on death.
 	/// </summary>
 	protected virtual void ProcessDead(DamageSourceType sourceType)
 	{
+		AddPlayerXpSignal.Dispatch(BaseEnemyView.XpPoints);
+		SpawnCurrencySignal.Dispatch(new SpawnCurrencyModel(BaseEnemyView.RewardAmount, BaseEnemyView.Transform.position));
+		EnemyDeadSignal.Dispatch(BaseEnemyView);
 	}
 }

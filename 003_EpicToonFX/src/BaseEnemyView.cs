@@ -327,6 +327,8 @@ public class BaseEnemyView : BaseView, IEnemy
         EnemyOptions.Enemy = this;
         IsDead           = false;
         IsAttacking      = false;
+        maxHitPoints     = hitPoints * StatesManager.GetCurrentStateHpMultiplier();
+        currentHitPoints = maxHitPoints;
         defaultColor     = meshRenderer.material.color;
         defaultMaterial  = meshRenderer.material;
         SetKinematic();
@@ -364,7 +366,7 @@ public class BaseEnemyView : BaseView, IEnemy
         animator.Rebind();   
         transform.localScale = Vector3.one;
 
-        // Restores maxHitPoints; this has no effect unless maxHitPoints was set earlier.
+        // Restores the hit points Init last set.
         currentHitPoints = maxHitPoints;
 
         ChangeMaterial(defaultMaterial);
@@ -518,7 +520,8 @@ public class BaseEnemyView : BaseView, IEnemy
             if (IsDead) yield break;
 
             this.defencePoint = attackPoint;
-            isFollowingPlayer = true;
+            IsAttackingCamp = true;
+            OnAttackingStartSignal.Dispatch();
             followingSpeed = Random.Range(minMaxMovingSpeed.x, minMaxMovingSpeed.y);
             splineFollower.followSpeed = followingSpeed;
             if(withInvis) meshRenderer.material.color = defaultColor;
@@ -636,11 +639,12 @@ public class BaseEnemyView : BaseView, IEnemy
             Vector3 enemyPosition = transform.position;
 
             transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.LookRotation(playerPosition - enemyPosition, Vector3.up), Time.deltaTime * followingSpeed);
+            transform.position = Vector3.MoveTowards(enemyPosition, playerPosition, followingSpeed * Time.deltaTime);
 
             float distance = Vector3.Distance(playerPosition, enemyPosition);
 
-            // The unfollow check below still runs in the same frame after AttackCamp.
-            if (distance < attackDistance) AttackCamp();
+            // The unfollow check below still runs in the same frame after AttackPlayer.
+            if (distance < attackDistance) AttackPlayer();
             
             // Leaving the range sends the enemy back to its pooled state.
             if (distance > unfollowDistance)
@@ -659,10 +663,13 @@ public class BaseEnemyView : BaseView, IEnemy
             transform.position = Vector3.MoveTowards(transform.position, defencePoint, followingSpeed * Time.deltaTime);
             Vector3 position = transform.position;
 
-            // Reaching the camp point is reported as unfollowing, and from then on Update skips
-            // this enemy.
+            // Reaching the camp point hits the camp, and the camp knocks the enemy back; it is then
+            // reported as unfollowing, and from then on Update skips this enemy.
             if (Vector3.Distance(position, defencePoint) <= attackDistance)
             {
+                AttackCamp();
+                OnPlayerCampAttackedSignal.Dispatch(damageAmount);
+
                 IsInited = false;
                 IsAttackingCamp = false;
 

@@ -40,9 +40,16 @@ public class BaseTowerPointMediator : BaseMediator, ITriggerEventsListener
     /// Delay accumulator for trigger-stay timing.
     /// </summary>
     private float currentDelayTime;
+
+    /// <summary>
+    /// True while the hero, who entered an empty point, may still build on it; a tower sold under
+    /// the hero is not rebuilt until the hero comes back.
+    /// </summary>
+    private bool isBuildingAllowed;
     
     public override void OnRegister()
     {
+        BaseTowerPointView.Init(this);
     }
     
     public override void OnRemove()
@@ -54,16 +61,45 @@ public class BaseTowerPointMediator : BaseMediator, ITriggerEventsListener
         return false;
     }
     
+    /// <summary>
+    /// The hero stepping on a point with a tower opens its upgrade popup.
+    /// </summary>
     public virtual void OnTriggerEnterSent(Collider collider)
     {
+        if (collider.gameObject.layer != LayerMask.NameToLayer("CombatUnit"))
+            return;
+
+        currentDelayTime = 0f;
+        isBuildingAllowed = BaseTowerPointView.Tower == null;
+        if (BaseTowerPointView.Tower != null)
+            ShowUpgradeTowerPopupSignal.Dispatch(BaseTowerPointView);
     }
 
     public virtual void OnTriggerExitSent(Collider collider)
     {
+        if (collider.gameObject.layer != LayerMask.NameToLayer("CombatUnit"))
+            return;
+
+        HideUpgradeTowerPopupSignal.Dispatch();
     }
 
+    /// <summary>
+    /// The hero standing on an empty point for PayCoinDelay builds its tower once, if the coins
+    /// cover the price; otherwise nothing is paid.
+    /// </summary>
     public virtual void OnTriggerStaySent(Collider collider)
     {
+        if (collider.gameObject.layer != LayerMask.NameToLayer("CombatUnit") || !isBuildingAllowed)
+            return;
+
+        currentDelayTime += Time.deltaTime;
+        if (currentDelayTime < PlayerOptions.PayCoinDelay || CurrencyManager.Gold < BaseTowerPointView.CurrentUpgradePrice)
+            return;
+
+        currentDelayTime = 0f;
+        isBuildingAllowed = false;
+        CurrencyManager.RemoveCurrency(CurrencyType.Coins, BaseTowerPointView.CurrentUpgradePrice);
+        BaseTowerPointView.Upgrade();
     }
 
     /// <summary>

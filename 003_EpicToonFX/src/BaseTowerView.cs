@@ -178,9 +178,8 @@ public class BaseTowerView : BaseView, ITower
                 Time.deltaTime * this.aimingSpeed
             );
 
-            // SignedAngle can be negative, so any angle below the epsilon counts, including large
-            // negative ones.
-            if ((double)Vector3.SignedAngle(this.gunTransform.forward, this.targetDirection, Vector3.up) < (double)this.AimingEpsilon)
+            // The gun fires once it points within AimingEpsilon degrees of the target, on either side.
+            if ((double)Mathf.Abs(Vector3.SignedAngle(this.gunTransform.forward, this.targetDirection, Vector3.up)) < (double)this.AimingEpsilon)
                 this.ProcessShoot();
 
             // An enemy outside attackRange is dropped even while its collider is still inside the

@@ -192,12 +192,12 @@ public class BulletView : BaseView, IBullet {
 		Transform.SetParent(BulletsPool.Transform);
 
 		// Nulled before Reset so the next use starts with a new list. Reset re-activates, hence
-		// the deactivation last.
+		// the release, which deactivates, last.
 		PreviousTargets = null;
 
 		Reset();
 
-		gameObject.SetActive(false);
+		BulletsPool.Pools[type].Release(this);
 	}
 
 	private void Update() {

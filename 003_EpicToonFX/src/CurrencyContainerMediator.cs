@@ -58,8 +58,18 @@ public class CurrencyContainerMediator : BaseMediator, ITriggerEventsListener
     {
     }
 
+    /// <summary>
+    /// The hero standing at an unlocked container takes its whole amount; its coins fly to the hero.
+    /// </summary>
     public void OnTriggerStaySent(Collider collider)
     {
+        if (!collider.CompareTag(ConstantsData.PlayerTag) || !CurrencyContainerView.CollectCurrencyObjects())
+            return;
+
+        CurrencyManager.AddCurrency(CurrencyContainerView.Type, CurrencyContainerView.CurrencyAmount);
+
+        for (int i = 0; i < CurrencyContainerView.CurrencyAmount; i++)
+            ProcessCurrencyCollected(i == CurrencyContainerView.CurrencyAmount - 1);
     }
 
     #endregion

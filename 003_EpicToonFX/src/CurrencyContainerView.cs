@@ -116,8 +116,16 @@ public class CurrencyContainerView : BaseView, ICurrencyContainer
         Destroy(gameObject);
     }
 
-    private void CollectCurrencyObjects()
+    /// <summary>
+    /// True once, when the unlocked container is collected; false while locked or after.
+    /// </summary>
+    public bool CollectCurrencyObjects()
     {
+        if (IsCollectingLocked || isCollected)
+            return false;
+
+        isCollected = true;
+        return true;
     }
     #endregion
 

@@ -1,3 +1,4 @@
+using System.Linq;
 using DG.Tweening;
 using RenteVio.HomaBelly;
 using RenteVio.HomaConsole.Core.Attributes;
@@ -96,6 +97,7 @@ public class DebuggerWrapper
     [Inject] public AddPlayerXpSignal AddPlayerXpSignal { get; set; }
     [Inject] public ForceWinLevelSignal ForceWinLevelSignal { get; set; }
     [Inject] public KillAllEnemiesSignal KillAllEnemiesSignal { get; set; }
+    [Inject] public ResetPlayerProgressSignal ResetPlayerProgressSignal { get; set; }
 
     [PostConstruct]
     public void Init()
@@ -106,28 +108,47 @@ public class DebuggerWrapper
 
     #region Console actions
     
+    /// <summary>
+    /// Saves the stage of that number (1 for the first, in the stages' order) as the current one;
+    /// the next start loads it. A number with no stage changes nothing.
+    /// </summary>
     public void LoadEnemyState(int stateNum)
     {
+        IEnemyState state = DataManager.BarrackStatesInfo.Keys.ElementAtOrDefault(stateNum - 1);
+        if (state == null) return;
+
+        DataManager.CurrentEnemyStateKey.Value = state.StateName;
+        DataManager.GetStateInfo(state.StateName);
+        DataManager.SaveData();
     }
 
+    /// <summary>
+    /// Every enemy in play dies, so a stage under attack is won as by the player.
+    /// </summary>
     public void WinLevel()
     {
+        ForceWinLevelSignal.Dispatch();
+        KillAllEnemiesSignal.Dispatch();
     }
 
     public void LoseLevel()
     {
+        StartStateLoseEffectSignal.Dispatch();
     }
 
     public void Add50Coins()
     {
+        CurrencyManager.AddCurrency(CurrencyType.Coins, 50);
     }
 
     public void Add100Xp()
     {
+        AddPlayerXpSignal.Dispatch(100);
     }
 
     public void DeleteSaves()
     {
+        ResetPlayerProgressSignal.Dispatch();
     }
 
     #endregion Console actions

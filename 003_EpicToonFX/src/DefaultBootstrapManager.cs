@@ -158,10 +158,12 @@ namespace MatchingFlow
             mediationBinder.Bind<PlaneEnemyView>().To<PlaneEnemyMediator>();
             mediationBinder.Bind<PlayButtonView>().To<PlayButtonMediator>();
             mediationBinder.Bind<PlayerCampView>().To<PlayerCampMediator>();
+            mediationBinder.Bind<PlayerCharacterView>().To<PlayerCharacterMediator>();
             mediationBinder.Bind<PlayerStateView>().To<PlayerStateMediator>();
             mediationBinder.Bind<PlayerUpgradePopupView>().To<PlayerUpgradePopupMediator>();
             mediationBinder.Bind<RewardedCoinsButtonView>().To<RewardedCoinsButtonMediator>();
             mediationBinder.Bind<SpiderEnemyView>().To<SpiderEnemyMediator>();
+            mediationBinder.Bind<StarterPackPopupView>().To<StarterPackPopupMediator>();
             mediationBinder.Bind<StateLoseEffectView>().To<StateLoseEffectMediator>();
             mediationBinder.Bind<StateLosePopupView>().To<StateLosePopupMediator>();
             mediationBinder.Bind<StateWinEffectView>().To<StateWinEffectMediator>();

@@ -121,9 +121,7 @@ public class EnemiesStateMediator : BaseMediator
 			var reasigned = EnemiesStateView.TryReassingAttack(enemy);
 			if (!reasigned)
 			{
-				// If no other enemy takes over the attack, the dead flag is cleared and the attack
-				// is reported as finished.
-				enemy.IsDead = false;
+				// If no other enemy takes over the attack, the attack is reported as finished.
 				AttackFinishedSignal.Dispatch();
 			}
 			return;
@@ -182,8 +180,8 @@ public class EnemiesStateMediator : BaseMediator
 			yield return new WaitForFixedUpdate();
 	    }
 	    
-	    EnemiesStateView.StartAttack();
 	    yield return waitForSeconds;
+	    EnemiesStateView.StartAttack();
     }
     
     private void ProcessFlagCaptured()

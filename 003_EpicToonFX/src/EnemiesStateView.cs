@@ -78,6 +78,12 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     public StatesOptions StatesOptions { get; set; }
     [Inject]
     public WaveStartedSignal WaveStartedSignal { get; set; }
+    [Inject]
+    public WaveEnemySpawnedSignal WaveEnemySpawnedSignal { get; set; }
+    [Inject]
+    public WaveFinishedSignal WaveFinishedSignal { get; set; }
+    [Inject]
+    public StatesManager StatesManager { get; set; }
 
     [SerializeField, Header("State Options")]
     private string id;
@@ -216,8 +222,35 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     {
     }
 
+    /// <summary>
+    /// Sends the waves on the player's camp one after another: each wave's enemies set off
+    /// EnemyOptions.SpawnRate seconds apart, and the next wave starts once none of them is left
+    /// in play.
+    /// </summary>
     public void StartAttack()
     {
+        StartCoroutine(AttackWavesCoroutine());
+    }
+
+    private IEnumerator AttackWavesCoroutine()
+    {
+        foreach (GameObject wave in attackWaveObjects)
+        {
+            List<BaseEnemyView> waveEnemies = new List<BaseEnemyView>(wave.GetComponentsInChildren<BaseEnemyView>());
+            waveEnemies.RemoveAll(enemy => !enemy.IsInited || enemy.IsDead);
+
+            WaveStartedSignal.Dispatch(EnemyOptions.SpawnRate, waveEnemies.Count);
+
+            for (int i = 0; i < waveEnemies.Count; i++)
+            {
+                StartCoroutine(StartAttackAfterInit(waveEnemies[i], StatesManager.PlayerCamp.Position,
+                    Random.Range(minMaxSplineOffset.x, minMaxSplineOffset.y), i * EnemyOptions.SpawnRate));
+            }
+
+            yield return new WaitUntil(() => waveEnemies.TrueForAll(enemy => enemy == null || enemy.IsDead || !enemy.IsInited));
+
+            WaveFinishedSignal.Dispatch();
+        }
     }
 
     public void ProcessEnemyUnfollowPlayer(IEnemy enemy)
@@ -255,7 +288,10 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     /// </summary>
     private IEnumerator StartAttackAfterInit(IEnemy enemy, Vector3 attackPosition, float splineOffsetX, float attackDelay)
     {
-        yield break;
+        yield return new WaitForSeconds(attackDelay);
+
+        enemy.StartAttackCamp(attackPosition, splineOffsetX, 0, false);
+        WaveEnemySpawnedSignal.Dispatch();
     }
 
     private void SpawnTowerPoints()
@@ -275,12 +311,13 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     }
 
     /// <summary>
-    /// Collects the state's enemy views from its attacking and defence containers, numbers them by
-    /// IndexId, and brings out and initialises every one but the bosses, which wait for
+    /// Shows the state, collects its enemy views from its attacking and defence containers, numbers
+    /// them by IndexId, and brings out and initialises every one but the bosses, which wait for
     /// SpawnBossIfNeeded.
     /// </summary>
     public void ActivateEnemies()
     {
+        gameObject.SetActive(true);
         mData.Views.Clear();
         mData.Views.AddRange(attackingEnemiesContainer.GetComponentsInChildren<BaseEnemyView>(true));
         mData.Views.AddRange(defenceEnemiesContainer.GetComponentsInChildren<BaseEnemyView>(true));
@@ -315,7 +352,7 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
 
     /// <summary>
     /// Passes the attack of an enemy that stopped to the next living ordinary enemy of the state
-    /// that is not attacking yet, at a random spline offset; false when none is left.
+    /// that is not attacking the player's camp yet, at a random spline offset; false when none is left.
     /// </summary>
     public bool TryReassingAttack(IEnemy enemy)
     {
@@ -324,7 +361,7 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
 
         if (next == null) return false;
 
-        next.StartAttackCamp(attackPosition.position, Random.Range(minMaxSplineOffset.x, minMaxSplineOffset.y), 0, false);
+        next.StartAttackCamp(StatesManager.PlayerCamp.Position, Random.Range(minMaxSplineOffset.x, minMaxSplineOffset.y), 0, false);
         return true;
     }
 

@@ -18,6 +18,16 @@ public class GameController : MonoBehaviour
         Instance = this;
     }
 
+    /// <summary>
+    /// While locomotion is on, the hero heads the way the touch last moved on the screen (up is
+    /// forward).
+    /// </summary>
+    private void Update()
+    {
+        if (IsLocomotionEnabled && !player.IsDead)
+            player.UpdateMovingDirection(new Vector3(Movement.Instance.ScreenTouchDelta.x, 0f, Movement.Instance.ScreenTouchDelta.y).normalized);
+    }
+
     public void ToggleLocomotion(bool isEnabled)
     {
         IsLocomotionEnabled = isEnabled;

@@ -47,17 +47,9 @@ public class IAPManager
 	public Signal OnPurchaseFailed { get; } = new Signal();
 
 	/// <summary>
-	/// True once the player owns any product of the store or its subscription.
+	/// True once the store has answered its first restore, so what the player owns is known.
 	/// </summary>
-	public bool IsFirstPurchaseAcquired
-	{
-		get
-		{
-			return Store != null
-				&& (MetaServices.StoreService.Products.Any(product => Store.IsProductPurchased(product.ProductId))
-					|| IsSubscriptionActive());
-		}
-	}
+	public bool IsFirstPurchaseAcquired { get; private set; }
 
 	private static IStoreImplementation Store => MetaServices.StoreService?.Store;
 
@@ -82,6 +74,7 @@ public class IAPManager
 		listenedStore.OnPurchaseInitiatedForProduct += ProcessPurchaseInitiated;
 		listenedStore.OnPurchaseSuccessForProduct += ProcessPurchaseSucceed;
 		listenedStore.OnPurchaseFinishedForProduct += ProcessPurchaseFinished;
+		listenedStore.OnProductsRestored += ProcessProductsRestored;
 	}
 
 	/// <summary>
@@ -143,6 +136,11 @@ public class IAPManager
 		return Store != null && Store.IsProductPurchased(productId);
 	}
 
+	private void ProcessProductsRestored(string[] productIds)
+	{
+		IsFirstPurchaseAcquired = true;
+	}
+
 	private void ProcessPurchaseInitiated(string productId)
 	{
 		succeededProductId = null;
@@ -186,5 +184,6 @@ public class IAPManager
 		listenedStore.OnPurchaseInitiatedForProduct -= ProcessPurchaseInitiated;
 		listenedStore.OnPurchaseSuccessForProduct -= ProcessPurchaseSucceed;
 		listenedStore.OnPurchaseFinishedForProduct -= ProcessPurchaseFinished;
+		listenedStore.OnProductsRestored -= ProcessProductsRestored;
 	}
 }

@@ -51,6 +51,7 @@ public class MainContext : MVCSContext
 		// Bootstrap starts last, so every binding above can already be resolved.
 		IBootstrapManager bootstrapManager = new DefaultBootstrapManager(injectionBinder);
 		bootstrapManager.Initialize();
+		ContextHolder.SetContextReady();
 	}
 	
 	protected override void mapBindings()

@@ -16,6 +16,7 @@ public class MonoBehaviourListener : UnityEngine.MonoBehaviour
 
     protected virtual void Awake()
     {
+        AddListeners();
     }
 
     protected virtual void Start()
@@ -24,6 +25,7 @@ public class MonoBehaviourListener : UnityEngine.MonoBehaviour
 
     protected virtual void OnDestroy()
     {
+        RemoveListeners();
     }
 
     /// <summary>
@@ -52,5 +54,9 @@ public class MonoBehaviourListener : UnityEngine.MonoBehaviour
 
     protected virtual void RemoveListeners()
     {
+        foreach (var l in listeners) EventsDispatcher.RemoveListener(l.Item1, l.Item2);
+        foreach (var l in listenersWithData) EventsDispatcher.RemoveListener(l.Item1, l.Item2);
+        listeners.Clear();
+        listenersWithData.Clear();
     }
 }

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Pause popup. It fades in on Show, and Continue unpauses the game and hides it.
+/// Pause popup. Show pauses the game and fades it in, and Continue unpauses the game and hides it.
 /// </summary>
 public class PausePopupView : BaseView
 {
@@ -40,9 +40,10 @@ public class PausePopupView : BaseView
     public void Show()
     {
         gameObject.SetActive(true);
+        SetPauseGameSignal.Dispatch(true);
 
         popupBody.alpha = 0.0f;
-        popupBody.DOFade(1, fadingTime);
+        popupBody.DOFade(1, fadingTime).SetUpdate(true);
 
     }
 

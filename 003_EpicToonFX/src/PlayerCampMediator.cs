@@ -36,6 +36,7 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
         try
         {
             PlayerCampView.Init (this);
+            PlayerCampView.ConfigureData (GameModel);
 
             EventsManager.OnCampLevelUpgradeSignal += ProcessCampUpgraded;
             EventsManager.OnCampHealthUpgradeSignal.AddListener (ProcessCampHealed);
@@ -132,6 +133,17 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
         {
             if (collider.gameObject.layer != LayerMask.NameToLayer ("CombatUnit"))
                 return;
+
+            // The hero standing in the camp pays for its repair, one coin sequence per pay delay,
+            // up to the full repair price or the coins held.
+            currentDelayTime += Time.deltaTime;
+            if (currentDelayTime >= PlayerCampView.PayDelayTime && !PlayerCampView.IsMaxHitPoints && CurrencyManager.Gold > 0)
+            {
+                currentDelayTime = 0f;
+                int _payAmount = Math.Min (CurrencyManager.Gold, PlayerCampView.GetCurrentFullHpRepairPrice ());
+                CurrencyManager.RemoveCurrency (CurrencyType.Coins, _payAmount);
+                PlayerCampView.StartCoinPayingSequence (_payAmount);
+            }
             
             var _targetable = collider.GetComponent<ITargetable> ();
 

@@ -236,7 +236,7 @@ public class PlayerCampView : BaseView, IPlayerCamp
         {
             Transform coinTransform = CoinsPool.GetObject().transform;
 
-            coinTransform.position = payTarget.position;
+            coinTransform.position = PlayerOptions.Transform.position;
 
             coinTransform.DOJump(payTarget.position, 0.5f, 1, 0.5f)
                 .SetDelay(i * 0.02f)
@@ -345,13 +345,13 @@ public class PlayerCampView : BaseView, IPlayerCamp
     private void UpdateCoinsText() =>
         coinsText.text = GetCurrentFullHpRepairPrice().ToString();
 
-    private int GetCurrentFullHpRepairPrice()
+    public int GetCurrentFullHpRepairPrice()
     {
         float additive = CriteriaRepository.MoneyCampRepairStatsInfo.ValueAdditive;
         float valueIncrement = CriteriaRepository.MoneyCampRepairStatsInfo.ValueIncrement;
         // The result is truncated toward zero by the int cast. For example, with max 100,
-        // TotalDamageValue 60, additive 5 and increment 2, the price is (40 + 5) * 2 = 90.
-        return (int)(((maxHitPoints - DataManager.PlayerCampDataObject.CurrentHitPoints) + additive) * valueIncrement);
+        // 60 hit points left, additive 5 and increment 2, the price is (40 + 5) * 2 = 90.
+        return (int)(((maxHitPoints - currentHitPoints) + additive) * valueIncrement);
     }
 
     private void ProcessLose() =>

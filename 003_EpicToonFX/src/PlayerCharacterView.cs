@@ -152,6 +152,7 @@ public class PlayerCharacterView : BaseView, IPlayer
         animator.SetFire(false);
 
         currentMovingDirection = Vector3.zero;
+        targetMovingDirection = Vector3.zero;
     }
 
     public void UpdateMovingDirection(Vector3 movingDirection)
@@ -265,9 +266,6 @@ public class PlayerCharacterView : BaseView, IPlayer
 
         CheckAroundEnemies();
 
-        // When the target direction equals the one applied last step, this step skips moving,
-        // turning and shooting.
-        if (currentMovingDirection == targetMovingDirection) return;
         var lookDirectionNormalized = targetMovingDirection.normalized;
 
         if (EnemiesInAttackRange.Count == 0)

@@ -63,8 +63,8 @@ public class PlayerUpgradePopupMediator : BaseMediator
 
     private void Show()
     {
-        // Guards against re-entry. Show is also called after each upgrade, and that call does not
-        // redraw an already open popup.
+        // Guards against re-entry. Show is also called after each upgrade, once
+        // PlayerStatsUpdatedSignal has hidden the popup, so it redraws with the new stats.
         if (isShown)
         {
             return;
@@ -74,6 +74,8 @@ public class PlayerUpgradePopupMediator : BaseMediator
         isStatsUpdated = false;
         
         PopupView.Show(GameModel.CurrentPlayerStatsInfo, EventsManager.GetCurrentEvent());
+        PopupView.UpdateCurrentGold(CurrencyManager.Gold);
+        PopupView.UpgradeButton.interactable = !StatsHelper.IsPlayerLevelMax();
     }
     
     private void Hide()
@@ -130,9 +132,10 @@ public class PlayerUpgradePopupMediator : BaseMediator
         int value;
         CostsUtility.GetGoldOrGemCost(info, out type, out value);
 
-        // The cost is deducted even when the action comes from an ad. CostsUtility picks gold or
-        // gems for this weapon.
-        CurrencyManager.RemoveCurrency(type, value);
+        // An ad pays for the action; otherwise its cost is deducted in the currency CostsUtility
+        // picks for this weapon.
+        if (!isFromAd)
+            CurrencyManager.RemoveCurrency(type, value);
         
         if (info.isUnlocked)
         {
@@ -147,9 +150,9 @@ public class PlayerUpgradePopupMediator : BaseMediator
         // together.
         CurrencyManager.Save();
         DataManager.SaveData();
+        PlayerStatsUpdatedSignal.Dispatch();
 
-        // Set before Show, which clears it again unless the popup is hidden. While isShown is
-        // true, Show returns early and keeps the flag.
+        // Set before Show, which clears it again as the popup is hidden by then.
         isStatsUpdated = true;
         Show();
     }
@@ -177,6 +180,7 @@ public class PlayerUpgradePopupMediator : BaseMediator
         CurrencyManager.Save();
         DataManager.SaveData();
         ServiceLocator.Instance.GameModel.SetCurrentCarForHighestStage();
+        PlayerStatsUpdatedSignal.Dispatch();
 
         isStatsUpdated = true;
         Show();

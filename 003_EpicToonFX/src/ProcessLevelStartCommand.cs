@@ -20,6 +20,7 @@ public class ProcessLevelStartCommand : Command
 		// Sending straight after adding means this event is flushed immediately rather than
 		// waiting for a later batch.
 		this.EventsManager.SendEvents();
+		EventsDispatcher.Dispatch(Events.OnStartGame);
 		// Play has left the main menu, so a later loss is reported.
 		this.StatesManager.RemoveState(StatesManager.State.MainMenu);
 		this.StatesManager.SetMapState(StatesManager.MapState.Playing);

@@ -102,21 +102,12 @@ public class RewardedCoinsButtonMediator: BaseMediator
             currency.IncreaseAmount(
                 RemoteConfigOptions.RewardedButtonCoinsAmount,
                 (int)IncreaseCurrencyOrigins.RewardedButton);
-
-            // Once the reward is credited, both handlers are detached so this mediator stops
-            // reacting to later ads.
-            RemoveEvents();
         }
     }
 
     private void ProcessRewardedFailed(AdInfo adInfo)
     {
-        // Any status change for this button's ad detaches both handlers, the same as a finished
-        // reward.
-        if ("rewarded_coins_button_ad" == adInfo.Tag)
-        {
-            RemoveEvents();
-        }
+        // A failed ad for this button credits nothing; the handlers stay for the next click.
     }
 
 

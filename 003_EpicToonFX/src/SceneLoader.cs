@@ -61,5 +61,6 @@ public class SceneLoader : MonoBehaviour
 	{
 		_isCompleted = true;
 		ApplicationContextView.FinishIntro();
+		Object.Destroy(gameObject);
 	}
 }

@@ -1,6 +1,6 @@
 /// <summary>
 /// The stage being played: StateCashMultiplier multiplies its cash reward; it starts at 1 and a
-/// rewarded ad raises it.
+/// win's rewarded ad multiplies the reward, not it.
 /// </summary>
 public class SelectedStateInfo
 {

@@ -1,6 +1,7 @@
 using JetBrains.Annotations;
 using strange.extensions.command.impl;
 using strange.extensions.injector.api;
+using UnityEngine.Pool;
 
 /// <summary>
 /// StrangeIoC builds this command through reflection, so the attribute keeps it from being reported
@@ -60,10 +61,22 @@ using strange.extensions.injector.api;
         #region Commands
 
         /// <summary>
-        /// Execute has an empty body, so firing this command spawns no bullet and no muzzle fx yet.
+        /// Takes a bullet of the model's type from the pool and shoots it from the fire position at
+        /// the target with the model's damage, and plays the muzzle fx there.
         /// </summary>
         public override void Execute()
         {
+            IBullet bullet = BulletsPool.Pools[Data.BulletPrefab].Get();
+            bullet.Transform.position = Data.FirePosition.position;
+            bullet.SourceType = Data.SourceType;
+            bullet.SetCustomDamage(Data.CustomDamage);
+            bullet.ShootToTarget(Data.TargetEnemy);
+
+            IObjectPool<IFx> fxPool = FxPool.ShootFxPools[Data.FxPrefab];
+            IFx fx = fxPool.Get();
+            fx.Transform.position = Data.FirePosition.position;
+            fx.Play();
+            fx.ReleaseToPoolOnFinish(fxPool);
         }
         
         #endregion

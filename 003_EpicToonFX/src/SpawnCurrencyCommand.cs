@@ -1,6 +1,7 @@
 using JetBrains.Annotations;
 using strange.extensions.command.impl;
 using strange.extensions.injector.api;
+using UnityEngine;
 
 /// <summary>
 /// Created through StrangeIoC reflection, so the attribute keeps it from being flagged as unused.
@@ -50,11 +51,14 @@ using strange.extensions.injector.api;
         #region Commands
 
         /// <summary>
-        /// Execute has an empty body, so firing this command spawns no currency.
+        /// Drops a currency container holding the model's amount where the model says, at the
+        /// options' currency height, under the currencies container.
         /// </summary>
         public override void Execute()
         {
-
+            GameObject container = Object.Instantiate(PrefabsManager.LoadPrefab(Prefabs.CurrencyContainer), CommonOptions.CurrenciesContainer);
+            container.transform.position = new Vector3(Data.SpawnPosition.x, EnemyOptions.CurrencyPositionY, Data.SpawnPosition.z);
+            container.GetComponent<ICurrencyContainer>().CurrencyAmount = Data.Amount;
         }
         
         #endregion

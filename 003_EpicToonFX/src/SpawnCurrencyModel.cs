@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Both setters are private and there is no constructor, so Amount stays zero and SpawnPosition
-/// stays Vector3.zero unless set inside this class.
+/// Both setters are private, so the values come through the constructor only.
 /// </summary>
 public class SpawnCurrencyModel
     {
@@ -12,6 +11,12 @@ public class SpawnCurrencyModel
         private Vector3 _spawnPosition;
 
         #endregion
+
+        public SpawnCurrencyModel(int amount, Vector3 spawnPosition)
+        {
+            _amount = amount;
+            _spawnPosition = spawnPosition;
+        }
 
         #region Properties
 

@@ -1,6 +1,7 @@
 using JetBrains.Annotations;
 using strange.extensions.command.impl;
 using strange.extensions.injector.api;
+using UnityEngine.Pool;
 
 /// <summary>
 /// Created through StrangeIoC reflection, so the attribute keeps it from being flagged as unused.
@@ -45,10 +46,16 @@ using strange.extensions.injector.api;
         #region Commands
 
         /// <summary>
-        /// Execute has an empty body, so firing this command spawns no damage fx.
+        /// Plays the model's fx from its pool at the damage position; it goes back to the pool when
+        /// it finishes.
         /// </summary>
         public override void Execute()
         {
+            IObjectPool<IFx> pool = FxPool.DefaultFxPools[Data.FxType];
+            IFx fx = pool.Get();
+            fx.Transform.position = Data.DamagePosition.position;
+            fx.Play();
+            fx.ReleaseToPoolOnFinish(pool);
         }
         
         #endregion

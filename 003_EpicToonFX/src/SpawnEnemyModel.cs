@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The fields are readonly and no constructor assigns them, so every instance keeps the default
-/// enum value, zero vectors and AttackCamp false.
+/// The fields are readonly, so the values come through the constructor only.
 /// </summary>
 public class SpawnEnemyModel
     {
@@ -17,6 +16,17 @@ public class SpawnEnemyModel
         private readonly int _level;
 
         #endregion
+
+        public SpawnEnemyModel(EnemyType type, Vector3 spawnPosition, Vector3 attackPoint, bool attackCamp, Owner enemyOwner, int netId, int level)
+        {
+            _type = type;
+            _spawnPosition = spawnPosition;
+            _attackPoint = attackPoint;
+            _attackCamp = attackCamp;
+            _enemyOwner = enemyOwner;
+            _netId = netId;
+            _level = level;
+        }
 
         #region Properties
 

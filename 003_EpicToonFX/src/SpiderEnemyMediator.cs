@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public class SpiderEnemyMediator : BaseEnemyMediator
 {
     private SpiderEnemyView enemyView;
@@ -19,18 +21,31 @@ public class SpiderEnemyMediator : BaseEnemyMediator
     [Inject]
     public SpawnEnemySignal SpawnEnemySignal  { get { return spawnEnemySignal; } set { spawnEnemySignal = value; } }
     
+    /// <summary>
+    /// A dead spider lets its brood out.
+    /// </summary>
     protected override void ProcessDead(DamageSourceType sourceType)
     {
-        
+        base.ProcessDead(sourceType);
+
+        SpawnEnemies();
     }
 
     protected override void ProcessKillAll()
     {
-        
+        base.ProcessKillAll();
     }
 
+    /// <summary>
+    /// Between SpawnOnDeadCount.x and .y enemies of the spider's SpawnType go for the player's camp.
+    /// </summary>
     private void SpawnEnemies()
     {
-        
+        int count = Random.Range(enemyView.SpawnOnDeadCount.x, enemyView.SpawnOnDeadCount.y + 1);
+
+        for (int i = 0; i < count; i++)
+        {
+            spawnEnemySignal.Dispatch(new SpawnEnemyModel(enemyView.SpawnType, enemyView.Transform.position, Vector3.zero, true, Owner.BOT, 0, GameSession.Level.Value));
+        }
     }
 }

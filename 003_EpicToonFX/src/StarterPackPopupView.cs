@@ -1,4 +1,5 @@
 using System;
+using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -25,6 +26,7 @@ public class StarterPackPopupView : BaseView
 
 	public void Init()
 	{
+		closeButton.onClick.AddListener(ProcessCloseButtonClick);
 	}
 
 	/// <summary>
@@ -32,19 +34,30 @@ public class StarterPackPopupView : BaseView
 	/// </summary>
 	public void Show(DateTime endDate)
 	{
+		SetPauseGameSignal.Dispatch(true);
+		gameObject.SetActive(true);
+		timer.StartTimer(endDate);
+
+		// The game is paused, so the fades run on unscaled time.
+		popupBody.alpha = 0.0f;
+		popupBody.DOFade(1, fadingTime).SetUpdate(true);
 	}
 
 	public void Hide()
 	{
+		popupBody.DOFade(0, fadingTime).SetUpdate(true).OnComplete(FinishHide);
 	}
 
 
 	private void ProcessCloseButtonClick()
 	{
+		Hide();
 	}
 
 	private void FinishHide()
 	{
+		gameObject.SetActive(false);
+		SetPauseGameSignal.Dispatch(false);
 	}
 
 	private SetPauseGameSignal setPauseGameSignal;

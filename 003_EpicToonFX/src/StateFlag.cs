@@ -38,12 +38,12 @@ public class StateFlag : MonoBehaviour {
         capturingSequence = DOTween.Sequence()
             .OnStart(() => SetCapturingAllowed(true))
             .Join(capturingSprite.DOFade(fadingValue, fadingTime))
-            .Append(flagTransform.DOMove(bottomFlagPoint.localPosition, capturingSpeed).SetSpeedBased())
+            .Append(flagTransform.DOMove(bottomFlagPoint.position, capturingSpeed).SetSpeedBased())
             .OnComplete(SetCaptured);
         capturingSequence.Pause();
 
         uncapturingSequence = DOTween.Sequence()
-            .Append(flagTransform.DOMove(topFlagPoint.localPosition, capturingSpeed).SetSpeedBased())
+            .Append(flagTransform.DOMove(topFlagPoint.position, capturingSpeed).SetSpeedBased())
             .Join(capturingSprite.DOFade(0, fadingTime))
             .OnComplete(() => {
                 // The ring animation is turned off only once the flag has fully risen again.
@@ -70,9 +70,8 @@ public class StateFlag : MonoBehaviour {
                 if(!uncapturingSequence.IsPlaying()) {
                     StartCapturingSequence();
                 } else {
-                    // If the flag is still rising, capture starts when the rise ends. This handler
-                    // is added on every such entry and never removed, so it can fire more than
-                    // once.
+                    // If the flag is still rising, capture starts when the rise ends. The handler is
+                    // taken off again when either sequence starts, so it fires at most once.
                     uncapturingSequence.onComplete += StartCapturingSequence;
                 }
             }
@@ -94,12 +93,16 @@ public class StateFlag : MonoBehaviour {
     }
 
     private void StartCapturingSequence() {
+        uncapturingSequence.onComplete -= StartCapturingSequence;
+        capturingSequence.onComplete -= StartUncapturingSequence;
         capturingSequence.Restart();
     }
 
     private void StartUncapturingSequence() {
         // Pausing first stops the lowering tween from competing with the raise for the flag
         // transform.
+        uncapturingSequence.onComplete -= StartCapturingSequence;
+        capturingSequence.onComplete -= StartUncapturingSequence;
         capturingSequence.Pause();
         uncapturingSequence.Restart();
     }

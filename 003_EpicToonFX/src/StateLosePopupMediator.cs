@@ -100,26 +100,71 @@ public class StateLosePopupMediator : BaseMediator
 	/// </summary>
 	public override void OnRegister()
 	{
+		PopupView.Init();
+
+		PopupView.OnNoThanksButtonClick.AddListener(ProcessNoThanksButtonClick);
+		PopupView.OnReviveButtonClick.AddListener(ProcessReviveButtonClick);
+
+		ShowStateLosePopupSignal.AddListener(Show);
 	}
 
 	public override void OnRemove()
 	{
+		PopupView.OnNoThanksButtonClick.RemoveListener(ProcessNoThanksButtonClick);
+		PopupView.OnReviveButtonClick.RemoveListener(ProcessReviveButtonClick);
+
+		ShowStateLosePopupSignal.RemoveListener(Show);
+		RemoveEvents();
 	}
 
+	/// <summary>
+	/// Records the loss and opens the pop-up once, however many times the loss is reported.
+	/// </summary>
 	private void Show()
 	{
+		if (isShown)
+		{
+			return;
+		}
+
+		isShown = true;
+		ProcessStateLoseSignal.Dispatch();
+
+		AdsManager.RewardedEnd += ProcessReviveRewardedEnd;
+		AdsManager.RewardedFailed += ProcessRewardedFailed;
+
+		PopupView.Show();
 	}
 
 	private void Hide()
 	{
+		RemoveEvents();
+
+		PopupView.Hide();
+		isShown = false;
 	}
 
+	/// <summary>
+	/// Gives up: the stage is lost and its enemies cleared; an interstitial may follow, when remote
+	/// config enables one there.
+	/// </summary>
 	private void ProcessNoThanksButtonClick()
 	{
+		Hide();
+
+		StatesManager.ProcessCurrentStateLose();
+
+		if (RemoteConfigOptions.EnableIntersOnCampDestroyed)
+		{
+			AdsManager.ShowInter(AppLovinInterstitialPlacement.FinalPopUp.ToString(), true);
+		}
 	}
 
 	private void ProcessReviveButtonClick()
 	{
+		EventsManager.LogReviveButtonClick();
+
+		AdsManager.ShowRewarded(ReviveBaseAdName);
 	}
 
 	/// <summary>
@@ -128,14 +173,28 @@ public class StateLosePopupMediator : BaseMediator
 	/// </summary>
 	private void ProcessReviveRewardedEnd(VideoAdReward videoReward, AdInfo adInfo)
 	{
+		Hide();
+
+		ReviveBaseSignal.Dispatch();
+		RespawnPlayerSignal.Dispatch();
+		EventsManager.LogReviveFinished();
 	}
 
+	/// <summary>
+	/// As on the win pop-up, a failed rewarded ad ends this pop-up's ad handling.
+	/// </summary>
 	private void ProcessRewardedFailed(AdInfo adInfo)
 	{
+		if (adInfo.AdType == AdType.REWARDED)
+		{
+			RemoveEvents();
+		}
 	}
 
 	private void RemoveEvents()
 	{
+		AdsManager.RewardedEnd -= ProcessReviveRewardedEnd;
+		AdsManager.RewardedFailed -= ProcessRewardedFailed;
 	}
 
 	private StateLosePopupView popupView;

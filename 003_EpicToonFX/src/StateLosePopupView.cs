@@ -1,3 +1,4 @@
+using DG.Tweening;
 using strange.extensions.signal.impl;
 using UnityEngine;
 using UnityEngine.UI;
@@ -33,34 +34,63 @@ public class StateLosePopupView : BaseView
 
 	public void Init()
 	{
+		OnReviveButtonClick = new Signal();
+		OnNoThanksButtonClick = new Signal();
+
+		reviveButton.onClick.AddListener(DispatchReviveButtonClick);
+		noThanksButton.onClick.AddListener(DispatchNoThanksButtonClick);
 	}
 
+	/// <summary>
+	/// Pauses the game and fades in on real time; the "no thanks" group comes noThanksDelay
+	/// seconds after.
+	/// </summary>
 	public void Show()
 	{
+		gameObject.SetActive(true);
+
+		noThanksGroup.alpha = 0f;
+		noThanksGroup.interactable = false;
+		popupBody.alpha = 0f;
+
+		SetPauseGameSignal.Dispatch(true);
+		popupBody.DOFade(1, fadingTime).SetUpdate(true).OnComplete(FinishShow);
 	}
 
+	/// <summary>
+	/// Resumes the game, then fades out.
+	/// </summary>
 	public void Hide()
 	{
+		SetPauseGameSignal.Dispatch(false);
+
+		popupBody.DOFade(0, fadingTime).SetUpdate(true).OnComplete(FinishHide);
 	}
 
 	private void DispatchReviveButtonClick()
 	{
+		OnReviveButtonClick.Dispatch();
 	}
 
 	private void DispatchNoThanksButtonClick()
 	{
+		OnNoThanksButtonClick.Dispatch();
 	}
 
 	private void ShowNoThanksGroup()
 	{
+		noThanksGroup.interactable = true;
+		noThanksGroup.DOFade(1, fadingTime).SetUpdate(true);
 	}
 
 	private void FinishShow()
 	{
+		DOVirtual.DelayedCall(noThanksDelay, ShowNoThanksGroup);
 	}
 
 	private void FinishHide()
 	{
+		gameObject.SetActive(false);
 	}
 
 	private Signal onReviveButtonClick;

@@ -47,7 +47,7 @@ public class StateWinPopupMediator : BaseMediator
         // Initialize view
         PopupView.Init();
 
-        PopupView.OnNoThanksButtonClick.AddListener(Hide);
+        PopupView.OnNoThanksButtonClick.AddListener(ProcessNoThanksButtonClick);
 
         PopupView.OnRewardButtonClick.AddListener(ProcessRewardButtonClick);
 
@@ -56,7 +56,7 @@ public class StateWinPopupMediator : BaseMediator
 
     public override void OnRemove()
     {
-        PopupView.OnNoThanksButtonClick.RemoveListener(Hide);
+        PopupView.OnNoThanksButtonClick.RemoveListener(ProcessNoThanksButtonClick);
 
         PopupView.OnRewardButtonClick.RemoveListener(ProcessRewardButtonClick);
 
@@ -71,10 +71,10 @@ public class StateWinPopupMediator : BaseMediator
         // Initialize texts
         PopupView.InitStateValues(state);
 
-        // Add event to rewarded
+        // Add event to rewarded; removed first, so a Show without a matching Hide or failure
+        // leaves no duplicate handlers.
+        RemoveEvents();
         AdsManager.RewardedEnd += ProcessRewardedEnd;
-        // Added on each Show and only removed by RemoveEvents, so a Show without a matching Hide
-        // or failure leaves duplicate handlers that credit the reward twice.
         AdsManager.RewardedFailed += ProcessRewardedFailed;
 
         // Show popup with animation
@@ -97,6 +97,22 @@ public class StateWinPopupMediator : BaseMediator
 
         // NextState may be null, in which case a null id is reported.
         EventsManager.OnStateCompleted(StatesManager.NextState?.Id);
+
+        // The win is recorded and the next state becomes the current one.
+        StatesManager.ProcessCurrentStateWin();
+    }
+
+    /// <summary>
+    /// Declining the reward may be followed by an interstitial, when remote config enables one there.
+    /// </summary>
+    private void ProcessNoThanksButtonClick()
+    {
+        Hide();
+
+        if (RemoteConfigOptions.EnableIntersOnStateWinNoThanks)
+        {
+            AdsManager.ShowInter(AppLovinInterstitialPlacement.FinalPopUp.ToString(), true);
+        }
     }
 
     private void ProcessRewardButtonClick()
@@ -113,12 +129,12 @@ public class StateWinPopupMediator : BaseMediator
     {
 
         // The additional rewarded ad credits the current multiplier without raising it and clears
-        // the additional rewarded flag, while any other reward multiplies the stored cash
-        // multiplier.
+        // the additional rewarded flag, while any other reward credits it raised by the stage's
+        // reward multiplier, leaving the stored one as it is.
         if (videoReward.Name == AdditionalRewardedName)
         {
             // Get Real Reward
-            StateConfiguration state = StatesManager.CurrentEnemyState.GetSelectedStateConfiguration();
+            StateConfiguration state = winState.GetSelectedStateConfiguration();
 
             // Save real reward on Push Notifications when rewarded is success
             long multiplierReward = state.Reward.ExponentialMultiplier * (long)GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier;
@@ -140,13 +156,10 @@ public class StateWinPopupMediator : BaseMediator
         else
         {
             int cashMultiplier = GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier;
-            IStateConfiguration state = StatesManager.CurrentEnemyState.GetSelectedStateConfiguration();
+            IStateConfiguration state = winState.GetSelectedStateConfiguration();
 
             // Update cash multiplier based on reward
             cashMultiplier = state.RewardMultiplierValue == "2" ? cashMultiplier * 2 : cashMultiplier * 3;
-            // Written back to the level state so the higher multiplier persists and is saved
-            // below.
-            GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier = cashMultiplier;
             // Example: ExponentialMultiplier 100 and multiplier 6 credit 600.
             long multiplierReward = state.Reward.ExponentialMultiplier * cashMultiplier;
 

@@ -74,6 +74,8 @@ public partial class StatesManager
 	public void Init()
 	{
 		ResetPlayerProgressSignal.AddListener(ResetProgressData);
+		// A state's win effect starts the level win.
+		StartStateWinEffectSignal.AddListener(state => ProcessLevelWinSignal.Dispatch());
 
 		CollectStates();
 		// A new player has no saved stage yet: the first stage gets a saved entry before it is
@@ -93,6 +95,7 @@ public partial class StatesManager
 
 		PlayerProgressTracking.Instance.AddBossWin(CurrentEnemyState.StateName, CurrentEnemyStateNum);
 		AdvanceToNextState();
+		TryShowRateUsSignal.Dispatch();
 	}
 
 	public void ProcessCurrentStateLose()

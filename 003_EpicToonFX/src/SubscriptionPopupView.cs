@@ -23,8 +23,6 @@ public class SubscriptionPopupView : BaseView
 
 	public void Init()
 	{
-		// Hide only plays the screen's exit transition; it does not dispatch OnHidden or unpause
-		// the game.
 		subscriptionScreen.OnClosed.AddListener(Hide);
 		subscriptionScreen.OnPurchaseFailed.AddListener(OnPurchaseFailed);
 		// Starts the screen hidden so nothing shows before Show is called.
@@ -33,21 +31,20 @@ public class SubscriptionPopupView : BaseView
 
 	private void OnPurchaseProcessed()
 	{
-		// Removing itself keeps the listener one-shot per Show, so repeated shows do not stack
-		// hide calls.
-		IAPManager.Instance.OnPurchaseProcessed.RemoveListener(OnPurchaseProcessed);
-
 		Hide();
 	}
 
+	/// <summary>
+	/// The offer stays open for another try.
+	/// </summary>
 	private void OnPurchaseFailed()
 	{
-		IAPManager.Instance.OnPurchaseFailed.RemoveListener(OnPurchaseFailed);
+		Debug.Log("[SubscriptionPopupView] The purchase failed; the offer stays open.");
 	}
 
 	public void Show()
 	{
-		// Added on every Show and removed only when a purchase is processed.
+		// Added on every Show and removed on Hide.
 		IAPManager.Instance.OnPurchaseProcessed.AddListener(OnPurchaseProcessed);
 
 		SetPauseGameSignal.Dispatch(true);
@@ -56,6 +53,9 @@ public class SubscriptionPopupView : BaseView
 
 	public void Hide()
 	{
+		IAPManager.Instance.OnPurchaseProcessed.RemoveListener(OnPurchaseProcessed);
 		subscriptionScreen.TransitionOut(true);
+		SetPauseGameSignal.Dispatch(false);
+		OnHidden.Dispatch();
 	}
 }

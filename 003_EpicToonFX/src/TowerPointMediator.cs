@@ -9,8 +9,7 @@ public class TowerPointMediator : BaseTowerPointMediator
     private TowerPointView _towerPointView;
 
     /// <summary>
-    /// Always returns null, so any base-class code that reads this view through the property gets
-    /// nothing; the injected view is only reachable through TowerPointView.
+    /// Supplies the injected view to the base mediator's trigger and payment handling.
     /// </summary>
-    public override BaseTowerPointView BaseTowerPointView => null;
+    public override BaseTowerPointView BaseTowerPointView => _towerPointView;
 }

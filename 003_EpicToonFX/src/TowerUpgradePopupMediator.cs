@@ -20,6 +20,7 @@ public class TowerUpgradePopupMediator : BaseMediator
 	{
 		Debug.Log("[TowerUpgradePopupMediator] - Begin OnRegister");
 
+		PopupView.Init();
 		PopupView.OnClosedPopUp.AddListener(Hide);
 
 		ShowUpgradeTowerPopupSignal.AddListener(Show);
@@ -58,6 +59,8 @@ public class TowerUpgradePopupMediator : BaseMediator
 
 		PopupView.UpgradeTowerButton.onClick.RemoveAllListeners();
 		PopupView.UpgradeTowerButton.onClick.AddListener(ProcessUpgradeTower);
+
+		UpdatePopup();
 	}
 
 	private void Hide()

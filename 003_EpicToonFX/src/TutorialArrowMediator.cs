@@ -35,6 +35,8 @@ public class TutorialArrowMediator : BaseMediator
     {
         TutorialArrowView.Init();
 
+        // Spent is added first, so the update that ends step 0 does not end step 1 as well.
+        OnCurrencyAmountUpdatedSignal.AddListener(ProcessCurrencySpent);
         OnCurrencyAmountUpdatedSignal.AddListener(ProcessCurrencyCollected);
         StartAttackSignal.AddListener(ProcessStartAttack);
         EnemyDeadSignal.AddListener(ProcessEnemyDead);
@@ -47,6 +49,7 @@ public class TutorialArrowMediator : BaseMediator
     /// </summary>
     public override void OnRemove()
     {
+        OnCurrencyAmountUpdatedSignal.RemoveListener(ProcessCurrencySpent);
         OnCurrencyAmountUpdatedSignal.RemoveListener(ProcessCurrencyCollected);
         StartAttackSignal.RemoveListener(ProcessStartAttack);
         EnemyDeadSignal.RemoveListener(ProcessEnemyDead);
@@ -99,8 +102,7 @@ public class TutorialArrowMediator : BaseMediator
     }
 
     /// <summary>
-    /// Nothing in this class subscribes this handler, so step 1 only advances if something else
-    /// calls it.
+    /// Step 1 advances on the next coin update (paying coins out) while the arrow is on target 1.
     /// </summary>
     private void ProcessCurrencySpent(CurrencyType type)
     {

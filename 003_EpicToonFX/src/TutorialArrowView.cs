@@ -27,6 +27,7 @@ public class TutorialArrowView : BaseView
 
     public void Init()
     {
+        SetNextTargetTransform();
     }
 
     /// <summary>

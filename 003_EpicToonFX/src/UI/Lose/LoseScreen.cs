@@ -19,6 +19,7 @@ namespace UI.Lose
         public static LoseScreen Instance => _instance;
         private void OnEnable()
         {
+            _instance = this;
             HideUiOnEnable();
 
         }

@@ -20,6 +20,7 @@ namespace UI.Win
 
         private void OnEnable()
         {
+            _instance = this;
             HideUiOnEnable();
            
         }

@@ -59,6 +59,11 @@ namespace RenteVio.HomaBelly.IAP
 
         private bool productsFetchedOrBeingFetched;
 
+        public RevenueCatStoreImp(string apiKey)
+        {
+            this.apiKey = apiKey;
+        }
+
         public void Initialize(List<Catalog.Product> products)
         {
             this.products = products;
@@ -75,6 +80,7 @@ namespace RenteVio.HomaBelly.IAP
             Purchases.UserDeletionEnabled = true;
             
             Purchases.SetupPurchases(apiKey, null, true);
+            FetchProductsAfterPurchaserInfoReceived();
         }
         
         public void SetDebugEnabled(bool debug)
@@ -189,12 +195,12 @@ namespace RenteVio.HomaBelly.IAP
         {
             Purchases.GetSharedInstance().RestoreTransactions((info, error) =>
             {
-                // Get all unexpired entitlements, even if they are expired.
+                // Get all unexpired (active) entitlements.
                 List<string> unexpiredEntitlements = new List<string>();
                 foreach (KeyValuePair<string, Purchases.EntitlementInfo> keyValuePair in info.Entitlements.All)
                 {
                     // Create a list with all the unexpired entitlements
-                    if (!keyValuePair.Value.IsActive && keyValuePair.Value.ExpirationDate != null)
+                    if (keyValuePair.Value.IsActive)
                     {
                         unexpiredEntitlements.Add(keyValuePair.Value.ProductIdentifier);
                     }
@@ -281,11 +287,13 @@ namespace RenteVio.HomaBelly.IAP
 
                 // Mark as fetched
                 HomaBellyInternal.Storage.SetBool(FIRST_TIME_PURCHASES_SYNCHED, true);
+                OnStoreInitialized?.Invoke();
 
             }
             catch (Exception exception)
             {
                 Debug.LogErrorFormat("RevenueCatStoreImp: FetchProductsAfterPurchaserInfoReceived failed: {0}", exception.Message);
+                OnStoreInitializeFailed?.Invoke();
             }
         }
 
@@ -321,6 +329,8 @@ namespace RenteVio.HomaBelly.IAP
                     }
                 }
             }
+
+            OnStoreProductsRetrieved?.Invoke(new List<Product>(cachedProducts.Values).ToArray());
         }
 
         private ProductSimpleDefinition[] CollectProductsToBeFetched()

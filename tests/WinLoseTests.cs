@@ -1,0 +1,248 @@
+// Winning and losing a stage (003): the boss's death starts the win effect, the win popup pays the stage's reward
+// (doubled by a rewarded ad), the win is recorded and the next stage saved; the camp at zero hit points plays the lose
+// effect and opens the lose popup, whose rewarded ad revives the base and whose other button gives up; the win and
+// lose screens.
+using System;
+using System.IO;
+using Host;
+using RenteVio.HomaBelly;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class WinLoseTests : IDisposable
+{
+    readonly string dataPath = Path.Combine(Path.GetTempPath(), "WinLoseTests-" + Guid.NewGuid().ToString("N"));
+
+    public WinLoseTests()
+    {
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
+    }
+
+    public void Dispose()
+    {
+        HomaBelly.Instance.AdsAvailable = true;
+        EngineHost.Reset();
+        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
+        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+    }
+
+    static void Start()
+    {
+        EngineHost.Reset();
+        HostScene.Load();
+        EngineHost.Frame();
+    }
+
+    static void StartLevel()
+    {
+        Start();
+        Assert.True(EngineHost.Click("PlayButton"));
+        EngineHost.Frame();
+    }
+
+    static T Get<T>() => ((MainContext)UnityEngine.Object.FindObjectOfType<MainContextRoot>().context).injectionBinder.GetInstance<T>();
+
+    static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
+
+    static int Coins => Get<CurrencyManager>().Currencies[CurrencyType.Coins];
+
+    static bool Shown(string name) => GameObject.Find(name) != null;
+
+    /// <summary>
+    /// The stage's boss dies (where the level play hands over), the win effect plays to the popup, and the starter
+    /// pack offer that comes over it is closed.
+    /// </summary>
+    static void BeatTheBoss()
+    {
+        var boss = GameObject.Find("Enemy1").GetComponent<BaseEnemyView>();
+        EngineHost.SetField(boss, "enemyId", EnemyID.BOSS_1);
+        Get<EnemyDeadSignal>().Dispatch(boss);
+        EngineHost.Step(6);
+        Assert.True(EngineHost.Click("CloseStarterPack"));
+        EngineHost.Step(0.5f);
+    }
+
+    /// <summary>The camp takes a blow past its hit points, and the lose effect plays to the popup.</summary>
+    static void DestroyTheCamp()
+    {
+        Get<OnPlayerCampAttackedSignal>().Dispatch(1000);
+        EngineHost.Step(2);
+    }
+
+    [Fact]
+    public void BeatingTheBossPlaysTheWinEffectAndOpensThePopupWithTheReward()
+    {
+        StartLevel();
+        var stateCamp = GameObject.Find("StateCamp").transform;
+
+        BeatTheBoss();
+
+        Assert.Equal(1, stateCamp.childCount);
+        Assert.True(Shown("StateWinPopup"));
+        Assert.Equal("100", Text("WinReward"));
+        Assert.Equal("200", Text("WinAdReward"));
+        Assert.False(Shown("PlayScreen"));
+    }
+
+    [Fact]
+    public void NoThanksClosesTheWinPopupAddsNothingAndMovesOnToTheSavedNextStage()
+    {
+        StartLevel();
+        BeatTheBoss();
+        int coins = Coins;
+
+        Assert.True(EngineHost.Click("WinNoThanksButton"));
+        EngineHost.Step(1);
+
+        Assert.False(Shown("StateWinPopup"));
+        Assert.Equal(coins, Coins);
+        Assert.Equal("EnemiesState2", Get<StatesManager>().CurrentEnemyState.StateName);
+        Start();
+        Assert.Equal("Level 2", Text("LevelNumber"));
+    }
+
+    [Fact]
+    public void TheRewardAdDoublesTheRewardIntoTheSavedCoinsAndClosesThePopup()
+    {
+        StartLevel();
+        BeatTheBoss();
+        int coins = Coins;
+
+        Assert.True(EngineHost.Click("WinRewardButton"));
+        EngineHost.Step(1);
+
+        Assert.Equal(coins + 200, Coins);
+        Assert.False(Shown("StateWinPopup"));
+        Start();
+        Assert.Equal("Coins " + (coins + 200), Text("CoinsLabel"));
+    }
+
+    [Fact]
+    public void TheRewardButtonWithNoAdAvailableAddsNothingAndKeepsThePopup()
+    {
+        StartLevel();
+        BeatTheBoss();
+        int coins = Coins;
+        HomaBelly.Instance.AdsAvailable = false;
+
+        Assert.True(EngineHost.Click("WinRewardButton"));
+        EngineHost.Step(1);
+
+        Assert.Equal(coins, Coins);
+        Assert.True(Shown("StateWinPopup"));
+    }
+
+    [Fact]
+    public void EachWinPopupPaysTheDoubledRewardOnceAndNeverCompounds()
+    {
+        StartLevel();
+        BeatTheBoss();
+        var won = Get<StatesManager>().States[0];
+        int coins = Coins;
+
+        // Shown twice before its ad: one reward only.
+        Get<ShowStateWinPopupSignal>().Dispatch(won);
+        Assert.True(EngineHost.Click("WinRewardButton"));
+        EngineHost.Step(1);
+        Assert.Equal(coins + 200, Coins);
+
+        // The next popup pays the same, not four times the reward.
+        Get<ShowStateWinPopupSignal>().Dispatch(won);
+        EngineHost.Step(1);
+        Assert.True(EngineHost.Click("WinRewardButton"));
+        EngineHost.Step(1);
+        Assert.Equal(coins + 400, Coins);
+    }
+
+    [Fact]
+    public void TheWinPopupOnTheLastStageShowsItsMarkers()
+    {
+        StartLevel();
+        BeatTheBoss();
+        Assert.True(EngineHost.Click("WinNoThanksButton"));
+        EngineHost.Step(1);
+
+        // The last stage won: no next stage, its marker is the last one.
+        var last = Get<StatesManager>().CurrentEnemyState;
+        Get<StartStateWinEffectSignal>().Dispatch(last);
+        EngineHost.Step(6);
+        Assert.True(Shown("StateWinPopup"));
+        Assert.True(EngineHost.Click("CloseStarterPack"));
+        EngineHost.Step(0.5f);
+        Assert.True(EngineHost.Click("WinNoThanksButton"));
+        EngineHost.Step(1);
+
+        Assert.False(Shown("StateWinPopup"));
+        Assert.Same(last, Get<StatesManager>().CurrentEnemyState);
+    }
+
+    [Fact]
+    public void TheCampAtZeroPlaysTheLoseEffectOpensTheLosePopupAndRecordsTheLoss()
+    {
+        StartLevel();
+        var tower = GameObject.Find("PlaceableTower").transform;
+
+        DestroyTheCamp();
+
+        Assert.Equal(1, tower.childCount - 1);
+        Assert.True(Shown("StateLosePopup"));
+        Assert.Contains(StatesManager.State.Loss, Get<StatesManager>().CurrentState);
+        Assert.Equal(0f, Time.timeScale);
+        Assert.False(EngineHost.Click("LoseNoThanksButton"));
+    }
+
+    [Fact]
+    public void ReviveByAdRestoresTheBaseAndResumesPlay()
+    {
+        StartLevel();
+        var camp = UnityEngine.Object.FindObjectOfType<PlayerCampView>();
+        DestroyTheCamp();
+
+        Assert.True(EngineHost.Click("ReviveButton"));
+        EngineHost.Step(1);
+
+        var states = Get<StatesManager>();
+        Assert.False(Shown("StateLosePopup"));
+        Assert.DoesNotContain(StatesManager.State.Loss, states.CurrentState);
+        Assert.DoesNotContain(StatesManager.State.Paused, states.CurrentState);
+        Assert.Equal(StatesManager.MapState.Playing, states.CurrentMapState);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(camp.HealthData.MaxHealth, camp.HealthData.CurrentHealth);
+    }
+
+    [Fact]
+    public void GivingUpEndsTheStageAndShowsTheLoseScreen()
+    {
+        StartLevel();
+        DestroyTheCamp();
+        EngineHost.Step(1.5f);
+
+        Assert.True(EngineHost.Click("LoseNoThanksButton"));
+        EngineHost.Step(1);
+
+        Assert.False(Shown("StateLosePopup"));
+        Assert.True(Shown("LoseScreen"));
+        Assert.False(Shown("PauseButton"));
+        Assert.Contains(StatesManager.State.Loss, Get<StatesManager>().CurrentState);
+        Assert.Equal(1f, Time.timeScale);
+    }
+
+    [Fact]
+    public void TheWinScreenShowsTheCoinAmountAndItsNextButtonAfterTheFadeIn()
+    {
+        StartLevel();
+        BeatTheBoss();
+
+        var screen = UI.Win.WinScreen.Instance;
+        Assert.NotNull(screen);
+        Assert.False(Shown("WinNextButton"));
+        screen.SetCoinAmount(250);
+        screen.OnFadeInComplete();
+
+        Assert.Equal("250", Text("WinCoins"));
+        Assert.True(EngineHost.Click("WinNextButton"));
+        Assert.False(Shown("WinNextButton"));
+    }
+}

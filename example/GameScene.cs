@@ -83,7 +83,9 @@ namespace Host
             common.CampLevelDataSets = new List<PrefabsManager.CampLevelDataSet> { new PrefabsManager.CampLevelDataSet { EnemyColor = Color.red } };
             // A currency container's kind is the first letter of its name (CurrencyContainer: C).
             common.CurrencyContainerElements = new List<CurrencyContainerElement> { new CurrencyContainerElement { Key = "C", Type = CurrencyType.Coins } };
+            // The knockback ray starts at half its height: above an enemy's body.
             common.CastDebug = Child("CastDebug", root).AddComponent<SpriteRenderer>();
+            common.CastDebug.transform.localScale = new Vector3(1, 4, 1);
             common.CameraOptions = new CameraOptions { DefaultCameraPosition = Vector3.zero };
             common.CameraGroundTarget = Child("CameraGroundTarget", root).transform;
             common.TowerFallingHeight = 5;
@@ -113,7 +115,13 @@ namespace Host
                 PlayerLevel(200, 150, 150, 6, 1.5f),
                 PlayerLevel(400, 400, 200, 7, 2),
             };
-            player.CampStatsUpgradingStages = new List<CampStatsUpgradingStages>();
+            // The camp's upgrade bonuses by stage (the popup's panels), on top of the camp's base stats; HitPoints
+            // follows HpCampUpgradeStatsInfo (100, 150, 200).
+            player.CampStatsUpgradingStages = new List<CampStatsUpgradingStages>
+            {
+                new CampStatsUpgradingStages { Type = CampStatsType.HitPoints, Values = new List<float> { 0, 50, 100 }, Costs = new List<int> { 30, 60 } },
+                new CampStatsUpgradingStages { Type = CampStatsType.Damage, Values = new List<float> { 0, 5, 10 }, Costs = new List<int> { 20, 40 } },
+            };
             player.Weapons = new List<WeaponInfo> { Weapon() };
             player.CoinHpReairValue = 5;
             player.MoneyCampRepairStatsInfo = new RepairStatsInfo { ValueAdditive = 0, ValueIncrement = 1 };
@@ -164,7 +172,7 @@ namespace Host
             states.PlayerState = playerState;
             states.PropsContainer = Child("Props", root).transform;
             states.EnemyStates = new List<EnemiesStateView> { enemiesState };
-            states.ShowRateUsAfterStateNum = 2;
+            states.ShowRateUsAfterStateNum = 1;
             states.CallRateUsButtonCooldown = 60;
             states.TowerPointShowingTime = 0.3f;
             states.TowerPointShowingDelay = 0.1f;
@@ -310,6 +318,7 @@ namespace Host
 
             TowerUpgradePopup(canvasObject.transform);
             PlayerUpgradePopup(canvasObject.transform);
+            CampUpgradePopup(canvasObject.transform);
             SubscriptionPopup(canvasObject.transform);
             StarterPackPopup(canvasObject.transform);
         }
@@ -350,6 +359,34 @@ namespace Host
             popup.SetActive(false);
         }
 
+        /// <summary>The camp's upgrade popup (hidden): a panel per camp stat (stage, value now and next, upgrade button) and close.</summary>
+        static void CampUpgradePopup(Transform parent)
+        {
+            var popup = Child("CampUpgradePopup", parent);
+            var view = popup.AddComponent<CampUpgradePopupView>();
+            EngineHost.SetField(view, "popupBody", popup.AddComponent<CanvasGroup>());
+            var panels = new List<CampUpgradeStatsPanel>();
+            foreach (var type in new[] { CampStatsType.HitPoints, CampStatsType.Damage })
+            {
+                var panel = Child("Camp" + type + "Panel", popup.transform).AddComponent<CampUpgradeStatsPanel>();
+                var button = Child("UpgradeCamp" + type, panel.transform).AddComponent<Button>();
+                Text("UpgradeCamp" + type + "Label", button.transform, "Upgrade " + type);
+                EngineHost.SetField(panel, "uiButton", button);
+                EngineHost.SetField(panel, "levelText", Text("Camp" + type + "Level", panel.transform, ""));
+                EngineHost.SetField(panel, "currentValueText", Text("Camp" + type + "Now", panel.transform, ""));
+                EngineHost.SetField(panel, "nextValueText", Text("Camp" + type + "Next", panel.transform, ""));
+                EngineHost.SetField(panel, "levelFormat", "Level {0}");
+                EngineHost.SetField(panel, "type", type);
+                panels.Add(panel);
+            }
+            EngineHost.SetField(view, "statsPanels", panels);
+            var close = Child("CloseCampPopup", popup.transform).AddComponent<Button>();
+            Text("CloseCampPopupLabel", close.transform, "Close");
+            EngineHost.SetField(view, "closeButton", close);
+            EngineHost.SetField(view, "fadingTime", 0.3f);
+            popup.SetActive(false);
+        }
+
         /// <summary>The subscription offer: the store's subscription screen (its period buttons, a close button) in a popup.</summary>
         static void SubscriptionPopup(Transform parent)
         {
@@ -371,7 +408,7 @@ namespace Host
             var close = Child("CloseSubscriptionPopup", screenObject.transform).AddComponent<Button>();
             close.onClick.AddListener(screen.Close);
             EngineHost.SetField(view, "subscriptionScreen", screen);
-            EngineHost.SetField(view, "popupBody", popup.AddComponent<CanvasGroup>());
+            EngineHost.SetField(view, "popupBody", screenObject.AddComponent<CanvasGroup>());
             EngineHost.SetField(view, "closeButton", close);
         }
 
@@ -407,6 +444,10 @@ namespace Host
         /// </summary>
         static void WinLose(Transform root, CommonOptions common, PlayerOptions player, EnemiesStateView state)
         {
+            // The ad network may have no ad to show (HOST_NO_ADS=1): every ad the game asks for then fails.
+            if (System.Environment.GetEnvironmentVariable("HOST_NO_ADS") == "1")
+                RenteVio.HomaBelly.HomaBelly.Instance.AdsAvailable = false;
+
             var towerObject = Child("PlaceableTower", root.Find("PlayerState"));
             var tower = towerObject.AddComponent<PlaceableTower>();
             tower.DamageAnimator = towerObject.AddComponent<Animator>();
@@ -423,6 +464,9 @@ namespace Host
             var stateTower = Child("StateTower", state.transform);
             stateTower.AddComponent<MeshRenderer>().material = new Material { color = Color.gray };
             EngineHost.SetField(state, "colorChangables", new List<GameObject> { stateTower });
+            // The stage's boss: it comes out once the waves are beaten, and its death wins the stage.
+            var boss = Enemy<EnemyView>("Boss1", state.transform.Find("DefenceEnemies"), new Vector3(0, 0, 34), EnemyType.Default);
+            EngineHost.SetField(boss, "enemyId", EnemyID.BOSS_1);
             player.SimulationData.Winner.Add(new SimulationWinner { MatchType = "Classic", Position = new Vector3(0, 0, -5) });
 
             // The stage after it, which a win moves on to: its territory only, no enemies yet.
@@ -562,8 +606,20 @@ namespace Host
             EngineHost.SetField(camp, "upgradeFxs", new List<ParticleSystem>());
             EngineHost.SetField(camp, "upgradeTriggerTransform", Child("UpgradeTrigger", campObject.transform).transform);
             EngineHost.SetField(camp, "selectHeroesPopup", Hidden("SelectHeroesPopup", campObject.transform));
-            EngineHost.SetField(camp, "spawnedCampDataView", new List<CampStatsDataView>());
-            EngineHost.SetField(camp, "campStatsInfo", new CampStatsInfoList());
+            // The camp's stat labels, in CampStatsType's order, and its base stats.
+            var statViews = new List<CampStatsDataView>();
+            foreach (var stat in new[] { "HitPoints", "Damage" })
+            {
+                var statView = Child("Camp" + stat + "Stat", campObject.transform).AddComponent<CampStatsDataView>();
+                EngineHost.SetField(statView, "nameText", Child("Camp" + stat + "Name", statView.transform).AddComponent<TextMeshPro>());
+                EngineHost.SetField(statView, "valueText", Child("Camp" + stat + "Value", statView.transform).AddComponent<TextMeshPro>());
+                statViews.Add(statView);
+            }
+            EngineHost.SetField(camp, "spawnedCampDataView", statViews);
+            var baseStats = new CampStatsInfoList();
+            baseStats.s.Add(new CampBaseStatsInfo { stats_name = "HitPoints", health = 100 });
+            baseStats.s.Add(new CampBaseStatsInfo { stats_name = "Damage", fight_power = 10 });
+            EngineHost.SetField(camp, "campStatsInfo", baseStats);
             EngineHost.SetField(camp, "pointShowingTime", 0.3f);
             EngineHost.SetField(camp, "textScalingTime", 0.2f);
             EngineHost.SetField(camp, "damageScalingTime", 0.1f);
@@ -689,7 +745,7 @@ namespace Host
             attackPosition.position = new Vector3(0, 0, 25);
             var attacking = Child("AttackingEnemies", stateObject.transform).transform;
             var defence = Child("DefenceEnemies", stateObject.transform).transform;
-            // Two waves of the state's own enemies: two soldiers, then a soldier and a spider.
+            // Two waves of the state's own enemies: two soldiers, then a soldier, a spider and a plane.
             var waves = new List<GameObject> { Child("Wave1", attacking), Child("Wave2", attacking) };
             Enemy<EnemyView>("Enemy1", waves[0].transform, new Vector3(-2, 0, 28), EnemyType.Default);
             Enemy<EnemyView>("Enemy2", waves[0].transform, new Vector3(2, 0, 28), EnemyType.Default);
@@ -698,6 +754,18 @@ namespace Host
             EngineHost.SetField(spider, "spawnOnDeadCount", new Vector2Int(2, 2));
             EngineHost.SetField(spider, "spawnType", EnemyType.Default);
             EngineHost.SetField(spider, "spawnRadius", 2f);
+            // A plane: it flies over the camp at 8-8.5 m (out of the hero's 8 m pull, in its 10 m range from under the
+            // circle), circles it (a turn in 4 s) and drops a bomb each turn. As slow as a soldier: bullets keep the
+            // heading they were fired on, so they miss a faster target.
+            var plane = Enemy<PlaneEnemyView>("Plane1", waves[1].transform, new Vector3(0, 0, 34), EnemyType.Plane);
+            EngineHost.SetField(plane, "minMaxFlyingSpeed", new Vector2(2, 3));
+            EngineHost.SetField(plane, "minMaxMovingSpeed", new Vector2(2, 3)); // the hero's sighting keeps its pace
+            EngineHost.SetField(plane, "minMaxFlyingHeight", new Vector2(8, 8.5f));
+            EngineHost.SetField(plane, "rotationSpeed", -90f);
+            EngineHost.SetField(plane, "bulletType", BulletType.PlaneBomb_0);
+            var bombPoint = Child("AttackDirection", plane.transform).transform;
+            bombPoint.localRotation = Quaternion.Euler(90, 0, 0); // bombs fall straight down
+            EngineHost.SetField(plane, "attackDirection", bombPoint);
 
             EngineHost.SetField(state, "id", "EnemiesState1");
             EngineHost.SetField(state, "order", 1);
@@ -786,7 +854,9 @@ namespace Host
         {
             var barObject = Child(name, parent);
             var bar = barObject.AddComponent<HitpointsBar>();
-            EngineHost.SetField(bar, "progressBar", barObject.AddComponent<Slider>());
+            var slider = barObject.AddComponent<Slider>();
+            slider.value = 1; // full until the first hit
+            EngineHost.SetField(bar, "progressBar", slider);
             EngineHost.SetField(bar, "progressImage", Child("Fill", barObject.transform).AddComponent<Image>());
             EngineHost.SetField(bar, "stagesGradient", new Gradient());
             return bar;

@@ -1,4 +1,4 @@
-// Pause, the hero's, camp's and towers' upgrades, the camp's repair and the rewarded coins button (003), each
+// Pause, the hero's and the towers' upgrades, the camp's repair and the rewarded coins button (003), each
 // started from the host's scene as a player would reach it; then the rules those jobs rest on.
 using System;
 using System.IO;
@@ -151,7 +151,9 @@ public class UpgradesTests : IDisposable
         Assert.Equal(2, Get<DataManager>().SaveInfo.PlayerUpgradingStage);
         Assert.Equal("400", Text("HeroUpgradeCost"));
         Assert.Equal(100, Coins);
-        Assert.Equal(200f, Get<StatsHelper>().GetCurrentPlayerStatValue(PlayerStatsType.HP));
+        var hero = UnityEngine.Object.FindObjectOfType<PlayerCharacterView>();
+        Assert.Equal(200f, EngineHost.GetField<float>(hero, "maxHitpoints"));
+        Assert.Equal(7f, EngineHost.GetField<float>(hero, "maxMovingSpeed"));
 
         // The last level is reached: the button refuses.
         Assert.False(EngineHost.Click("UpgradeHero"));
@@ -171,6 +173,57 @@ public class UpgradesTests : IDisposable
     }
 
     [Fact]
+    public void CampUpgradePopupPaysAndRaisesTwoStatsAndClosesByItsButton()
+    {
+        Start();
+        var camp = UnityEngine.Object.FindObjectOfType<PlayerCampView>();
+        HeroTo("Camp", 0.2f);
+        Assert.Contains("CampUpgradePopup", EngineHost.Describe());
+        Assert.Equal("Level 0", Text("CampHitPointsLevel"));
+        Assert.Equal("50", Text("CampHitPointsNext"));
+
+        Assert.True(EngineHost.Click("UpgradeCampHitPoints"));
+        Assert.True(EngineHost.Click("UpgradeCampDamage"));
+        Assert.Equal(50, Coins);
+        Assert.Equal("Coins 50", Text("CoinsLabel"));
+        Assert.Equal(("Level 1", "50", "100"), (Text("CampHitPointsLevel"), Text("CampHitPointsNow"), Text("CampHitPointsNext")));
+        Assert.Equal(("Level 1", "5", "10"), (Text("CampDamageLevel"), Text("CampDamageNow"), Text("CampDamageNext")));
+        Assert.Equal(1, Get<DataManager>().SaveInfo.CampStatsInfos.Find(value => value.Type == CampStatsType.Damage).StageNum);
+        // The camp follows: its labels, its maximum hit points and the repair that now needs paying.
+        Assert.Equal("150", GameObject.Find("CampHitPointsValue").GetComponent<TMP_Text>().text);
+        Assert.Equal("15", GameObject.Find("CampDamageValue").GetComponent<TMP_Text>().text);
+        Assert.False(camp.IsMaxHitPoints);
+        Assert.Equal("50", Text("CampCoins"));
+        Assert.Equal(100f / 150f, GameObject.Find("CampHitpoints").GetComponent<UnityEngine.UI.Slider>().value, 3);
+
+        Assert.True(EngineHost.Click("CloseCampPopup"));
+        Assert.DoesNotContain("CampUpgradePopup", EngineHost.Describe());
+    }
+
+    [Fact]
+    public void CampUpgradeWithoutEnoughCoinsOrAtTheLastStageIsRefusedAndNothingPaid()
+    {
+        Start();
+        Get<CurrencyManager>().RemoveCurrency(CurrencyType.Coins, 75);
+        HeroTo("Camp", 0.2f);
+        Assert.True(EngineHost.Click("UpgradeCampHitPoints"));
+        Assert.Equal(25, Coins);
+        Assert.Equal("Level 0", Text("CampHitPointsLevel"));
+        Assert.Empty(Get<DataManager>().SaveInfo.CampStatsInfos);
+
+        Get<CurrencyManager>().AddCurrency(CurrencyType.Coins, 200);
+        Assert.True(EngineHost.Click("UpgradeCampDamage"));
+        Assert.True(EngineHost.Click("UpgradeCampDamage"));
+        Assert.True(EngineHost.Click("UpgradeCampDamage"));
+        Assert.Equal(165, Coins);
+        Assert.Equal(("Level 2", "10", "10"), (Text("CampDamageLevel"), Text("CampDamageNow"), Text("CampDamageNext")));
+
+        // Leaving the camp closes the popup.
+        HeroTo(null);
+        Assert.DoesNotContain("CampUpgradePopup", EngineHost.Describe());
+    }
+
+    [Fact]
     public void StandingInTheCampPaysCoinsUntilItIsRepaired()
     {
         Start();
@@ -178,13 +231,14 @@ public class UpgradesTests : IDisposable
         bool healed = false;
         camp.OnCampFullHealedSignal.AddListener(() => healed = true);
         Get<OnPlayerCampAttackedSignal>().Dispatch(30f);
-        Assert.Equal(30, camp.GetCurrentFullHpRepairPrice());
+        Assert.Equal("30", Text("CampCoins"));
 
         HeroTo("Camp", 3);
         Assert.True(camp.IsMaxHitPoints);
         Assert.True(healed);
         Assert.Equal(70, Coins);
         Assert.Equal(100f, Get<DataManager>().PlayerCampDataObject.CurrentHitPoints);
+        Assert.Equal("0", Text("CampCoins"));
 
         // At full health the hero standing there pays nothing more.
         HeroTo("Camp", 2);

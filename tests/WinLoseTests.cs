@@ -56,8 +56,7 @@ public class WinLoseTests : IDisposable
     /// </summary>
     static void BeatTheBoss()
     {
-        var boss = GameObject.Find("Enemy1").GetComponent<BaseEnemyView>();
-        EngineHost.SetField(boss, "enemyId", EnemyID.BOSS_1);
+        var boss = Get<EnemiesStateView>().mData.Views.Find(view => view.EnemyId == EnemyID.BOSS_1);
         Get<EnemyDeadSignal>().Dispatch(boss);
         EngineHost.Step(6);
         Assert.True(EngineHost.Click("CloseStarterPack"));
@@ -191,6 +190,23 @@ public class WinLoseTests : IDisposable
         Assert.Contains(StatesManager.State.Loss, Get<StatesManager>().CurrentState);
         Assert.Equal(0f, Time.timeScale);
         Assert.False(EngineHost.Click("LoseNoThanksButton"));
+    }
+
+    [Fact]
+    public void TheHeroDyingOpensTheLosePopupAndAReviveRespawnsIt()
+    {
+        StartLevel();
+        var hero = UnityEngine.Object.FindObjectOfType<PlayerCharacterView>();
+
+        hero.ApplyDamage(10000, GameObject.Find("Enemy1").GetComponent<BaseEnemyView>());
+        EngineHost.Step(2);
+
+        Assert.True(hero.IsDead);
+        Assert.True(Shown("StateLosePopup"));
+        Assert.Contains(StatesManager.State.Loss, Get<StatesManager>().CurrentState);
+
+        Assert.True(EngineHost.Click("ReviveButton"));
+        Assert.False(hero.IsDead);
     }
 
     [Fact]

@@ -70,20 +70,16 @@ public class CampUpgradePopupView : BaseView
     }
 
     /// <summary>
-    /// The list must hold at least six panels. Their order is fixed: air output, tank capacity,
-    /// camp capacity, extraction time, efficiency, mining speed. Each panel shows its level, the
-    /// value at that level and the value at the next one, so level 3 shows values for 3 and 4.
+    /// Each panel shows its camp stat's stage, the value at that stage and the value at the next
+    /// one, so stage 3 shows values for 3 and 4.
     /// </summary>
     public void UpdateStats()
     {
-        var gameData = DataManager.GetData<GameData>();
-
-        statsPanels[0].SetStatsValues(gameData.AirOutputLevel, StatsHelper.TotalAirOutputPerSecondAtLevel(gameData.AirOutputLevel), StatsHelper.TotalAirOutputPerSecondAtLevel(gameData.AirOutputLevel+1));
-        statsPanels[1].SetStatsValues(gameData.TankCapacityLevel, StatsHelper.TotalOxygenTankVolumeAtLevel(gameData.TankCapacityLevel), StatsHelper.TotalOxygenTankVolumeAtLevel(gameData.TankCapacityLevel+1));
-        statsPanels[2].SetStatsValues(gameData.CampCapacityLevel, StatsHelper.TotalCampCapacityAtLevel(gameData.CampCapacityLevel), StatsHelper.TotalCampCapacityAtLevel(gameData.CampCapacityLevel+1));
-        statsPanels[3].SetStatsValues(gameData.ExtractionTimeLevel, StatsHelper.TotalExtractionTimeAtLevel(gameData.ExtractionTimeLevel), StatsHelper.TotalExtractionTimeAtLevel(gameData.ExtractionTimeLevel+1));
-        statsPanels[4].SetStatsValues(gameData.CPEfficiencyLevel, StatsHelper.TotalEfficiencyAtLevel(gameData.CPEfficiencyLevel), StatsHelper.TotalEfficiencyAtLevel(gameData.CPEfficiencyLevel+1));
-        statsPanels[5].SetStatsValues(gameData.MiningSpeedLevel, StatsHelper.TotalMiningSpeedAtLevel(gameData.MiningSpeedLevel), StatsHelper.TotalMiningSpeedAtLevel(gameData.MiningSpeedLevel+1));
+        foreach (var statPanel in statsPanels)
+        {
+            int stage = StatsHelper.GetCampStage(statPanel.Type);
+            statPanel.SetStatsValues(stage, StatsHelper.GetCampStatValueAtStage(statPanel.Type, stage), StatsHelper.GetCampStatValueAtStage(statPanel.Type, stage + 1));
+        }
     }
     /// <summary>
     /// The signal is dispatched before the panels refresh, so any handler that runs synchronously

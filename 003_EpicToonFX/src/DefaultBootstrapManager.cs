@@ -146,6 +146,7 @@ namespace MatchingFlow
             mediationBinder.Bind<BaseEnemyView>().To<BaseEnemyMediator>();
             mediationBinder.Bind<BaseTowerPointView>().To<BaseTowerPointMediator>();
             mediationBinder.Bind<BulletView>().To<BulletMediator>();
+            mediationBinder.Bind<CampUpgradePopupView>().To<CampUpgradePopupMediator>();
             mediationBinder.Bind<CurrencyAmountTextView>().To<CurrencyAmountTextMediator>();
             mediationBinder.Bind<CurrencyContainerView>().To<CurrencyContainerMediator>();
             mediationBinder.Bind<EnemiesStateView>().To<EnemiesStateMediator>();

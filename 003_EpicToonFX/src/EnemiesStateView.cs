@@ -352,14 +352,18 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
 
     /// <summary>
     /// Passes the attack of an enemy that stopped to the next living ordinary enemy of the state
-    /// that is not attacking the player's camp yet, at a random spline offset; false when none is left.
+    /// that is not attacking the player's camp yet and waits in no wave (the waves send their own),
+    /// at a random spline offset. False when no other ordinary enemy of the state is left in play.
     /// </summary>
     public bool TryReassingAttack(IEnemy enemy)
     {
         BaseEnemyView next = mData.Views.Find(view => view != null && !ReferenceEquals(view, enemy)
-            && view.EnemyId == EnemyID.None && view.IsInited && !view.IsDead && !view.IsAttackingCamp);
+            && view.EnemyId == EnemyID.None && view.IsInited && !view.IsDead && !view.IsAttackingCamp
+            && !attackWaveObjects.Exists(wave => System.Array.IndexOf(wave.GetComponentsInChildren<BaseEnemyView>(true), view) >= 0));
 
-        if (next == null) return false;
+        if (next == null)
+            return mData.Views.Exists(view => view != null && !ReferenceEquals(view, enemy)
+                && view.EnemyId == EnemyID.None && view.IsInited && !view.IsDead);
 
         next.StartAttackCamp(StatesManager.PlayerCamp.Position, Random.Range(minMaxSplineOffset.x, minMaxSplineOffset.y), 0, false);
         return true;

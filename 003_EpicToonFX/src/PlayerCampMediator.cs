@@ -90,6 +90,9 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
             if (collider.gameObject.layer != LayerMask.NameToLayer ("CombatUnit"))
                 return;
             
+            // The hero stepping into the camp opens its upgrade popup.
+            ShowUpgradeCampPopupSignal.Dispatch ();
+
             var _targetable = collider.GetComponent<ITargetable> ();
 
             if (_targetable == null)
@@ -112,6 +115,8 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
         {
             if (collider.gameObject.layer != LayerMask.NameToLayer ("CombatUnit"))
                 return;
+
+            HideUpgradeCampPopupSignal.Dispatch ();
             
             var _targetable = collider.GetComponent<ITargetable> ();
 
@@ -267,6 +272,8 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
     /// </summary>
     private void ProcessStatsUpdated ()
     {
+        PlayerCampView.UpdateStats ();
+        StatsHelper.UpdateCurrentCampStatsInfo ();
         for (var i = 0; i < PlayerCampView.CampStatsNamePair.Count; i++)
         {
             var _campStatsName = PlayerCampView.CampStatsNamePair.Values.ElementAt (i);

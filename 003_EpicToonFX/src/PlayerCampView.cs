@@ -172,6 +172,7 @@ public class PlayerCampView : BaseView, IPlayerCamp
         currentHitPoints = Mathf.Max(currentHitPoints - damageAmount, 0);
 
         PlayDamageAnimation();
+        UpdateCoinsText();
 
         EventsManager.TriggerEvent(CustomEventType.PLAYER_CAMP_DAMAGE_ON_CLICK_ADD_DATA, new object[]
         {
@@ -196,6 +197,8 @@ public class PlayerCampView : BaseView, IPlayerCamp
     {
         currentHitPoints = DataManager.PlayerCampDataObject.CurrentHitPoints;
         maxHitPoints = StatsHelper.GetCurrentStatValue(ReferenceRepository.HpCampUpgradeStatsInfo);
+        hitpointsBar.SetProgress(currentHitPoints / maxHitPoints);
+        UpdateCoinsText();
     }
 
     public void SetSavedSplinePosition(double splinePosition)
@@ -331,6 +334,7 @@ public class PlayerCampView : BaseView, IPlayerCamp
             DataManager.PlayerCampDataObject.CurrentHitPoints = currentHitPoints;
 
             hitpointsBar.SetProgress(currentHitPoints / maxHitPoints);
+            UpdateCoinsText();
         }
 
         EventsManager.TriggerEvent(CustomEventType.PLAYER_REPAIR);

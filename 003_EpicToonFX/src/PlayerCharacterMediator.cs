@@ -12,16 +12,21 @@ public class PlayerCharacterMediator : BaseMediator, ITriggerEventsListener
     [Inject]
     public RespawnPlayerSignal RespawnPlayerSignal { get; set; }
 
+    [Inject]
+    public PlayerStatsUpdatedSignal PlayerStatsUpdatedSignal { get; set; }
+
     public override void OnRegister()
     {
         PlayerView.Init(this);
 
         RespawnPlayerSignal.AddListener(PlayerView.Respawn);
+        PlayerStatsUpdatedSignal.AddListener(PlayerView.UpdateStats);
     }
 
     public override void OnRemove()
     {
         RespawnPlayerSignal.RemoveListener(PlayerView.Respawn);
+        PlayerStatsUpdatedSignal.RemoveListener(PlayerView.UpdateStats);
     }
 
     public void OnTriggerEnterSent(Collider collider)

@@ -48,14 +48,6 @@ public class PlayerOptions : BaseOptions
     public UpgradeStatsInfo CampPayStreakUpgradeStatsInfo = new UpgradeStatsInfo();
     public RepairStatsInfo MoneyCampRepairStatsInfo = new RepairStatsInfo();
 
-    [Header("Camp Popup Stats")]
-    public List<float> AirOutputPerSecondValues = new List<float>();
-    public List<float> OxygenTankVolumeValues = new List<float>();
-    public List<float> CampCapacityValues = new List<float>();
-    public List<float> ExtractionTimeValues = new List<float>();
-    public List<float> EfficiencyValues = new List<float>();
-    public List<float> MiningSpeedValues = new List<float>();
-
     [Header("Hero References")]
     public Transform PlayerHead;
     /// <summary>

@@ -62,7 +62,8 @@ using UnityEngine.Pool;
 
         /// <summary>
         /// Takes a bullet of the model's type from the pool and shoots it from the fire position at
-        /// the target with the model's damage, and plays the muzzle fx there.
+        /// the target, or along the fire position's forward when there is none, with the model's
+        /// damage, and plays the muzzle fx there.
         /// </summary>
         public override void Execute()
         {
@@ -70,7 +71,8 @@ using UnityEngine.Pool;
             bullet.Transform.position = Data.FirePosition.position;
             bullet.SourceType = Data.SourceType;
             bullet.SetCustomDamage(Data.CustomDamage);
-            bullet.ShootToTarget(Data.TargetEnemy);
+            if (Data.TargetEnemy != null) bullet.ShootToTarget(Data.TargetEnemy);
+            else bullet.ShootToDirection(Data.FirePosition.forward);
 
             IObjectPool<IFx> fxPool = FxPool.ShootFxPools[Data.FxPrefab];
             IFx fx = fxPool.Get();

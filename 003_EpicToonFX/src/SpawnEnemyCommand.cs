@@ -51,13 +51,9 @@ public class SpawnEnemyCommand : Command
     
     private IEnumerator StartEnemyAttackCamp(IEnemy enemy, Vector3 attackPoint)
     {
-        // Enemies appear at the spawn point of the camp opposite their owner: bot enemies at the
-        // player camp's point, player enemies at the bot camp's point.
-        Vector3 spawnEnemyPoint = Data.EnemyOwner == Owner.BOT
-            ? StatesManager.PlayerCamp.SpawnEnemyPoint
-            : StatesManager.BotCamp.SpawnEnemyPoint;
+        // Enemies appear at the model's spawn position (a spider's brood where the spider died).
         // The attack starts only after the spawn coroutine has finished.
-        yield return CoroutineExecutor.StartCoroutine(enemy.ExecuteSpawn(spawnEnemyPoint));
+        yield return CoroutineExecutor.StartCoroutine(enemy.ExecuteSpawn(Data.SpawnPosition));
         enemy.StartAttackPoint(Data.EnemyOwner == Owner.PLAYER 
             ? StatesManager.BotCamp.Position 
             : StatesManager.PlayerCamp.Position, Data.Level, Data.NetId);

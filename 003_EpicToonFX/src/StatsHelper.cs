@@ -81,18 +81,6 @@ public class StatsHelper
 
     public float GetHitpointsValue(int level) => GetPlayerStatAtLevel(PlayerStatsType.HP, level);
 
-    public float TotalAirOutputPerSecondAtLevel(int level) => ValueAtLevel(PlayerOptions.AirOutputPerSecondValues, level);
-
-    public float TotalOxygenTankVolumeAtLevel(int level) => ValueAtLevel(PlayerOptions.OxygenTankVolumeValues, level);
-
-    public float TotalCampCapacityAtLevel(int level) => ValueAtLevel(PlayerOptions.CampCapacityValues, level);
-
-    public float TotalExtractionTimeAtLevel(int level) => ValueAtLevel(PlayerOptions.ExtractionTimeValues, level);
-
-    public float TotalEfficiencyAtLevel(int level) => ValueAtLevel(PlayerOptions.EfficiencyValues, level);
-
-    public float TotalMiningSpeedAtLevel(int level) => ValueAtLevel(PlayerOptions.MiningSpeedValues, level);
-
     public bool IsWeaponUnlocked(string id)
     {
         var weapon = PlayerOptions.Weapons.Find(value => value.Id == id);
@@ -173,6 +161,27 @@ public class StatsHelper
         return ValueAtLevel(GetCampStages(type).Values, GetCampStage(type));
     }
 
+    public float GetCampStatValueAtStage(CampStatsType type, int stage)
+    {
+        return ValueAtLevel(GetCampStages(type).Values, stage);
+    }
+
+    /// <summary>
+    /// Sets the camp's upgrade bonuses in play (GameModel.PlayerData.CurrentCampStatsInfo), by stat
+    /// name, to each stat's value at its saved stage.
+    /// </summary>
+    public void UpdateCurrentCampStatsInfo()
+    {
+        var bonuses = GameModel.PlayerData.CurrentCampStatsInfo;
+        foreach (var stages in PlayerOptions.CampStatsUpgradingStages)
+        {
+            var bonus = bonuses.Find(value => value.Stats_name == stages.Type.ToString());
+            if (bonus == null)
+                bonuses.Add(bonus = new CampStatsBonusInfo { Stats_name = stages.Type.ToString() });
+            bonus.Upgrade_stats_value = GetCurrentCampStatValue(stages.Type);
+        }
+    }
+
     public int GetCurrentCampStatUpgradeCost(CampStatsType type)
     {
         var costs = GetCampStages(type).Costs;
@@ -205,7 +214,7 @@ public class StatsHelper
         return PlayerOptions.CampStatsUpgradingStages.Find(value => value.Type == type);
     }
 
-    private int GetCampStage(CampStatsType type)
+    public int GetCampStage(CampStatsType type)
     {
         var statsInfo = DataManager.SaveInfo.CampStatsInfos.Find(value => value.Type == type);
         return statsInfo?.StageNum ?? 0;

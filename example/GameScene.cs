@@ -197,7 +197,7 @@ namespace Host
         static void Helpers(Transform root, EnemiesStateView state)
         {
             var flag = state.Flag;
-            flag.transform.position = new Vector3(8, 0, 22);
+            flag.transform.position = new Vector3(8, 0, 12);
             var zone = flag.gameObject.AddComponent<SphereCollider>();
             zone.isTrigger = true;
             zone.radius = 2;

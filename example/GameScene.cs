@@ -31,7 +31,7 @@ namespace Host
             camera.tag = "MainCamera";
             camera.AddComponent<Camera>();
             camera.transform.position = new Vector3(0, 20, -15);
-            camera.transform.eulerAngles = new Vector3(50, 0, 0);
+            camera.transform.eulerAngles = new Vector3(57, 0, 0);
 
             var bullets = Child("Bullets", root).transform;
             var coins = Child("Coins", root).transform;
@@ -518,7 +518,8 @@ namespace Host
             var reward = LabeledButton("WinRewardButton", win.transform, "Get x2");
             EngineHost.SetField(winView, "rewardButton", reward);
             EngineHost.SetField(winView, "adRewardAmountText", Text("WinAdReward", reward.transform, ""));
-            Screen(win.AddComponent<UI.Win.WinScreen>(), win.transform, "Win", battleUi);
+            var winScreen = win.AddComponent<UI.Win.WinScreen>();
+            Screen(winScreen, win.transform, "Win", battleUi, winScreen.OnFadeInComplete);
             win.SetActive(false);
 
             var lose = Child("StateLosePopup", canvas);
@@ -535,13 +536,15 @@ namespace Host
 
             // Giving up shows the lose screen.
             var loseScreen = Child("LoseScreen", canvas);
-            Screen(loseScreen.AddComponent<UI.Lose.LoseScreen>(), loseScreen.transform, "Lose", battleUi);
+            var loseOverlay = loseScreen.AddComponent<UI.Lose.LoseScreen>();
+            Screen(loseOverlay, loseScreen.transform, "Lose", battleUi, loseOverlay.OnFadeInComplete);
             loseScreen.SetActive(false);
             giveUpButton.onClick.AddListener(() => loseScreen.SetActive(true));
         }
 
-        /// <summary>A win or lose screen: its coin amount text and its next button (a RestartButton), hidden until shown.</summary>
-        static void Screen(MonoBehaviour screen, Transform parent, string prefix, GameObject[] battleUi)
+        /// <summary>A win or lose screen: its coin amount text and its next button (a RestartButton), hidden until shown;
+        /// its fade-in clip's end event calls onFadeInComplete (the next button appears).</summary>
+        static void Screen(MonoBehaviour screen, Transform parent, string prefix, GameObject[] battleUi, UnityEngine.Events.UnityAction onFadeInComplete)
         {
             var coins = Text(prefix + "Coins", parent, "");
             var next = LabeledButton(prefix + "NextButton", parent, "Next");
@@ -550,6 +553,7 @@ namespace Host
             EngineHost.SetField(screen, "hideUiOnEnable", battleUi);
             EngineHost.SetField(screen, "coinAmountText", coins);
             EngineHost.SetField(screen, "nextButton", next.gameObject);
+            parent.gameObject.AddComponent<FadeInClip>().onEnd.AddListener(onFadeInComplete);
         }
 
         static Button LabeledButton(string name, Transform parent, string label)
@@ -1027,6 +1031,22 @@ namespace Host
             var child = new GameObject(name);
             child.transform.SetParent(parent, false);
             return child;
+        }
+    }
+
+    /// <summary>Stands in for an Animator playing a screen's fade-in clip (Unity data): each time the object is shown,
+    /// the clip's end event fires after its length.</summary>
+    public class FadeInClip : MonoBehaviour
+    {
+        public float length = 0.3f;
+        public UnityEngine.Events.UnityEvent onEnd = new UnityEngine.Events.UnityEvent();
+
+        void OnEnable() => StartCoroutine(Play());
+
+        System.Collections.IEnumerator Play()
+        {
+            yield return new WaitForSeconds(length);
+            onEnd.Invoke();
         }
     }
 }

@@ -236,10 +236,12 @@ public class WinLoseTests : IDisposable
         EngineHost.Step(1.5f);
 
         Assert.True(EngineHost.Click("LoseNoThanksButton"));
+        Assert.False(Shown("LoseNextButton"));
         EngineHost.Step(1);
 
         Assert.False(Shown("StateLosePopup"));
         Assert.True(Shown("LoseScreen"));
+        Assert.True(Shown("LoseNextButton"));
         Assert.False(Shown("PauseButton"));
         Assert.Contains(StatesManager.State.Loss, Get<StatesManager>().CurrentState);
         Assert.Equal(1f, Time.timeScale);
@@ -251,11 +253,12 @@ public class WinLoseTests : IDisposable
         StartLevel();
         BeatTheBoss();
 
+        // Once the game runs again, the screen's fade-in clip ends: its event shows the next button.
+        EngineHost.Step(0.5f);
         var screen = UI.Win.WinScreen.Instance;
         Assert.NotNull(screen);
-        Assert.False(Shown("WinNextButton"));
+        Assert.True(Shown("WinNextButton"));
         screen.SetCoinAmount(250);
-        screen.OnFadeInComplete();
 
         Assert.Equal("250", Text("WinCoins"));
         Assert.True(EngineHost.Click("WinNextButton"));

@@ -13,41 +13,28 @@ using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
-public class AdsAndPurchasesTests : IDisposable
+public class AdsAndPurchasesTests : GameTest
 {
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "AdsAndPurchasesTests-" + Guid.NewGuid().ToString("N"));
     readonly List<string> ads = new List<string>();
 
     public AdsAndPurchasesTests()
     {
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
         HomaBellyEvents.OnInterstitialEnd += CountInterstitial;
         HomaBellyEvents.OnRewardedVideoEnd += CountRewarded;
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         HomaBellyEvents.OnInterstitialEnd -= CountInterstitial;
         HomaBellyEvents.OnRewardedVideoEnd -= CountRewarded;
         NornemexInAppStore.TestPurchaseResult = false;
         Purchases.PaymentsApproved = false;
-        EngineHost.Reset();
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+        base.Dispose();
     }
 
     void CountInterstitial(AdInfo adInfo) => ads.Add("interstitial " + adInfo.Tag);
 
     void CountRewarded(VideoAdReward reward, AdInfo adInfo) => ads.Add("rewarded " + adInfo.Tag);
-
-    static void Start()
-    {
-        EngineHost.Reset();
-        HostScene.Load();
-        EngineHost.Frame();
-    }
-
-    static T Get<T>() => ((MainContext)UnityEngine.Object.FindObjectOfType<MainContextRoot>().context).injectionBinder.GetInstance<T>();
 
     static bool Shown(string name) => GameObject.Find(name) != null;
 

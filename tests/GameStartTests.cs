@@ -8,33 +8,8 @@ using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
-public class GameStartTests : IDisposable
+public class GameStartTests : GameTest
 {
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "GameStartTests-" + Guid.NewGuid().ToString("N"));
-
-    public GameStartTests()
-    {
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
-    }
-
-    public void Dispose()
-    {
-        EngineHost.Reset();
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-    }
-
-    static void Start()
-    {
-        EngineHost.Reset();
-        HostScene.Load();
-        EngineHost.Frame();
-    }
-
-    static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
-
-    static T Get<T>() => ((MainContext)UnityEngine.Object.FindObjectOfType<MainContextRoot>().context).injectionBinder.GetInstance<T>();
-
     [Fact]
     public void StartShowsTheMenuWithTheCurrencyLabelsFilled()
     {

@@ -10,22 +10,8 @@ using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
-public class LevelPlayTests : IDisposable
+public class LevelPlayTests : GameTest
 {
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "LevelPlayTests-" + Guid.NewGuid().ToString("N"));
-
-    public LevelPlayTests()
-    {
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
-    }
-
-    public void Dispose()
-    {
-        EngineHost.Reset();
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-    }
-
     static void StartLevel()
     {
         EngineHost.Reset();
@@ -34,10 +20,6 @@ public class LevelPlayTests : IDisposable
         Assert.True(EngineHost.Click("PlayButton"));
         EngineHost.Frame();
     }
-
-    static T Get<T>() => ((MainContext)UnityEngine.Object.FindObjectOfType<MainContextRoot>().context).injectionBinder.GetInstance<T>();
-
-    static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
 
     static PlayerCharacterView Hero => UnityEngine.Object.FindObjectOfType<PlayerCharacterView>();
 

@@ -12,37 +12,28 @@ using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
-public class SideJobsTests : IDisposable
+public class SideJobsTests : GameTest
 {
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "SideJobsTests-" + Guid.NewGuid().ToString("N"));
     readonly StringWriter log = new StringWriter();
     readonly TextWriter stdout = Console.Out;
 
     public SideJobsTests()
     {
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
         Console.SetOut(log);
     }
 
-    public void Dispose()
+    public override void Dispose()
     {
         Console.SetOut(stdout);
-        EngineHost.Reset();
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+        base.Dispose();
     }
 
     /// <summary>Starts the game as the host does and lets the loading screen end the intro.</summary>
-    static void Start()
+    new static void Start()
     {
-        EngineHost.Reset();
-        HostScene.Load();
+        GameTest.Start();
         EngineHost.Step(3);
     }
-
-    static T Get<T>() => ((MainContext)UnityEngine.Object.FindObjectOfType<MainContextRoot>().context).injectionBinder.GetInstance<T>();
-
-    static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
 
     static Transform ArrowTarget() => EngineHost.GetField<Transform>(UnityEngine.Object.FindObjectOfType<TutorialArrowView>(), "targetTransform");
 

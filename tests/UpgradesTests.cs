@@ -9,33 +9,15 @@ using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
-public class UpgradesTests : IDisposable
+public class UpgradesTests : GameTest
 {
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "UpgradesTests-" + Guid.NewGuid().ToString("N"));
-
-    public UpgradesTests()
-    {
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
-    }
-
-    public void Dispose()
-    {
-        EngineHost.Reset();
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-    }
-
-    static void Start()
+    new static void Start()
     {
         EngineHost.Reset();
         HomaBelly.Instance.AdsAvailable = true;
         HostScene.Load();
         EngineHost.Frame();
     }
-
-    static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
-
-    static T Get<T>() => ((MainContext)UnityEngine.Object.FindObjectOfType<MainContextRoot>().context).injectionBinder.GetInstance<T>();
 
     static int Coins => Get<CurrencyManager>().Gold;
 

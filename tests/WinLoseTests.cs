@@ -11,28 +11,12 @@ using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
-public class WinLoseTests : IDisposable
+public class WinLoseTests : GameTest
 {
-    readonly string dataPath = Path.Combine(Path.GetTempPath(), "WinLoseTests-" + Guid.NewGuid().ToString("N"));
-
-    public WinLoseTests()
-    {
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", dataPath);
-    }
-
-    public void Dispose()
+    public override void Dispose()
     {
         HomaBelly.Instance.AdsAvailable = true;
-        EngineHost.Reset();
-        Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-        if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
-    }
-
-    static void Start()
-    {
-        EngineHost.Reset();
-        HostScene.Load();
-        EngineHost.Frame();
+        base.Dispose();
     }
 
     static void StartLevel()
@@ -41,10 +25,6 @@ public class WinLoseTests : IDisposable
         Assert.True(EngineHost.Click("PlayButton"));
         EngineHost.Frame();
     }
-
-    static T Get<T>() => ((MainContext)UnityEngine.Object.FindObjectOfType<MainContextRoot>().context).injectionBinder.GetInstance<T>();
-
-    static string Text(string name) => GameObject.Find(name).GetComponent<TMP_Text>().text;
 
     static int Coins => Get<CurrencyManager>().Currencies[CurrencyType.Coins];
 

@@ -39,6 +39,7 @@ namespace UnityEngine
             Application.Reset();
             PlayerPrefs.Unload();
             FrameTime = 1f / 30f;
+            Random.InitState(0); // a reset run repeats itself
         }
 
         /// <summary>Runs the [RuntimeInitializeOnLoadMethod] static methods of an assembly for one stage.</summary>

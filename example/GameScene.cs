@@ -353,7 +353,6 @@ namespace Host
             EngineHost.SetField(view, "upgradeCostText", Text("HeroUpgradeCost", popup.transform, ""));
             EngineHost.SetField(view, "currentEventText", Text("HeroUpgradeEvent", popup.transform, ""));
             EngineHost.SetField(view, "currentGoldText", Text("HeroUpgradeGold", popup.transform, ""));
-            EngineHost.SetField(view, "currentGemsText", Text("HeroUpgradeGems", popup.transform, ""));
             EngineHost.SetField(view, "selectedWeaponText", Text("HeroUpgradeWeapon", popup.transform, ""));
             EngineHost.SetField(view, "fadingTime", 0.3f);
             popup.SetActive(false);

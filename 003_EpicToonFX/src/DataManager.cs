@@ -73,21 +73,6 @@ public class DataManager
     }
 
     /// <summary>
-    /// The data object of the given type that this manager holds, or null if it holds none.
-    /// </summary>
-    public T GetData<T>() where T : class
-    {
-        object[] data = { SaveInfo, GameData, PlayerData, PlayerCampDataObject, HeroData, DataContainer };
-        foreach (var item in data)
-        {
-            if (item is T typed)
-                return typed;
-        }
-
-        return null;
-    }
-
-    /// <summary>
     /// The saved progress of a stage; a stage seen for the first time gets a new entry.
     /// </summary>
     public SavedStateInfo GetStateInfo(string stateId)

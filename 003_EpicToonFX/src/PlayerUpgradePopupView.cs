@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Popup for the player's stage upgrade: the next level's cost, the player's gold and gems, and the
+/// Popup for the player's stage upgrade: the next level's cost, the player's gold, and the
 /// button that asks for the upgrade. PlayerUpgradePopupMediator wires the button.
 /// </summary>
 public class PlayerUpgradePopupView : BaseView
@@ -16,7 +16,6 @@ public class PlayerUpgradePopupView : BaseView
     [SerializeField] private TextMeshProUGUI upgradeCostText;
     [SerializeField] private TextMeshProUGUI currentEventText;
     [SerializeField] private TextMeshProUGUI currentGoldText;
-    [SerializeField] private TextMeshProUGUI currentGemsText;
     [SerializeField] private TextMeshProUGUI selectedWeaponText;
 
     [Header("Animation Options")]
@@ -61,10 +60,5 @@ public class PlayerUpgradePopupView : BaseView
     public void UpdateCurrentGold(int amount)
     {
         currentGoldText.text = amount.ToString();
-    }
-
-    public void UpdateCurrentGems(int amount)
-    {
-        currentGemsText.text = amount.ToString();
     }
 }

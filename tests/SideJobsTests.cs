@@ -248,13 +248,11 @@ public class SideJobsTests : GameTest
     }
 
     [Fact]
-    public void CreateBordersBuildsFourBordersAroundTheContainer()
+    public void TheStartBuildsFourBordersAroundTheContainer()
     {
         Start();
-        Get<CreateBordersSignal>().Dispatch(new CreateBordersModel());
 
-        var container = GameObject.Find("BordersContainer(Clone)") ?? GameObject.Find("BordersContainer");
-        var borders = container.GetComponentsInChildren<BorderView>();
+        var borders = GameObject.Find("BordersContainer").GetComponentsInChildren<BorderView>();
         Assert.Equal(4, borders.Length);
         Assert.Equal(new[] { 0f, 90f, 180f, 270f }, borders.Select(b => Mathf.Round(b.transform.localEulerAngles.y)));
     }

@@ -30,6 +30,8 @@ public class StartCommand : Command
     public StrangeIoCBridge StrangeIoCBridge { get; set; }
     [Inject]
     public OptimizationManager OptimizationManager { get; set; }
+    [Inject]
+    public CreateBordersSignal CreateBordersSignal { get; set; }
     
     /// <summary>
     /// The data manager, the stats helper and the debugger wrapper start on their injection
@@ -45,5 +47,6 @@ public class StartCommand : Command
         AdsManager.Init();
         StrangeIoCBridge.Init();
         OptimizationManager.Init();
+        CreateBordersSignal.Dispatch(new CreateBordersModel());
     }
 }

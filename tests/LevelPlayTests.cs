@@ -109,10 +109,14 @@ public class LevelPlayTests : GameTest
         Assert.Equal(2, finished);
         Assert.True(attackFinished > 0);
         Assert.Equal(0, GameObject.Find("StagePoints").transform.childCount);
+
+        // with no ordinary enemy left, the boss comes out and sets off for the camp
+        EngineHost.Step(1.5f);
+        Assert.True(Enemy("Boss1").IsAttackingCamp);
     }
 
     [Fact]
-    public void EnemiesGoForTheCampHitItAndAreKnockedBack()
+    public void EnemiesGoForTheCampHitItAreKnockedBackAndStayToBeKilled()
     {
         StartLevel();
         float campDamage = 0;
@@ -128,9 +132,12 @@ public class LevelPlayTests : GameTest
 
         Assert.Equal(4f, campDamage);
         Assert.Equal(campHitPoints - 4, camp.HealthData.CurrentHealth);
-        Assert.False(enemy.IsInited);
-        // knocked back from the camp point past its attack distance
+        // knocked back from the camp point past its attack distance, still in play
         Assert.InRange(Vector3.Distance(enemy.transform.position, camp.transform.position), 2.5f, 3.5f);
+        enemy.ApplyDamage(1000, null, DamageSourceType.Player);
+        EngineHost.Frame();
+        Assert.True(enemy.IsDead);
+        Assert.Equal(5f, Get<DataManager>().PlayerData.Xp);
     }
 
     [Fact]
@@ -150,6 +157,25 @@ public class LevelPlayTests : GameTest
         Assert.Contains(enemy, Hero.EnemiesInAttackRange);
         Assert.True(heroDamage >= 4);
         Assert.Equal(100 - heroDamage, EngineHost.GetField<float>(Hero, "currentHitPoints"));
+    }
+
+    [Fact]
+    public void TheHerosPullTowardAnEnemyEndsWithItsDeath()
+    {
+        StartLevel();
+        Put(Hero, 20, 0);
+        var enemy = Enemy("Enemy1");
+        Put(enemy, 20, 7);
+        EngineHost.SetField(enemy, "hitPoints", 10000f);
+        enemy.Init();
+        EngineHost.Step(0.2f);
+
+        enemy.ApplyDamage(100000, null, DamageSourceType.Tower);
+        EngineHost.Step(0.2f);
+        var stop = Hero.transform.position;
+        EngineHost.Step(2);
+
+        Assert.Equal(0f, Vector3.Distance(stop, Hero.transform.position), 2);
     }
 
     [Fact]
@@ -288,6 +314,22 @@ public class LevelPlayTests : GameTest
     }
 
     [Fact]
+    public void CoinsPickedUpOneAfterAnotherLeaveTheHeroItsSize()
+    {
+        StartLevel();
+        Put(Hero, -30, 0);
+        for (int i = 0; i < 6; i++)
+        {
+            Get<SpawnCurrencySignal>().Dispatch(new SpawnCurrencyModel(3, Hero.transform.position));
+            EngineHost.Step(0.05f);
+        }
+        EngineHost.Step(3);
+
+        Assert.Equal(118, Get<CurrencyManager>().Gold);
+        Assert.Equal(1f, Hero.transform.localScale.x, 3);
+    }
+
+    [Fact]
     public void ASpiderLetsItsBroodOutFromThePoolOrThePrefab()
     {
         StartLevel();
@@ -340,6 +382,26 @@ public class LevelPlayTests : GameTest
         Assert.Equal(4f * bombs, campDamage);
         EngineHost.Step(1);
         Assert.Equal(0f, plane.transform.position.y, 2);
+    }
+
+    [Fact]
+    public void APlaneResetWhileCirclingDropsNoMoreBombs()
+    {
+        StartLevel();
+        int bombs = 0;
+        Get<SpawnBulletSignal>().AddListener(model => bombs += model.BulletPrefab == BulletType.PlaneBomb_0 ? 1 : 0);
+        var plane = Enemy("Plane1");
+        Put(Hero, -30, 0);
+        EngineHost.SetField(plane, "minMaxFlyingSpeed", new Vector2(3, 3));
+        Put(plane, 0, -1);
+        plane.StartAttackCamp(GameObject.Find("Camp").transform.position, 0, 0, false);
+        EngineHost.Step(6);
+        Assert.Equal(1, bombs);
+
+        Get<EnemiesStateView>().Clear();
+        EngineHost.Step(60);
+
+        Assert.Equal(1, bombs);
     }
 
     [Fact]

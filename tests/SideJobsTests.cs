@@ -134,7 +134,7 @@ public class SideJobsTests : GameTest
     }
 
     [Fact]
-    public void TheIndicatorPointsAtTheEnemyThatSetOffForTheCampWhileItIsOffScreen()
+    public void TheIndicatorPointsAtTheEnemyThatSetOffForTheCampWhileItIsOffScreenAndAlive()
     {
         Start();
         var enemy = GameObject.Find("Enemy1").GetComponent<EnemyView>();
@@ -148,6 +148,11 @@ public class SideJobsTests : GameTest
         var arrow = GameObject.Find("OffScreenIndicatorArrow");
         Assert.NotNull(arrow);
         Assert.True(arrow.transform.position.y < Screen.height / 2f);
+
+        enemy.ApplyDamage(1000, null, DamageSourceType.Tower);
+        EngineHost.Step(0.1f);
+        Assert.False(arrow.activeSelf);
+        Assert.Null(Get<IGameModel>().CurrentEnemy);
     }
 
     [Fact]

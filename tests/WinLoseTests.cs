@@ -209,6 +209,28 @@ public class WinLoseTests : GameTest
     }
 
     [Fact]
+    public void AReviveKillsTheAttackersButNotTheBossAndTheDebugWinStillWins()
+    {
+        StartLevel();
+        int wins = 0;
+        Get<StartStateWinEffectSignal>().AddListener(state => wins++);
+        var boss = Get<EnemiesStateView>().mData.Views.Find(view => view.EnemyId == EnemyID.BOSS_1);
+        var enemy = GameObject.Find("Enemy1").GetComponent<BaseEnemyView>();
+        boss.gameObject.SetActive(true);
+        boss.Init();
+        DestroyTheCamp();
+
+        Assert.True(EngineHost.Click("ReviveButton"));
+        EngineHost.Step(1);
+        Assert.True(enemy.IsDead);
+        Assert.False(boss.IsDead);
+        Assert.Equal(0, wins);
+
+        Assert.True(EngineHost.Click("DebugWinLevel"));
+        Assert.Equal(1, wins);
+    }
+
+    [Fact]
     public void GivingUpEndsTheStageAndShowsTheLoseScreen()
     {
         StartLevel();

@@ -62,6 +62,16 @@ public class BaseEnemyMediator : BaseMediator
 	}
 
 	/// <summary>
+	/// A revive clears the attackers but leaves the stage's bosses, whose death wins the stage.
+	/// </summary>
+	private void ProcessKillAll(KillAllEnemiesSignal.Origin origin)
+	{
+		if (origin == KillAllEnemiesSignal.Origin.Revive && BaseEnemyView.EnemyId != EnemyID.None) return;
+
+		ProcessKillAll();
+	}
+
+	/// <summary>
 	/// The enemy that last set off for the camp is the one the off-screen indicator points at.
 	/// </summary>
 	protected virtual void ProcessStartAttack()

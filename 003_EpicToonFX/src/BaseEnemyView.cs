@@ -664,13 +664,12 @@ public class BaseEnemyView : BaseView, IEnemy
             Vector3 position = transform.position;
 
             // Reaching the camp point hits the camp, and the camp knocks the enemy back; it is then
-            // reported as unfollowing, and from then on Update skips this enemy.
+            // reported as unfollowing and stays in play where it stands, until it is killed.
             if (Vector3.Distance(position, defencePoint) <= attackDistance)
             {
                 AttackCamp();
                 OnPlayerCampAttackedSignal.Dispatch(damageAmount);
 
-                IsInited = false;
                 IsAttackingCamp = false;
 
                 OnEnemyUnfollowPlayerSignal.Dispatch(this);

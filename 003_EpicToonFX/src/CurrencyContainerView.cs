@@ -41,6 +41,10 @@ public class CurrencyContainerView : BaseView, ICurrencyContainer
     private List<Transform> currencyObjects;
     private int collectedCurrencies;
     private bool isCollected;
+    /// <summary>
+    /// The last punch given to a collector, shared by every container.
+    /// </summary>
+    private static Tween collectorPunching;
 
     #endregion
 
@@ -99,7 +103,9 @@ public class CurrencyContainerView : BaseView, ICurrencyContainer
                     }
                 });
             });
-        targetTransform.DOPunchScale(targetTransform.localScale * 0.1f, 0.15f);
+        // A punch still running ends first, so punches that overlap never leave the collector bigger.
+        collectorPunching?.Kill(true);
+        collectorPunching = targetTransform.DOPunchScale(targetTransform.localScale * 0.1f, 0.15f);
     }
 
     private void LockCollecting()

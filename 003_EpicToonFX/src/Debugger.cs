@@ -128,7 +128,7 @@ public class DebuggerWrapper
     public void WinLevel()
     {
         ForceWinLevelSignal.Dispatch();
-        KillAllEnemiesSignal.Dispatch();
+        KillAllEnemiesSignal.Dispatch(KillAllEnemiesSignal.Origin.Debug);
     }
 
     public void LoseLevel()

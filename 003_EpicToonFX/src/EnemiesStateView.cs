@@ -334,7 +334,8 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     }
 
     /// <summary>
-    /// Once no ordinary enemy of the state is left alive, its bosses come out and attack.
+    /// Once no ordinary enemy of the state is left alive, its bosses come out and set off for the
+    /// player's camp.
     /// </summary>
     public void SpawnBossIfNeeded()
     {
@@ -347,6 +348,7 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
             view.gameObject.SetActive(true);
             view.Init();
             view.SetAsAttacker();
+            view.StartAttackCamp(StatesManager.PlayerCamp.Position, 0, 0, false);
         }
     }
 

@@ -21,11 +21,24 @@ public class EnemyIndicatorMediator: BaseMediator
         GameModel.UpdateIndicator = IndcatorView.UpdateIndicatorTarget;
 
         IndcatorView.CreateIndicator();
+        EnemyDeadSignal.AddListener(ProcessEnemyDead);
     }
 
     public override void OnRemove()
     {
         GameModel.UpdateIndicator = null;
+        EnemyDeadSignal.RemoveListener(ProcessEnemyDead);
+    }
+
+    /// <summary>
+    /// Once the enemy pointed at is dead, the indicator hides until the next one sets off.
+    /// </summary>
+    private void ProcessEnemyDead(IEnemy enemy)
+    {
+        if (!ReferenceEquals(enemy, GameModel.CurrentEnemy)) return;
+
+        GameModel.CurrentEnemy = null;
+        IndcatorView.UpdateIndicatorTarget(null);
     }
 
     private IEnemy currentEnemy;

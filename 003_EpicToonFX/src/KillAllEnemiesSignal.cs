@@ -1,8 +1,13 @@
 using strange.extensions.signal.impl;
 
 /// <summary>
-/// Parameterless signal; which enemies are affected is not passed along.
+/// Carries who asked for the kill; which enemies are affected is up to each enemy's mediator.
 /// </summary>
-public class KillAllEnemiesSignal : Signal
+public class KillAllEnemiesSignal : Signal<KillAllEnemiesSignal.Origin>
 {
+	public enum Origin
+	{
+		Debug,
+		Revive
+	}
 }

@@ -104,6 +104,16 @@ public class PlaneEnemyView : BaseEnemyView
     }
 
     /// <summary>
+    /// A reset plane stops circling, so it drops no more bombs.
+    /// </summary>
+    public override void Reset()
+    {
+        rotationSequence?.Kill();
+
+        base.Reset();
+    }
+
+    /// <summary>
     /// A bomb of the plane's bullet type falls from attackDirection along its forward, and the camp
     /// takes the plane's damage.
     /// </summary>

@@ -360,7 +360,8 @@ public class PlayerCharacterView : BaseView, IPlayer
         else
         {
             // With no target the look direction is zero, so FixedUpdate falls back to facing the
-            // moving direction.
+            // moving direction. The pull toward a target that is gone stops with it.
+            if (targetEnemy != null) targetMovingDirection = Vector3.zero;
             targetEnemy = null;
             targetLookDirection = Vector3.zero;
         }

@@ -20,9 +20,9 @@ public class ReviveBaseCommand : Command
 		this.GameModel.Lives = this.CommonOptions.Starting.Lives;
 		this.GameModel.IsPowerMeterAvailable = true;
 		this.GameModel.IsAltGenerableRestricted = this.GameModel.AlternativeGenerablesList;
-		// Every enemy is removed before play resumes, so the revived base does not face the wave it
-		// lost to.
-		this.KillAllEnemiesSignal.Dispatch();
+		// Every enemy is removed with the Revive origin before play resumes, so the revived base
+		// does not face the wave it lost to.
+		this.KillAllEnemiesSignal.Dispatch(KillAllEnemiesSignal.Origin.Revive);
 		this.StatesManager.RemoveState(StatesManager.State.Loss);
 		this.StatesManager.RemoveState(StatesManager.State.Paused);
 		// Loss and Pause are both cleared before the map is set back to Playing.

@@ -62,8 +62,9 @@ namespace Host
             EngineHost.SetField(gameController.AddComponent<GameController>(), "player", hero);
             gameController.AddComponent<Movement>();
 
-            // The enemies' territory: an attack point and enemies of two kinds in two waves.
-            var enemiesState = EnemiesState(root);
+            // The enemies' territories: the first stage, and the stage after it, which a win moves on to.
+            var enemiesState = EnemiesState(root, 1, new Vector3(0, 0, 30));
+            var nextState = EnemiesState(root, 2, new Vector3(20, 0, 30));
 
             // Options.
             var optionsObject = Child("OptionsRoot", root);
@@ -171,7 +172,7 @@ namespace Host
             var states = optionsObject.AddComponent<StatesOptions>();
             states.PlayerState = playerState;
             states.PropsContainer = Child("Props", root).transform;
-            states.EnemyStates = new List<EnemiesStateView> { enemiesState };
+            states.EnemyStates = new List<EnemiesStateView> { enemiesState, nextState };
             states.ShowRateUsAfterStateNum = 1;
             states.CallRateUsButtonCooldown = 60;
             states.TowerPointShowingTime = 0.3f;
@@ -187,39 +188,16 @@ namespace Host
             EngineHost.SetField(contextRoot, "optionsRoot", optionsRoot);
 
             Canvas(root);
-            WinLose(root, common, player, enemiesState);
+            WinLose(root, common, player);
             Helpers(root, enemiesState);
             RegisterPrefabs();
         }
 
-        /// <summary>The stage's flag (capture zone), the tutorial arrow, the off-screen enemy indicator, and the debug
+        /// <summary>The tutorial arrow, the off-screen enemy indicator, and the debug
         /// console's actions as SRDebugger's options panel lists them: a button per action, steppers for its number.</summary>
         static void Helpers(Transform root, EnemiesStateView state)
         {
             var flag = state.Flag;
-            flag.transform.position = new Vector3(8, 0, 12);
-            var zone = flag.gameObject.AddComponent<SphereCollider>();
-            zone.isTrigger = true;
-            zone.radius = 2;
-            var top = Child("FlagTop", flag.transform).transform;
-            top.localPosition = new Vector3(0, 3, 0);
-            var bottom = Child("FlagBottom", flag.transform).transform;
-            bottom.localPosition = new Vector3(0, 0.5f, 0);
-            var cloth = Child("FlagCloth", flag.transform);
-            cloth.transform.localPosition = top.localPosition;
-            var circle = Child("CaptureCircle", flag.transform).AddComponent<SpriteRenderer>();
-            circle.color = new Color(1, 1, 1, 0);
-            EngineHost.SetField(flag, "enemyPoints", new List<Transform> { Child("DefencePoint1", flag.transform).transform, Child("DefencePoint2", flag.transform).transform });
-            EngineHost.SetField(flag, "topFlagPoint", top);
-            EngineHost.SetField(flag, "bottomFlagPoint", bottom);
-            EngineHost.SetField(flag, "flagTransform", cloth.transform);
-            EngineHost.SetField(flag, "enemyFlag", Child("EnemyFlag", cloth.transform));
-            EngineHost.SetField(flag, "playerFlag", Hidden("PlayerFlag", cloth.transform));
-            EngineHost.SetField(flag, "capturingSphere", zone);
-            EngineHost.SetField(flag, "capturingSprite", circle);
-            EngineHost.SetField(flag, "ringAnimation", Hidden("CaptureRing", flag.transform));
-            EngineHost.SetField(flag, "capturingSpeed", 1f);
-
             var arrow = Child("TutorialArrow", root).AddComponent<TutorialArrowView>();
             EngineHost.SetField(arrow, "targetTransforms", new List<Transform>
             {
@@ -437,11 +415,11 @@ namespace Host
         }
 
         /// <summary>
-        /// Winning and losing a stage: the player's tower and the captured flag the effects move, the camp a won stage
-        /// raises, the stage's reward, where a revive puts the camp back, the next stage, the two effects, and under the
-        /// canvas the win popup carrying the win screen, the lose popup, and the lose screen its "No thanks" shows.
+        /// Winning and losing a stage: the player's tower and the captured flag the effects move, where a revive puts the
+        /// camp back, the two effects, and under the canvas the win popup carrying the win screen, the lose popup, and
+        /// the lose screen its "No thanks" shows and its "Next" hides.
         /// </summary>
-        static void WinLose(Transform root, CommonOptions common, PlayerOptions player, EnemiesStateView state)
+        static void WinLose(Transform root, CommonOptions common, PlayerOptions player)
         {
             // The ad network may have no ad to show (HOST_NO_ADS=1): every ad the game asks for then fails.
             if (System.Environment.GetEnvironmentVariable("HOST_NO_ADS") == "1")
@@ -456,35 +434,7 @@ namespace Host
             common.CampTowerPrefab.camp = EngineHost.Prefab("CampTower", p => p.AddComponent<MeshRenderer>());
             common.EnemyFactionOptions = new List<EnemyFaction> { new EnemyFaction { towerMaterials = { new Material { color = Color.red } } } };
 
-            EngineHost.SetField(state.GetSelectedStateConfiguration().Reward, "exponentialMultiplier", 100L);
-            var campParent = Child("StateCamp", state.transform);
-            EngineHost.SetField(state, "campParent", campParent.transform);
-            EngineHost.SetField(state, "campSpringAnimator", campParent.AddComponent<Animator>());
-            var stateTower = Child("StateTower", state.transform);
-            stateTower.AddComponent<MeshRenderer>().material = new Material { color = Color.gray };
-            EngineHost.SetField(state, "colorChangables", new List<GameObject> { stateTower });
-            // The stage's boss: it comes out once the waves are beaten, and its death wins the stage.
-            var boss = Enemy<EnemyView>("Boss1", state.transform.Find("DefenceEnemies"), new Vector3(0, 0, 34), EnemyType.Default);
-            EngineHost.SetField(boss, "enemyId", EnemyID.BOSS_1);
             player.SimulationData.Winner.Add(new SimulationWinner { MatchType = "Classic", Position = new Vector3(0, 0, -5) });
-
-            // The stage after it, which a win moves on to: its territory only, no enemies yet.
-            var nextObject = Child("EnemiesState2", root);
-            nextObject.transform.position = new Vector3(0, 0, 60);
-            var next = nextObject.AddComponent<EnemiesStateView>();
-            EngineHost.SetField(next, "id", "EnemiesState2");
-            EngineHost.SetField(next, "order", 2);
-            EngineHost.SetField(next, "stateTransform", nextObject.transform);
-            EngineHost.SetField(next, "attackWaveObjects", new List<GameObject>());
-            EngineHost.SetField(next, "attackPosition", Child("AttackPosition", nextObject.transform).transform);
-            EngineHost.SetField(next, "attackingEnemiesContainer", Child("AttackingEnemies", nextObject.transform).transform);
-            EngineHost.SetField(next, "defenceEnemiesContainer", Child("DefenceEnemies", nextObject.transform).transform);
-            EngineHost.SetField(next, "towerPoints", new List<GameObject>());
-            EngineHost.SetField(next, "winHidingObjects", new List<GameObject>());
-            EngineHost.SetField(next, "winShowingObjects", new List<GameObject>());
-            var nextCamp = Child("StateCamp", nextObject.transform);
-            EngineHost.SetField(next, "campParent", nextCamp.transform);
-            EngineHost.SetField(next, "campSpringAnimator", nextCamp.AddComponent<Animator>());
 
             var winEffect = Child("StateWinEffect", root).AddComponent<StateWinEffectView>();
             EngineHost.SetField(winEffect, "startDelay", 0.2f);
@@ -500,7 +450,7 @@ namespace Host
             EngineHost.SetField(loseEffect, "loseScreenShowingDelay", 1f);
 
             var canvas = root.Find("UICanvas");
-            var battleUi = new[] { canvas.Find("PlayScreen/PauseButton").gameObject, canvas.Find("PlayScreen/WavesProgressBar").gameObject };
+            var battleUi = new[] { canvas.Find("PlayScreen").gameObject };
 
             var win = Child("StateWinPopup", canvas);
             var winView = win.AddComponent<StateWinPopupView>();
@@ -539,6 +489,7 @@ namespace Host
             Screen(loseOverlay, loseScreen.transform, "Lose", battleUi, loseOverlay.OnFadeInComplete);
             loseScreen.SetActive(false);
             giveUpButton.onClick.AddListener(() => loseScreen.SetActive(true));
+            loseScreen.transform.Find("LoseNextButton").GetComponent<Button>().onClick.AddListener(() => loseScreen.SetActive(false));
         }
 
         /// <summary>A win or lose screen: its coin amount text and its next button (a RestartButton), hidden until shown;
@@ -724,14 +675,19 @@ namespace Host
             EngineHost.SetField(view, "hidingAnimTime", 0.3f);
         }
 
-        static EnemiesStateView EnemiesState(Transform root)
+        /// <summary>
+        /// A stage of the enemies' territory at its place: an attack point before it, enemies of three kinds in two
+        /// waves, its flag, its boss, the camp a win raises there and the stage's reward. The first stage's objects
+        /// keep plain names (EnemiesState, Enemy1, Boss1); a later one's carry its number.
+        /// </summary>
+        static EnemiesStateView EnemiesState(Transform root, int number, Vector3 place)
         {
-            var stateObject = Child("EnemiesState", root);
-            stateObject.transform.position = new Vector3(0, 0, 30);
+            var stateObject = Child(number == 1 ? "EnemiesState" : "EnemiesState" + number, root);
+            stateObject.transform.position = place;
             var state = stateObject.AddComponent<EnemiesStateView>();
 
             var attackPoint = Child("AttackPoint", stateObject.transform);
-            attackPoint.transform.position = new Vector3(0, 0, 15);
+            attackPoint.transform.position = place + new Vector3(0, 0, -15);
             var pointView = attackPoint.AddComponent<AttackPointView>();
             var pointTrigger = attackPoint.AddComponent<TriggerEventsSender>();
             var pointCollider = attackPoint.AddComponent<SphereCollider>();
@@ -745,22 +701,23 @@ namespace Host
             EngineHost.SetField(pointView, "hidingTime", 0.3f);
 
             var attackPosition = Child("AttackPosition", stateObject.transform).transform;
-            attackPosition.position = new Vector3(0, 0, 25);
+            attackPosition.position = place + new Vector3(0, 0, -5);
             var attacking = Child("AttackingEnemies", stateObject.transform).transform;
             var defence = Child("DefenceEnemies", stateObject.transform).transform;
             // Two waves of the state's own enemies: two soldiers, then a soldier, a spider and a plane.
             var waves = new List<GameObject> { Child("Wave1", attacking), Child("Wave2", attacking) };
-            Enemy<EnemyView>("Enemy1", waves[0].transform, new Vector3(-2, 0, 28), EnemyType.Default);
-            Enemy<EnemyView>("Enemy2", waves[0].transform, new Vector3(2, 0, 28), EnemyType.Default);
-            Enemy<EnemyView>("Enemy3", waves[1].transform, new Vector3(-2, 0, 32), EnemyType.Default);
-            var spider = Enemy<SpiderEnemyView>("Spider1", waves[1].transform, new Vector3(2, 0, 32), EnemyType.Spider_Lvl_1);
+            int soldiers = 3 * (number - 1);
+            Enemy<EnemyView>("Enemy" + (soldiers + 1), waves[0].transform, place + new Vector3(-2, 0, -2), EnemyType.Default);
+            Enemy<EnemyView>("Enemy" + (soldiers + 2), waves[0].transform, place + new Vector3(2, 0, -2), EnemyType.Default);
+            Enemy<EnemyView>("Enemy" + (soldiers + 3), waves[1].transform, place + new Vector3(-2, 0, 2), EnemyType.Default);
+            var spider = Enemy<SpiderEnemyView>("Spider" + number, waves[1].transform, place + new Vector3(2, 0, 2), EnemyType.Spider_Lvl_1);
             EngineHost.SetField(spider, "spawnOnDeadCount", new Vector2Int(2, 2));
             EngineHost.SetField(spider, "spawnType", EnemyType.Default);
             EngineHost.SetField(spider, "spawnRadius", 2f);
             // A plane: it flies over the camp at 8-8.5 m (out of the hero's 8 m pull, in its 10 m range from under the
             // circle), circles it (a turn in 4 s) and drops a bomb each turn. As slow as a soldier: bullets keep the
             // heading they were fired on, so they miss a faster target.
-            var plane = Enemy<PlaneEnemyView>("Plane1", waves[1].transform, new Vector3(0, 0, 34), EnemyType.Plane);
+            var plane = Enemy<PlaneEnemyView>("Plane" + number, waves[1].transform, place + new Vector3(0, 0, 4), EnemyType.Plane);
             EngineHost.SetField(plane, "minMaxFlyingSpeed", new Vector2(2, 3));
             EngineHost.SetField(plane, "minMaxMovingSpeed", new Vector2(2, 3)); // the hero's sighting keeps its pace
             EngineHost.SetField(plane, "minMaxFlyingHeight", new Vector2(8, 8.5f));
@@ -770,12 +727,12 @@ namespace Host
             bombPoint.localRotation = Quaternion.Euler(90, 0, 0); // bombs fall straight down
             EngineHost.SetField(plane, "attackDirection", bombPoint);
 
-            EngineHost.SetField(state, "id", "EnemiesState1");
-            EngineHost.SetField(state, "order", 1);
+            EngineHost.SetField(state, "id", "EnemiesState" + number);
+            EngineHost.SetField(state, "order", number);
             EngineHost.SetField(state, "winRewardAmount", 100);
             EngineHost.SetField(state, "stateRenderer", stateObject.AddComponent<MeshRenderer>());
             EngineHost.SetField(state, "stateTransform", stateObject.transform);
-            EngineHost.SetField(state, "flag", Child("Flag", stateObject.transform).AddComponent<StateFlag>());
+            EngineHost.SetField(state, "flag", Flag(stateObject.transform, place + new Vector3(8, 0, -18)));
             EngineHost.SetField(state, "propsContainer", Child("StateProps", stateObject.transform).transform);
             EngineHost.SetField(state, "attackWaveObjects", waves);
             EngineHost.SetField(state, "attackGates", Child("AttackGates", stateObject.transform).transform);
@@ -791,7 +748,48 @@ namespace Host
             EngineHost.SetField(state, "minMaxSplineOffset", new Vector2(-1, 1));
             EngineHost.SetField(state, "gatesMovingOffsetY", 2f);
             EngineHost.SetField(state, "gatesMovingTime", 0.5f);
+
+            EngineHost.SetField(state.GetSelectedStateConfiguration().Reward, "exponentialMultiplier", 100L);
+            var campParent = Child("StateCamp", stateObject.transform);
+            EngineHost.SetField(state, "campParent", campParent.transform);
+            EngineHost.SetField(state, "campSpringAnimator", campParent.AddComponent<Animator>());
+            var stateTower = Child("StateTower", stateObject.transform);
+            stateTower.AddComponent<MeshRenderer>().material = new Material { color = Color.gray };
+            EngineHost.SetField(state, "colorChangables", new List<GameObject> { stateTower });
+            // The stage's boss: it comes out once the waves are beaten, and its death wins the stage.
+            var boss = Enemy<EnemyView>("Boss" + number, defence, place + new Vector3(0, 0, 4), EnemyType.Default);
+            EngineHost.SetField(boss, "enemyId", EnemyID.BOSS_1 + (number - 1));
             return state;
+        }
+
+        /// <summary>The stage's flag at its position: its capture zone, its cloth between the top and bottom points.</summary>
+        static StateFlag Flag(Transform parent, Vector3 position)
+        {
+            var flagObject = Child("Flag", parent);
+            flagObject.transform.position = position;
+            var flag = flagObject.AddComponent<StateFlag>();
+            var zone = flagObject.AddComponent<SphereCollider>();
+            zone.isTrigger = true;
+            zone.radius = 2;
+            var top = Child("FlagTop", flag.transform).transform;
+            top.localPosition = new Vector3(0, 3, 0);
+            var bottom = Child("FlagBottom", flag.transform).transform;
+            bottom.localPosition = new Vector3(0, 0.5f, 0);
+            var cloth = Child("FlagCloth", flag.transform);
+            cloth.transform.localPosition = top.localPosition;
+            var circle = Child("CaptureCircle", flag.transform).AddComponent<SpriteRenderer>();
+            circle.color = new Color(1, 1, 1, 0);
+            EngineHost.SetField(flag, "enemyPoints", new List<Transform> { Child("DefencePoint1", flag.transform).transform, Child("DefencePoint2", flag.transform).transform });
+            EngineHost.SetField(flag, "topFlagPoint", top);
+            EngineHost.SetField(flag, "bottomFlagPoint", bottom);
+            EngineHost.SetField(flag, "flagTransform", cloth.transform);
+            EngineHost.SetField(flag, "enemyFlag", Child("EnemyFlag", cloth.transform));
+            EngineHost.SetField(flag, "playerFlag", Hidden("PlayerFlag", cloth.transform));
+            EngineHost.SetField(flag, "capturingSphere", zone);
+            EngineHost.SetField(flag, "capturingSprite", circle);
+            EngineHost.SetField(flag, "ringAnimation", Hidden("CaptureRing", flag.transform));
+            EngineHost.SetField(flag, "capturingSpeed", 1f);
+            return flag;
         }
 
         /// <summary>An enemy: its body, an animator and a hit points bar.</summary>

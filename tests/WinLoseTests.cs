@@ -66,7 +66,7 @@ public class WinLoseTests : GameTest
     }
 
     [Fact]
-    public void NoThanksClosesTheWinPopupAddsNothingAndMovesOnToTheSavedNextStage()
+    public void NoThanksClosesTheWinPopupAddsNothingAndTheMenuStartsTheSavedNextStage()
     {
         StartLevel();
         BeatTheBoss();
@@ -78,6 +78,14 @@ public class WinLoseTests : GameTest
         Assert.False(Shown("StateWinPopup"));
         Assert.Equal(coins, Coins);
         Assert.Equal("EnemiesState2", Get<StatesManager>().CurrentEnemyState.StateName);
+        Assert.Equal("Level 2", Text("LevelNumber"));
+        Assert.False(Shown("EnemiesState"));
+
+        // Play, and the hero on the next stage's attack point starts its waves
+        Assert.True(EngineHost.Click("PlayButton"));
+        UnityEngine.Object.FindObjectOfType<PlayerCharacterView>().transform.position = GameObject.Find("EnemiesState2").transform.Find("AttackPoint").position;
+        EngineHost.Step(3.5f);
+        Assert.True(GameObject.Find("Enemy4").GetComponent<BaseEnemyView>().IsAttackingCamp);
         Start();
         Assert.Equal("Level 2", Text("LevelNumber"));
     }
@@ -231,9 +239,16 @@ public class WinLoseTests : GameTest
     }
 
     [Fact]
-    public void GivingUpEndsTheStageAndShowsTheLoseScreen()
+    public void GivingUpShowsTheLoseScreenWhoseNextBringsTheMenuBackForTheStageAfresh()
     {
         StartLevel();
+        var hero = UnityEngine.Object.FindObjectOfType<PlayerCharacterView>();
+        var enemy = GameObject.Find("Enemy1").GetComponent<BaseEnemyView>();
+        hero.transform.position = GameObject.Find("AttackPoint").transform.position;
+        EngineHost.Step(1.5f); // the point is captured and hidden
+        hero.ApplyDamage(30, enemy);
+        enemy.transform.position = Vector3.zero;
+        enemy.ApplyDamage(1000, null, DamageSourceType.Tower);
         DestroyTheCamp();
         EngineHost.Step(1.5f);
 
@@ -247,6 +262,19 @@ public class WinLoseTests : GameTest
         Assert.False(Shown("PauseButton"));
         Assert.Contains(StatesManager.State.Loss, Get<StatesManager>().CurrentState);
         Assert.Equal(1f, Time.timeScale);
+
+        Assert.True(EngineHost.Click("LoseNextButton"));
+        EngineHost.Frame();
+        Assert.False(Shown("LoseScreen"));
+        Assert.Equal("Level 1", Text("LevelNumber"));
+        Assert.Equal(new[] { StatesManager.State.MainMenu }, Get<StatesManager>().CurrentState);
+        var camp = UnityEngine.Object.FindObjectOfType<PlayerCampView>();
+        Assert.Equal(camp.HealthData.MaxHealth, camp.HealthData.CurrentHealth);
+        Assert.Equal(1f, EngineHost.GetField<float>(hero, "currentHitPoints") / EngineHost.GetField<float>(hero, "maxHitpoints"));
+        Assert.Equal(Vector3.zero, hero.transform.position);
+        Assert.Equal(new Vector3(-2, 0, 28), enemy.transform.position);
+        Assert.True(enemy.IsInited && !enemy.IsDead);
+        Assert.True(Shown("AttackPoint"));
     }
 
     [Fact]

@@ -16,6 +16,8 @@ public class AttackPointMediator : BaseMediator, ITriggerEventsListener
     public StatesManager StatesManager { get; set; }
     [Inject]
     public StartAttackSignal StartAttackSignal { get; set; }
+    [Inject]
+    public ShowMenuScreenSignal ShowMenuScreenSignal { get; set; }
     
     private AttackPointView pointView;
     private DataManager dataManager;
@@ -29,6 +31,7 @@ public class AttackPointMediator : BaseMediator, ITriggerEventsListener
         PointView.Init(this);
             
         PointView.OnPointFillDone.AddListener(ProcessPointFillDone);
+        ShowMenuScreenSignal.AddListener(ProcessMenuShow);
     }
 
     public void OnTriggerEnterSent(Collider collider)
@@ -55,5 +58,13 @@ public class AttackPointMediator : BaseMediator, ITriggerEventsListener
     {
         StartAttackSignal.Dispatch();
         PointView.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Back in the menu, the point stands again for the next play of its stage.
+    /// </summary>
+    private void ProcessMenuShow()
+    {
+        PointView.gameObject.SetActive(true);
     }
 }

@@ -128,6 +128,7 @@ namespace MatchingFlow
             commandBinder.Bind<ResetPlayerProgressSignal>().To<ResetPlayerProgressCommand>();
             commandBinder.Bind<ReviveBaseSignal>().To<ReviveBaseCommand>();
             commandBinder.Bind<SetPauseGameSignal>().To<SetPauseGameCommand>();
+            commandBinder.Bind<ShowMenuScreenSignal>().To<ShowMenuScreenCommand>();
             commandBinder.Bind<SpawnBulletSignal>().To<SpawnBulletCommand>();
             commandBinder.Bind<SpawnCurrencySignal>().To<SpawnCurrencyCommand>();
             commandBinder.Bind<SpawnDamageFxSignal>().To<SpawnDamageFxCommand>();

@@ -38,6 +38,9 @@ public class EnemiesStateMediator : BaseMediator
 
 	[Inject]
 	public AttackFinishedSignal AttackFinishedSignal { get; set; }
+
+	[Inject]
+	public ShowMenuScreenSignal ShowMenuScreenSignal { get; set; }
 	
 	private bool IsActiveState => StatesManager.CurrentEnemyState == (IEnemyState)EnemiesStateView;
 
@@ -51,6 +54,7 @@ public class EnemiesStateMediator : BaseMediator
 		StartStateWinEffectSignal.AddListener(ProcessWin);
 		OnEnemyUnfollowPlayerSignal.AddListener(ProcessEnemyUnfollowPlayer);
 		AttackFinishedSignal.AddListener(ProcessFlagCaptured);
+		ShowMenuScreenSignal.AddListener(ProcessMenuShow);
 		
 		// Every signal handler checks the same condition, so this mediator does nothing outside
 		// EnemiesState.
@@ -71,6 +75,7 @@ public class EnemiesStateMediator : BaseMediator
 		StartStateWinEffectSignal.RemoveListener(ProcessWin);
 		OnEnemyUnfollowPlayerSignal.RemoveListener(ProcessEnemyUnfollowPlayer);
 		AttackFinishedSignal.RemoveListener(ProcessFlagCaptured);
+		ShowMenuScreenSignal.RemoveListener(ProcessMenuShow);
 	}
 
 	private void StartAttack()
@@ -184,6 +189,26 @@ public class EnemiesStateMediator : BaseMediator
 	    EnemiesStateView.StartAttack();
     }
     
+    /// <summary>
+    /// Back in the menu, the attacks in progress stop and the state's enemies are cleared; the
+    /// current state is then activated afresh, as OnRegister does, and any other is hidden.
+    /// </summary>
+    private void ProcessMenuShow()
+    {
+	    StopAllCoroutines();
+	    EnemiesStateView.StopAllCoroutines();
+	    EnemiesStateView.Clear();
+
+	    if (!IsActiveState)
+	    {
+		    EnemiesStateView.gameObject.SetActive(false);
+		    return;
+	    }
+
+	    EnemiesStateView.ActivateEnemies();
+	    EnemiesStateView.SpawnBossIfNeeded();
+    }
+
     private void ProcessFlagCaptured()
     {
 	    // Stops any attack coroutine still waiting for the intro, so that a finished attack never

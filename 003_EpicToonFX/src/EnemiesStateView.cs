@@ -174,6 +174,8 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     /// </summary>
     public EnemiesStateData mData = new EnemiesStateData();
 
+    private readonly Dictionary<BaseEnemyView, Vector3> enemyPlaces = new Dictionary<BaseEnemyView, Vector3>();
+
     protected override void Awake()
     {
         base.Awake();
@@ -214,8 +216,13 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
         }
     }
 
+    /// <summary>
+    /// Remembers where each enemy of the state stands, so ActivateEnemies puts it back there.
+    /// </summary>
     public void InitEnemies()
     {
+        foreach (BaseEnemyView view in GetComponentsInChildren<BaseEnemyView>(true))
+            enemyPlaces[view] = view.transform.localPosition;
     }
 
     public void SetAsPartlyDoneState(int doneWavesCount)
@@ -312,8 +319,8 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
 
     /// <summary>
     /// Shows the state, collects its enemy views from its attacking and defence containers, numbers
-    /// them by IndexId, and brings out and initialises every one but the bosses, which wait for
-    /// SpawnBossIfNeeded.
+    /// them by IndexId, puts them back where they first stood, and brings out and initialises every
+    /// one but the bosses, which wait for SpawnBossIfNeeded.
     /// </summary>
     public void ActivateEnemies()
     {
@@ -326,6 +333,7 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
         {
             BaseEnemyView view = mData.Views[i];
             view.IndexId = i;
+            if (enemyPlaces.TryGetValue(view, out Vector3 place)) view.transform.localPosition = place;
 
             bool isBoss = view.EnemyId != EnemyID.None;
             view.gameObject.SetActive(!isBoss);
@@ -372,7 +380,8 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     }
 
     /// <summary>
-    /// Resets the state's enemies that were in play and forgets them all.
+    /// Resets the state's enemies that were in play and forgets them all; the pooled enemies its
+    /// spiders let out are reset and put away too.
     /// </summary>
     public void Clear()
     {
@@ -382,5 +391,11 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
         }
 
         mData.Views.Clear();
+
+        foreach (IEnemy enemy in EnemiesPool.Enemies)
+        {
+            enemy.Reset();
+            enemy.Transform.gameObject.SetActive(false);
+        }
     }
 }

@@ -7,10 +7,8 @@ public class LevelNumberText : MonoBehaviourListener {
     [SerializeField] private string textFormat = "{0}";
     [SerializeField] private TextMeshProUGUI numberText = null;
 
-    protected override void Awake() {
-        base.Awake();
-
-        // The text is set once in Awake; later changes to the level value are not shown.
+    private void OnEnable() {
+        // The text is set each time the object is shown, so the menu shows the stage it starts.
         numberText.text = string.Format(textFormat, GameSession.Level.Value);
     }
 }

@@ -235,10 +235,6 @@ public class PlayerCharacterView : BaseView, IPlayer
     }
 
     /// <summary>
-    /// Respawn restores full hitpoints and clears the dead flag; speed and cooldown are not reset
-    /// here.
-    /// </summary>
-    /// <summary>
     /// The boss phase: the current target is dropped so the next step aims at the closest enemy, the boss.
     /// </summary>
     public void StartBoss()
@@ -247,8 +243,13 @@ public class PlayerCharacterView : BaseView, IPlayer
         CheckAroundEnemies();
     }
 
+    /// <summary>
+    /// Respawn puts the hero at the respawn point, restores full hitpoints and clears the dead
+    /// flag; speed and cooldown are not reset here.
+    /// </summary>
     public void Respawn()
     {
+        transform.position = Options.RespawnPoint.position;
         IsDead = false;
         ResetHitpoints();
 
@@ -327,9 +328,9 @@ public class PlayerCharacterView : BaseView, IPlayer
 
     private void CheckAroundEnemies()
     {
-        // Picks the closest living enemy, measured from the rigidbody position rather than the
-        // body transform.
-        var closestEnemy = (from enemy in EnemiesInAttackRange where !enemy.IsDead orderby Vector3.Distance(playerRigidbody.position, enemy.Transform.position) select enemy).FirstOrDefault();
+        // Picks the closest living enemy still in the scene (a hidden one leaves no trigger exit),
+        // measured from the rigidbody position rather than the body transform.
+        var closestEnemy = (from enemy in EnemiesInAttackRange where !enemy.IsDead && enemy.Transform.gameObject.activeInHierarchy orderby Vector3.Distance(playerRigidbody.position, enemy.Transform.position) select enemy).FirstOrDefault();
 
         // In cheats mode 0 the first entry in the list is taken instead, whether it is alive or
         // not.

@@ -36,6 +36,8 @@ public class StateWinPopupMediator : BaseMediator
     public ShowStateWinPopupSignal ShowStateWinPopupSignal { get; set; }
     [Inject]
     public ShowStarterPackPopupSignal ShowStarterPackPopupSignal { get; set; }
+    [Inject]
+    public ShowMenuScreenSignal ShowMenuScreenSignal { get; set; }
     #endregion
 
     private const string AdditionalRewardedName = "additional_rewarded_name";
@@ -98,8 +100,9 @@ public class StateWinPopupMediator : BaseMediator
         // NextState may be null, in which case a null id is reported.
         EventsManager.OnStateCompleted(StatesManager.NextState?.Id);
 
-        // The win is recorded and the next state becomes the current one.
+        // The win is recorded and the next state becomes the current one, which the menu offers.
         StatesManager.ProcessCurrentStateWin();
+        ShowMenuScreenSignal.Dispatch();
     }
 
     /// <summary>

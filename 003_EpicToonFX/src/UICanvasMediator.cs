@@ -14,14 +14,18 @@ public class UICanvasMediator : BaseMediator
     [Inject]
     public ReviveBaseSignal ReviveBaseSignal { get; set; }
 
+    [Inject]
+    public ShowMenuScreenSignal ShowMenuScreenSignal { get; set; }
+
     /// <summary>
-    /// Only start and win are wired up, so ProcessLose and ReviveBaseSignal are never reached from
-    /// this mediator.
+    /// Start, win and the menu's return are wired up, so ProcessLose and ReviveBaseSignal are never
+    /// reached from this mediator.
     /// </summary>
     public override void OnRegister()
     {
         ProcessLevelStartSignal.AddListener(ProcessLevelStart);
         ProcessLevelWinSignal.AddListener(ProcessLevelWin);
+        ShowMenuScreenSignal.AddListener(UICanvasView.ProcessMenuShow);
     }
 
     /// <summary>
@@ -31,6 +35,7 @@ public class UICanvasMediator : BaseMediator
     {
         ProcessLevelStartSignal.RemoveListener(ProcessLevelStart);
         ProcessLevelWinSignal.RemoveListener(ProcessLevelWin);
+        ShowMenuScreenSignal.RemoveListener(UICanvasView.ProcessMenuShow);
     }
 
     private void ProcessLevelStart()

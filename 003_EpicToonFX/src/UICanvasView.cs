@@ -17,7 +17,7 @@ public class UICanvasView : BaseView
     }
 
     /// <summary>
-    /// Only the play screen is hidden; the menu screen is left as it is.
+    /// Only the play screen is hidden; the menu comes back once the win popup closes.
     /// </summary>
     public void ProcessLevelWin()
     {
@@ -26,6 +26,16 @@ public class UICanvasView : BaseView
     public void ProcessLose()
     {
         playScreen.SetActive(false);
+    }
+
+    /// <summary>
+    /// The menu is shown anew, so it reads the stage it now starts.
+    /// </summary>
+    public void ProcessMenuShow()
+    {
+        playScreen.SetActive(false);
+        menuScreen.SetActive(false);
+        menuScreen.SetActive(true);
     }
 
     public void ProcessLevelStart()

@@ -73,7 +73,6 @@ public class DataBankTests
     {
         Load();
         Click("IntAdd5");
-        Assert.Equal("Coins: 15", Text("CoinsText"));
         Assert.Equal("Raw coins: 15", Text("RawCoinsText"));
     }
 

@@ -123,17 +123,8 @@ public class DataManager
             return;
         }
 
-        try
-        {
-            SaveInfo = JsonMapper.ToObject<SaveInfo>(File.ReadAllText(SavePath));
-            FillMissingData(SaveInfo);
-        }
-        catch (Exception exception)
-        {
-            Debug.LogError("DataManager: the save file could not be read, starting a new progress. " + exception.Message);
-            SaveInfo = CreateNewSave();
-            HasSavedData = false;
-        }
+        SaveInfo = JsonMapper.ToObject<SaveInfo>(File.ReadAllText(SavePath));
+        FillMissingData(SaveInfo);
     }
 
     private SaveInfo CreateNewSave()

@@ -1,7 +1,6 @@
 // Stand-in for RevenueCat's Purchases (billing): answers unpaid. A purchase is refused as cancelled and nothing is
 // owned, unless a test sets the static PaymentsApproved hook; then a purchase succeeds and the product is owned.
 // Callbacks and the purchaser-info listener are called at once.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -53,7 +52,6 @@ public class Purchases
     public class EntitlementInfo
     {
         public bool IsActive;
-        public DateTime? ExpirationDate;
         public string ProductIdentifier;
     }
 

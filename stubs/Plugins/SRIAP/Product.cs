@@ -8,13 +8,11 @@ namespace StompyRobot.SRIAP.Store.GooglePlay
     {
         public readonly string storeId;
         public readonly Dictionary<string, string> values;
-        public readonly string receipt;
 
         public Product(string storeId, Dictionary<string, string> values, string receipt)
         {
             this.storeId = storeId;
             this.values = values;
-            this.receipt = receipt;
         }
     }
 }

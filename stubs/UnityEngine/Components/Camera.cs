@@ -18,13 +18,6 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The vertical field of view in degrees.</summary>
-        public float fieldOfView
-        {
-            get => m_FieldOfView;
-            set => m_FieldOfView = value;
-        }
-
         /// <summary>Width over height, from the screen.</summary>
         public float aspect => (float)Screen.width / Screen.height;
 

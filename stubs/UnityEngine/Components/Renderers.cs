@@ -13,13 +13,6 @@ namespace UnityEngine
             set => m_Enabled = value;
         }
 
-        /// <summary>The material asset the renderer shares with others.</summary>
-        public Material sharedMaterial
-        {
-            get => m_SharedMaterial;
-            set { m_SharedMaterial = value; m_Instance = null; }
-        }
-
         /// <summary>This renderer's own material: on first use, a copy of the shared one (as Unity makes).</summary>
         public Material material
         {

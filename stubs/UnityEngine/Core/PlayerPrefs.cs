@@ -66,10 +66,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) => Values.ContainsKey(key);
 
-        public static void DeleteKey(string key) => Values.Remove(key);
-
-        public static void DeleteAll() => Values.Clear();
-
         /// <summary>Writes the values to the file (also done by the host on pause and quit).</summary>
         public static void Save()
         {

@@ -31,22 +31,16 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        static Scene active;
-
         /// <summary>Raised by the host after a scene's objects have had Awake and OnEnable.</summary>
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
-        public static Scene GetActiveScene() => active;
-
         internal static void SetLoaded(Scene scene)
         {
-            active = scene;
             sceneLoaded?.Invoke(scene, LoadSceneMode.Single);
         }
 
         internal static void Reset()
         {
-            active = default;
             sceneLoaded = null;
         }
     }

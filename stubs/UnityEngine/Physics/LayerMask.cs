@@ -46,9 +46,6 @@ namespace UnityEngine
             return -1;
         }
 
-        /// <summary>The name of a layer, or "" when it has none.</summary>
-        public static string LayerToName(int layer) => layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : "";
-
         /// <summary>The mask of the named layers; names no layer has are skipped.</summary>
         public static int GetMask(params string[] layerNames)
         {

@@ -42,7 +42,6 @@ namespace UnityEngine.Pool
 
         /// <summary>Every item made by the pool and not destroyed, active and inactive.</summary>
         public int CountAll { get; private set; }
-        public int CountActive => CountAll - CountInactive;
         public int CountInactive => m_Stack.Count;
 
         public T Get()

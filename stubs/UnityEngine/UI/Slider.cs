@@ -1,19 +1,12 @@
-// Stand-in for UnityEngine.UI: Slider, a value kept between minValue and maxValue that reports its changes.
-using System;
-using UnityEngine.Events;
-
+// Stand-in for UnityEngine.UI: Slider, a value kept between minValue and maxValue.
 namespace UnityEngine.UI
 {
     public class Slider : Selectable
     {
-        [Serializable]
-        public class SliderEvent : UnityEvent<float> { }
-
         [SerializeField] private float m_MinValue;
         [SerializeField] private float m_MaxValue = 1f;
         [SerializeField] private bool m_WholeNumbers;
         [SerializeField] protected float m_Value;
-        [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
 
         public float minValue
         {
@@ -33,24 +26,15 @@ namespace UnityEngine.UI
             set => Set(value);
         }
 
-        public SliderEvent onValueChanged
-        {
-            get => m_OnValueChanged;
-            set => m_OnValueChanged = value;
-        }
-
         private float ClampValue(float input)
         {
             float v = Mathf.Clamp(input, m_MinValue, m_MaxValue);
             return m_WholeNumbers ? Mathf.Round(v) : v;
         }
 
-        protected virtual void Set(float input, bool sendCallback = true)
+        protected virtual void Set(float input)
         {
-            float newValue = ClampValue(input);
-            if (m_Value == newValue) return;
-            m_Value = newValue;
-            if (sendCallback) m_OnValueChanged.Invoke(newValue);
+            m_Value = ClampValue(input);
         }
     }
 }

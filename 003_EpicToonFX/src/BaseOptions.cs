@@ -2,8 +2,8 @@ using strange.extensions.injector.api;
 using UnityEngine;
 
 /// <summary>
-/// Subclasses register their bindings on the shared cross-context injector when OnBinding is
-/// called.
+/// An options component; OptionsRoot.BindOptions binds each by its own type. Nothing calls
+/// OnBinding.
 /// </summary>
 public abstract class BaseOptions : MonoBehaviour
 {

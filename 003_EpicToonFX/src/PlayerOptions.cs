@@ -2,8 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Inspector-tuned player settings; OnBinding registers nothing, so consumers must reach these
-/// fields through the options root rather than by injection.
+/// Inspector-tuned player settings; OptionsRoot.BindOptions binds them, so consumers inject them.
 /// </summary>
 public class PlayerOptions : BaseOptions
 {

@@ -33,6 +33,13 @@ namespace Host
             camera.transform.position = new Vector3(0, 20, -15);
             camera.transform.eulerAngles = new Vector3(57, 0, 0);
 
+            // The sounds the game plays, each a blank clip (no art) of its name.
+            var audio = Child("AudioManager", root).AddComponent<Bralavio.AudioManager>();
+            var clips = new List<AudioClip> { new AudioClip { name = Bralavio.AudioConstants.UI.BUTTON_CLICK } };
+            foreach (var sound in System.Enum.GetNames(typeof(Sounds))) clips.Add(new AudioClip { name = sound });
+            EngineHost.SetField(audio, "sfxSource", audio.gameObject.AddComponent<AudioSource>());
+            EngineHost.SetField(audio, "sfxClips", clips);
+
             var bullets = Child("Bullets", root).transform;
             var coins = Child("Coins", root).transform;
             var fx = Child("Fx", root).transform;

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine: Light, AudioSource and AudioClip, keeping the values they are given (no light, no sound).
+// Stand-in for UnityEngine: Light, AudioSource and AudioClip, keeping the values they are given (no light, no sound:
+// a clip played is written to the log).
 namespace UnityEngine
 {
     public sealed class Light : Behaviour
@@ -22,10 +23,7 @@ namespace UnityEngine
             set => m_Pitch = value;
         }
 
-        /// <summary>The clip played last (no sound is made).</summary>
-        public AudioClip lastPlayed { get; private set; }
-
-        public void PlayOneShot(AudioClip clip) => lastPlayed = clip;
+        public void PlayOneShot(AudioClip clip) => Debug.Log("AudioSource: played " + clip.name);
     }
 
     public sealed class AudioClip : Object

@@ -1,8 +1,10 @@
 // The host's meta part (002, 004, 005): the MetaServices asset of the Resources folder, the billing SDK's product
-// settings, and the store, subscription and ad objects of the scene, wired as a scene file would wire them.
+// settings, and the store, subscription and ad objects of the scene, wired as a scene file would wire them; and the
+// store engine's part, the RevenueCat adapter over the store's products.
 using System.Collections.Generic;
 using AdNetwork;
 using NornemexBelly.IAP;
+using RenteVio.HomaBelly.IAP;
 using RenteVio.Internal.MelvoVan;
 using RenteVio.Internal.MetaSystems;
 using RenteVio.Internal.MetaSystems.IAPExample;
@@ -10,6 +12,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using Catalog = Homa.StoreEngine.RenteVio.Runtime.Catalog;
 
 namespace Host
 {
@@ -61,9 +64,16 @@ namespace Host
             });
 
             var ads = new AdNetworkService();
+            // The ad network may have no ad to show (HOST_NO_ADS=1): the ad buttons then show nothing.
+            if (System.Environment.GetEnvironmentVariable("HOST_NO_ADS") == "1")
+            {
+                ads.IsRewardedVideoAdAvailable = false;
+                ads.IsInterstitialAvailable = false;
+            }
+            var products = new List<StoreProductData> { smallCoins, bigCoins, starterPack };
             var storeService = new MetaStoreService();
             EngineHost.SetField(storeService, "_storeImplementation", store);
-            EngineHost.SetField(storeService, "products", new List<StoreProductData> { smallCoins, bigCoins, starterPack });
+            EngineHost.SetField(storeService, "products", products);
             EngineHost.SetField(storeService, "subscriptions", new List<SubscriptionData> { subscription });
             EngineHost.SetField(storeService, "initializeStoreWithServices", true);
             var rewardVideoService = new MetaRewardVideoService();
@@ -82,6 +92,13 @@ namespace Host
             ProductCard("BigCoins", bigCoins, storePanel);
             var buyNothing = Child("BuyNothing", storePanel).AddComponent<UIStorePurchaseButton>();
             Text("BuyNothingLabel", buyNothing.transform, "Buy");
+
+            // The store engine's part: RevenueCatStoreImp over the meta store's products, and a button that buys one
+            // through it; a failure comes back through the adapter's event.
+            var revenueCat = new RevenueCatStoreImp("host_api_key");
+            revenueCat.OnStorePurchaseFailedWithError += (error, product) => Debug.Log("RevenueCatStoreImp: purchase of " + product.productId + " failed: " + error);
+            revenueCat.Initialize(products.ConvertAll(p => new Catalog.Product { IOSProductID = p.ProductId, GooglePlayProductID = p.ProductId }));
+            Child("RevenueCatBuySmallCoins", storePanel).AddComponent<Button>().onClick.AddListener(() => revenueCat.PurchaseProduct(revenueCat.GetProduct(SmallCoinsId)));
 
             // Subscriptions: a screen that closes itself on Awake, opened by a button.
             var screenObject = Child("SubscriptionScreen", canvas);

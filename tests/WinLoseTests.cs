@@ -272,6 +272,7 @@ public class WinLoseTests : GameTest
         Assert.Equal(new Vector3(-2, 0, 28), enemy.transform.position);
         Assert.True(enemy.IsInited && !enemy.IsDead);
         Assert.True(Shown("AttackPoint"));
+        Assert.Equal(0, GameObject.Find("UICanvas").transform.Find("PlayScreen/WavesProgressBar/StagePoints").childCount);
     }
 
     [Fact]

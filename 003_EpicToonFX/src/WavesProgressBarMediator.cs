@@ -60,6 +60,9 @@ public class WavesProgressBarMediator : BaseMediator
 	[Inject]
 	public EnemyDeadSignal EnemyDeadSignal { get; set; }
 
+	[Inject]
+	public ShowMenuScreenSignal ShowMenuScreenSignal { get; set; }
+
 	private int currentWaveDeadEnemies;
 	private int currentWaveEnemiesCount;
 
@@ -71,6 +74,8 @@ public class WavesProgressBarMediator : BaseMediator
 		WaveStartedSignal.AddListener(ProcessWaveStarted);
 		EnemyDeadSignal.AddListener(ProcessEnemyDead);
 		AttackFinishedSignal.AddListener(ProcessAttackFinished);
+		// Back in the menu, an attack that never finished ends on the bar too.
+		ShowMenuScreenSignal.AddListener(ProcessAttackFinished);
 	}
 
 	public override void OnRemove()
@@ -81,6 +86,7 @@ public class WavesProgressBarMediator : BaseMediator
 		WaveStartedSignal.RemoveAllListeners();
 		EnemyDeadSignal.RemoveAllListeners();
 		AttackFinishedSignal.RemoveAllListeners();
+		ShowMenuScreenSignal.RemoveListener(ProcessAttackFinished);
 	}
 
 	/// <summary>

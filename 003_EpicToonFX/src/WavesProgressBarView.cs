@@ -172,8 +172,8 @@ public class WavesProgressBarView : BaseView
 		foreach (var stagePoint in stagePoints)
 		{
 			// DestroyImmediate removes the points at once, but the list keeps its entries until
-			// the next attack replaces it.
-			DestroyImmediate(stagePoint.StageSlider.gameObject);
+			// the next attack replaces it; a point already removed is passed over.
+			if (stagePoint.StageSlider != null) DestroyImmediate(stagePoint.StageSlider.gameObject);
 		}
 	}
 
@@ -183,7 +183,7 @@ public class WavesProgressBarView : BaseView
 	/// <param name="wavesCount">Count of waves for destroyable state.</param>
 	private void CreateBarrackPoints(int wavesCount)
 	{
-		// A new list each attack. Points from an attack that never finished stay in the container.
+		// A new list each attack. Points from an attack that never finished go when the menu comes back.
 		stagePoints = new List<StagePointInfo>();
 		for (var i = 0; i < wavesCount; i++)
 		{

@@ -27,6 +27,17 @@ public class LevelPlayTests : GameTest
 
     static void Put(Component unit, float x, float z) => unit.transform.position = new Vector3(x, 0, z);
 
+    /// <summary>The hero away from the waves, and a soldier of 10000 hit points 7 m ahead of it, in play.</summary>
+    static BaseEnemyView ToughEnemyBesideTheHero()
+    {
+        Put(Hero, 20, 0);
+        var enemy = Enemy("Enemy1");
+        Put(enemy, 20, 7);
+        EngineHost.SetField(enemy, "hitPoints", 10000f);
+        enemy.Init();
+        return enemy;
+    }
+
     /// <summary>The hero walks onto the attack point (typed as the host's user drags) and stays until it is captured.</summary>
     static void CaptureAttackPoint()
     {
@@ -146,11 +157,7 @@ public class LevelPlayTests : GameTest
         StartLevel();
         float heroDamage = 0;
         Get<OnPlayerAttackedSignal>().AddListener(damage => heroDamage += damage);
-        Put(Hero, 20, 0);
-        var enemy = Enemy("Enemy1");
-        Put(enemy, 20, 7);
-        EngineHost.SetField(enemy, "hitPoints", 10000f);
-        enemy.Init();
+        var enemy = ToughEnemyBesideTheHero();
 
         EngineHost.Step(4);
 
@@ -163,11 +170,7 @@ public class LevelPlayTests : GameTest
     public void TheHerosPullTowardAnEnemyEndsWithItsDeath()
     {
         StartLevel();
-        Put(Hero, 20, 0);
-        var enemy = Enemy("Enemy1");
-        Put(enemy, 20, 7);
-        EngineHost.SetField(enemy, "hitPoints", 10000f);
-        enemy.Init();
+        var enemy = ToughEnemyBesideTheHero();
         EngineHost.Step(0.2f);
 
         enemy.ApplyDamage(100000, null, DamageSourceType.Tower);

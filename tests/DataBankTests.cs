@@ -3,6 +3,8 @@
 using System;
 using Host;
 using RenteVio.Internal.DataBank;
+using RenteVio.Internal.DataBank.BasicTypes;
+using RenteVio.Internal.DataBank.Utilities;
 using TMPro;
 using UnityEngine;
 using Xunit;
@@ -88,6 +90,15 @@ public class DataBankTests
         Click("Damage12ByKey");
         Assert.Equal("Damage: 12", Text("DamageText"));
         Assert.Equal("Raw damage: 12", Text("RawDamageText"));
+
+        // A handler may subscribe another while the event runs, typed or not.
+        int late = 0;
+        EventProvider<int>.RegisterEvent("Damage", v => EventProvider<int>.RegisterEvent("Damage", _ => late++));
+        EventProvider.RegisterEvent("Explode", () => EventProvider.RegisterEvent("Explode", () => late++));
+        EventProvider<int>.Invoke("Damage", 5);
+        EventProvider.Invoke("Explode");
+        Assert.Equal("Raw damage: 5", Text("RawDamageText"));
+        Assert.Equal("Explosions: 3", Text("ExplosionsText"));
     }
 
     [Fact]
@@ -113,6 +124,12 @@ public class DataBankTests
         Click("IntAdd5");
         Assert.Equal("Coins (link): 15", Text("CoinsLink"));
         Assert.Equal("Score: 3", Text("ScoreText"));
+
+        // A reference value that is not set shows as empty.
+        var target = ScriptableObject.CreateInstance<TransformScriptableData>();
+        Assert.Equal("", target.ToString());
+        GameObject.Find("CoinsLink").GetComponent<TextDataLink>().Set(target);
+        Assert.Equal("Coins (link): ", Text("CoinsLink"));
     }
 
     [Fact]
@@ -146,6 +163,18 @@ public class DataBankTests
         Click("IntAdd5");
         Assert.Equal("Coins: 10", Text("CoinsText"));
         Assert.Equal("Coins (link): 15", Text("CoinsLink"));
+    }
+
+    [Fact]
+    public void AListenerGivenAnotherAssetHearsOnlyThatOne()
+    {
+        Load();
+        var other = ScriptableObject.CreateInstance<IntScriptableData>();
+        GameObject.Find("CoinsListener").GetComponent<IntScriptableDataListener>().SetData(other);
+        Click("IntAdd5");
+        Assert.Equal("Coins: 10", Text("CoinsText"));
+        other.Value = 3;
+        Assert.Equal("Coins: 3", Text("CoinsText"));
     }
 
     [Fact]

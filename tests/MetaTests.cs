@@ -81,6 +81,14 @@ public class MetaTests
         Assert.Equal("Big Coins Pack", Text("BuyBigCoinsName"));
         Assert.Equal("$4.99", Text("BuyBigCoinsPrice"));
         Assert.Equal("coins_big", GameObject.Find("BigCoinsIcon").GetComponent<Image>().sprite.name);
+
+        // Listeners told before a change still see the product being replaced.
+        var name = GameObject.Find("BigCoinsName").GetComponent<UIProductNameDisplay>();
+        var old = name.Product;
+        IProduct before = null;
+        name.onBeforeProductChanged += () => before = name.Product;
+        name.Product = MetaServices.StoreService.Products[0];
+        Assert.Same(old, before);
     }
 
     [Fact]
@@ -125,6 +133,8 @@ public class MetaTests
         Assert.Equal(1, ads.InterstitialsShown);
         Assert.Equal("main_menu", ads.LastInterstitialPlacement);
 
+        ads.ShowRewardedVideo("main_menu");
+        Assert.Equal("No reward yet", Text("RewardText"));
         Assert.True(EngineHost.Click("RewardedVideoButton"));
         Assert.Equal("Reward received", Text("RewardText"));
 

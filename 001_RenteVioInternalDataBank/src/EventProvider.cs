@@ -69,11 +69,11 @@ namespace RenteVio.Internal.DataBank
         {
             if(events.TryGetValue(name, out HashSet<Action<T>> actions))
             {
-                // Set order is unspecified, so handlers must not depend on call order.
-                foreach (Action<T> action in actions)
+                // Set order is unspecified, so handlers must not depend on call order. A copy is walked,
+                // so a handler may subscribe or unsubscribe.
+                foreach (Action<T> action in new List<Action<T>>(actions))
                 {
-                    // A handler that throws stops the remaining handlers; changing the set from a
-                    // handler throws during enumeration.
+                    // A handler that throws stops the remaining handlers.
                     action.Invoke(value);
                 }
             }
@@ -130,7 +130,7 @@ namespace RenteVio.Internal.DataBank
         {
             if(events.TryGetValue(name, out HashSet<Action> actions))
             {
-                foreach (Action action in actions)
+                foreach (Action action in new List<Action>(actions))
                 {
                     action.Invoke();
                 }

@@ -236,7 +236,7 @@ namespace RenteVio.Internal.DataBank
         public void Unsubscribe(Action<object> action) => OnRawValueChange -= action;
 
         /// <inheritdoc />
-        public override string ToString() => RawValue.ToString();
+        public override string ToString() => RawValue?.ToString() ?? string.Empty;
 
         /// <summary>
         /// Equivalent to the <see cref="EventProvider{T}.Invoke(object, T)"/> with <see cref="RawValue"/>.

@@ -24,6 +24,11 @@ namespace RenteVio.Internal.DataBank
         /// </summary>
         protected virtual void OnEnable() => SceneManager.sceneLoaded += OnAnySceneLoaded;
 
+        /// <summary>
+        /// Unregister scene load event.
+        /// </summary>
+        protected virtual void OnDisable() => SceneManager.sceneLoaded -= OnAnySceneLoaded;
+
         private void OnAnySceneLoaded(Scene arg0, LoadSceneMode arg1)
         {
             if(!anySceneLoaded)

@@ -32,9 +32,9 @@ namespace RenteVio.Internal.MetaSystems
         /// <param name="handleStates">Whether the actual state will be displayed or not</param>
         protected void SetProduct(P value, bool handleStates)
         {
-            // Stored before onBeforeProductChanged, so listeners already see the new product.
-            product = value;
+            // Stored after onBeforeProductChanged, so its listeners still see the old product.
             onBeforeProductChanged?.Invoke();
+            product = value;
             OnProductChanged();
             onProductChanged?.Invoke();
         }

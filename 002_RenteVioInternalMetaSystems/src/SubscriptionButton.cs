@@ -50,6 +50,9 @@ namespace RenteVio.Internal.MetaSystems
 			{
 				_data.Purchased -= Refresh;
 				_data.Initialized -= Refresh;
+				Client.Instance.MetaSystemsStore.StoreImplementation.OnPurchaseInitiatedForProduct -= OnPurchaseInitiated;
+				Client.Instance.MetaSystemsStore.StoreImplementation.OnPurchaseSuccessForProduct -= OnPurchaseSuccess;
+				Client.Instance.MetaSystemsStore.StoreImplementation.OnPurchaseFinishedForProduct -= OnPurchaseFinished;
 			}
 
 			// Stops every coroutine on the shared dispatcher, not only ones started by this
@@ -62,6 +65,11 @@ namespace RenteVio.Internal.MetaSystems
 
 		public void Initialize(SubscriptionData data)
 		{
+			if(_data != null)
+			{
+				_data.Purchased -= Refresh;
+				_data.Initialized -= Refresh;
+			}
 			_data = data;
 			// The label's authored text is kept as a format string, so it should contain "{0}"
 			// where the price goes. Initialize re-reads it, so a second call after the price was

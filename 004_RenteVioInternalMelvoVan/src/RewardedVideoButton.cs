@@ -42,9 +42,8 @@ namespace RenteVio.Internal.MelvoVan
         private void RewardedVideoServiceOnOnRewardedVideoAdRewarded(string rewardName, int amount,
             string placementName)
         {
-            // The reward name, amount and placement are dropped, and the callback fires for any
-            // rewarded ad the service reports, not only this placement.
-            OnRewardedVideoAdRewardedCallback?.Invoke();
+            // The reward name and amount are dropped; the callback fires only for this placement.
+            if (placementName == placement) OnRewardedVideoAdRewardedCallback?.Invoke();
         }
 
         /// <summary>

@@ -17,12 +17,13 @@ namespace RenteVio.Internal.DataBank.BasicTypes
         protected abstract void OnRaiseEvents(T value);
 
         /// <summary>
-        /// Only swaps the field; an enabled listener stays subscribed to the old asset until
-        /// disabled and enabled again.
+        /// Swaps the asset; an enabled listener moves its subscription from the old asset to the new one.
         /// </summary>
         public void SetData(D data)
         {
+            if (isActiveAndEnabled && m_data != null) m_data.Unsubscribe(OnRaiseEvents);
             m_data = data;
+            if (isActiveAndEnabled && m_data != null) m_data.Subscribe(OnRaiseEvents);
         }
 
         /// <summary>

@@ -20,7 +20,7 @@ namespace RenteVio.Internal.DataBank.Utilities
             data = scriptableData;
             // Pushes the current value before subscribing, so the label is correct straight away.
             if (onDataChanged != null && data != null)
-                onDataChanged.Invoke(format.Replace("$", data.Value.ToString()));
+                onDataChanged.Invoke(format.Replace("$", data.Value?.ToString()));
             if (data != null) data.Subscribe(OnDataChange);
         }
 
@@ -30,7 +30,7 @@ namespace RenteVio.Internal.DataBank.Utilities
                 data.Subscribe(OnDataChange);
 
             if (onDataChanged != null && data != null)
-                onDataChanged.Invoke(format.Replace("$", data.Value.ToString()));
+                onDataChanged.Invoke(format.Replace("$", data.Value?.ToString()));
         }
 
         /// <summary>

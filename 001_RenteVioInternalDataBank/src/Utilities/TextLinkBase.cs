@@ -13,11 +13,11 @@ namespace RenteVio.Internal.DataBank.Utilities
         public StringUnityEvent onDataChanged;
 
         /// <summary>
-        /// Every "$" is replaced. A null value throws on ToString.
+        /// Every "$" is replaced; a null value leaves the slot empty.
         /// </summary>
         protected virtual void OnDataChange(object obj)
         {
-            onDataChanged.Invoke(format.Replace("$", obj.ToString()));
+            onDataChanged.Invoke(format.Replace("$", obj?.ToString()));
         }
     }
 }

@@ -59,6 +59,7 @@ public class WinLoseTests : GameTest
         BeatTheBoss();
 
         Assert.Equal(1, stateCamp.childCount);
+        Assert.Equal(1f, stateCamp.GetChild(0).up.y, 3); // turned about the vertical, standing upright
         Assert.True(Shown("StateWinPopup"));
         Assert.Equal("100", Text("WinReward"));
         Assert.Equal("200", Text("WinAdReward"));
@@ -107,7 +108,7 @@ public class WinLoseTests : GameTest
     }
 
     [Fact]
-    public void TheRewardButtonWithNoAdAvailableAddsNothingAndKeepsThePopup()
+    public void TheRewardButtonWithNoAdAvailableAddsNothingAndKeepsThePopupAndALaterAdPays()
     {
         StartLevel();
         BeatTheBoss();
@@ -119,6 +120,12 @@ public class WinLoseTests : GameTest
 
         Assert.Equal(coins, Coins);
         Assert.True(Shown("StateWinPopup"));
+
+        HomaBelly.Instance.AdsAvailable = true;
+        Assert.True(EngineHost.Click("WinRewardButton"));
+        EngineHost.Step(1);
+        Assert.Equal(coins + 200, Coins);
+        Assert.False(Shown("StateWinPopup"));
     }
 
     [Fact]
@@ -195,11 +202,15 @@ public class WinLoseTests : GameTest
     }
 
     [Fact]
-    public void ReviveByAdRestoresTheBaseAndResumesPlay()
+    public void ReviveByAdAfterOneWithNoAdRestoresTheBaseAndResumesPlay()
     {
         StartLevel();
         var camp = UnityEngine.Object.FindObjectOfType<PlayerCampView>();
         DestroyTheCamp();
+        HomaBelly.Instance.AdsAvailable = false;
+        Assert.True(EngineHost.Click("ReviveButton"));
+        Assert.True(Shown("StateLosePopup"));
+        HomaBelly.Instance.AdsAvailable = true;
 
         Assert.True(EngineHost.Click("ReviveButton"));
         EngineHost.Step(1);

@@ -164,6 +164,10 @@ public class StateLosePopupMediator : BaseMediator
 	{
 		EventsManager.LogReviveButtonClick();
 
+		// The ad's end and failure are handled again, even after a failed one.
+		RemoveEvents();
+		AdsManager.RewardedEnd += ProcessReviveRewardedEnd;
+		AdsManager.RewardedFailed += ProcessRewardedFailed;
 		AdsManager.ShowRewarded(ReviveBaseAdName);
 	}
 
@@ -181,7 +185,8 @@ public class StateLosePopupMediator : BaseMediator
 	}
 
 	/// <summary>
-	/// As on the win pop-up, a failed rewarded ad ends this pop-up's ad handling.
+	/// As on the win pop-up, a failed rewarded ad ends this pop-up's ad handling until the revive
+	/// button is pressed again.
 	/// </summary>
 	private void ProcessRewardedFailed(AdInfo adInfo)
 	{

@@ -82,7 +82,7 @@ public class StateWinEffectView : BaseView
         var rotatedCamp = Instantiate(prefab.camp, cachedCampParent.transform);
         rotatedCamp.transform.localScale = Vector3.zero;
         rotatedCamp.transform.localPosition = rotatedCamp.transform.localPosition.Y(-stateMovingHeightY);
-        rotatedCamp.transform.rotation = Quaternion.Euler(randomRotation, 0, 0);
+        rotatedCamp.transform.rotation = Quaternion.Euler(0, randomRotation, 0);
         rotatedCamp.transform.DOScale(1, campScalingTime);
         rotatedCamp.SetActive(true);
         campSpringAnimator.SetTrigger(CampAppearHash);

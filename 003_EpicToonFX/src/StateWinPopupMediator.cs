@@ -8,8 +8,9 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// Mediator for the stage win popup. Ad callbacks are subscribed on every Show and removed on Hide
-/// or on a failed rewarded ad, so each shown popup handles at most one reward.
+/// Mediator for the stage win popup. Ad callbacks are subscribed on every Show and reward button
+/// press and removed on Hide or on a failed rewarded ad, so each shown popup handles at most one
+/// reward.
 /// </summary>
 public class StateWinPopupMediator : BaseMediator
 {
@@ -63,6 +64,7 @@ public class StateWinPopupMediator : BaseMediator
         PopupView.OnRewardButtonClick.RemoveListener(ProcessRewardButtonClick);
 
         ShowStateWinPopupSignal.RemoveListener(Show);
+        RemoveEvents();
     }
 
     private void Show(IEnemyState state)
@@ -123,7 +125,10 @@ public class StateWinPopupMediator : BaseMediator
         // winState and its prefab may be null, so a null level name is reported in that case.
         EventsManager.Instance.ReportRewardVideoStage(AdPlacements.Rewarded, winState?.LevelPrefab?.name);
 
-        // Ads video are playing
+        // Ads video are playing; the ad's end and failure are handled again, even after a failed one
+        RemoveEvents();
+        AdsManager.RewardedEnd += ProcessRewardedEnd;
+        AdsManager.RewardedFailed += ProcessRewardedFailed;
         AdsManager.ShowRewardedVideo(new List<RewardedVideoEvent>() { RewardedVideoEvent.Multiplyreward_x2 },
             AdsManager.AlternativeObject, AdPlacements.Rewarded);
     }

@@ -109,6 +109,7 @@ public class LevelPlayTests : GameTest
         Assert.Equal(new List<int> { 2, 3 }, waves);
         Assert.Equal(1, finished);
         Assert.Equal("Wave 2/2", Text("WaveNumber"));
+        Assert.Equal(0f, GameObject.Find("WavesProgress").GetComponent<UnityEngine.UI.Slider>().value);
 
         Enemy("Enemy3").ApplyDamage(100, null, DamageSourceType.Player);
         Enemy("Plane1").ApplyDamage(100, null, DamageSourceType.Player);

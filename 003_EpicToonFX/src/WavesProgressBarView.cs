@@ -127,9 +127,9 @@ public class WavesProgressBarView : BaseView
 	/// </summary>
 	public void ProcessWaveEnemySpawned()
 	{
-		// Kill the running pulse first so two scale tweens never fight. The new one starts from
-		// whatever scale the killed one reached.
-		currentScalingSequence?.Kill();
+		// Complete and kill the running pulse first so two scale tweens never fight. Its fill ends at
+		// the wave progress, and the new one starts from the normal scale.
+		currentScalingSequence?.Kill(true);
 		currentScalingSequence = DOTween.Sequence();
 		var progressBarRect = (RectTransform) progressBar.transform;
 		currentScalingSequence.Append(progressBarRect.DOScale(spawnScalingValue, spawnScalingSpeed));
@@ -157,6 +157,8 @@ public class WavesProgressBarView : BaseView
 	/// </summary>
 	public void ProcessWaveFinished()
 	{
+		// A running fill ends first, so it writes no old progress over the reset.
+		currentScalingSequence?.Kill(true);
 		progressBar.value = 0.0f;
 	}
 

@@ -26,7 +26,7 @@ public class Movement : MonoBehaviour
     
     private void Update()
     {
-        if (Input.GetMouseButton(0) || Input.touchCount > 0)
+        if (Input.GetMouseButton(0) || Input.GetMouseButtonUp(0) || Input.touchCount > 0)
         {
         #if UNITY_EDITOR || UNITY_EDITOR_64
             ProcessMouseAsTouch();

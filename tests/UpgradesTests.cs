@@ -225,6 +225,16 @@ public class UpgradesTests : GameTest
         // At full health the hero standing there pays nothing more.
         HeroTo("Camp", 2);
         Assert.Equal(70, Coins);
+
+        // A repair under ten coins, or of the last hit point, is paid once and heals the camp whole.
+        foreach (var damage in new[] { 5f, 1f })
+        {
+            Get<OnPlayerCampAttackedSignal>().Dispatch(damage);
+            HeroTo("Camp", 3);
+            Assert.True(camp.IsMaxHitPoints);
+        }
+        Assert.Equal(64, Coins);
+        Assert.Equal("0", Text("CampCoins"));
     }
 
     [Fact]

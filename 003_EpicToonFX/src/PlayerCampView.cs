@@ -231,10 +231,10 @@ public class PlayerCampView : BaseView, IPlayerCamp
         LockPaymentForTime(payDelayTime);
 
         int paidCount = 0;
-        // The price is split across ten coins with integer division, so the running total can fall
-        // short of the full price. For example, a price of 95 gives pieces of 9, and after all ten
-        // coins the total is 90.
-        int coinPieceAmount = GetCurrentFullHpRepairPrice() / 10;
+        // The price is split across ten coins with integer division, at least 1 a coin, so the
+        // running total can fall short of the full price. For example, a price of 95 gives pieces
+        // of 9, and after all ten coins the total is 90.
+        int coinPieceAmount = Math.Max(1, GetCurrentFullHpRepairPrice() / 10);
         for (int i = 0; i < 10; i++)
         {
             Transform coinTransform = CoinsPool.GetObject().transform;
@@ -315,10 +315,13 @@ public class PlayerCampView : BaseView, IPlayerCamp
 
     private void ProcessCoinPaid(int payAmount)
     {
-        // A camp within one hit point of max counts as fully healed. This dispatches the signal
-        // and stops the heal effect without changing health.
+        // A camp within one hit point of max counts as fully healed: it is set to max, the signal
+        // is dispatched and the heal effect stops.
         if (currentHitPoints >= maxHitPoints - 1)
         {
+            SetCurrentHitPoints(maxHitPoints);
+            DataManager.PlayerCampDataObject.CurrentHitPoints = currentHitPoints;
+            UpdateCoinsText();
             OnCampFullHealedSignal.Dispatch();
             healFx.Stop();
             healFx.gameObject.SetActive(false);

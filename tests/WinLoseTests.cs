@@ -63,6 +63,8 @@ public class WinLoseTests : GameTest
         Assert.Equal("100", Text("WinReward"));
         Assert.Equal("200", Text("WinAdReward"));
         Assert.False(Shown("PlayScreen"));
+        Assert.True(Shown("SelectHeroesPopup"));
+        Assert.True(Get<CommonOptions>().ShowProceedBtn);
     }
 
     [Fact]

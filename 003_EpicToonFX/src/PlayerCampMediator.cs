@@ -46,6 +46,7 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
             OnPlayerCampAttacked.AddListener (ProcessPlayerCampAttacked);
             ReviveBaseSignal.AddListener (ProcessRevive);
             CampStatsUpdatedSignal.AddListener (ProcessStatsUpdated);
+            ProcessLevelWinSignal.AddListener (ProcessLevelWin);
             SetCampSavedPosition ();
         }
         catch (Exception exception)
@@ -70,6 +71,7 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
             SpawnCampTowerPointsSignal.RemoveListener (SpawnCampTowerPoints);
             ReviveBaseSignal.RemoveListener (ProcessRevive);
             CampStatsUpdatedSignal.RemoveListener (ProcessStatsUpdated);
+            ProcessLevelWinSignal.RemoveListener (ProcessLevelWin);
         }
         catch (Exception exception)
         {

@@ -234,9 +234,9 @@ public partial class StatesManager
 
 		if (savedStateInfo == null)
 		{
-			CurrentEnemyState = States.Last();
+			CurrentEnemyState = (IEnemyState)GetCurrentPlayerState();
 			
-			CurrentEnemyStateNum = 0;
+			CurrentEnemyStateNum = States.IndexOf(CurrentEnemyState) + 1;
 			
 			if (DebugUtility.UseColorDebug)
 				Debug.LogError("Can't Find Saved State");
@@ -256,7 +256,7 @@ public partial class StatesManager
 		else
 		{
 			CurrentEnemyState = States.Find(state =>
-				String.Compare(savedStateInfo.Id, state.StateName, StringComparison.Ordinal) == 0);
+				String.Compare(savedStateInfo.Id, state.StateName, StringComparison.Ordinal) == 0) ?? States.First();
 		}
 		
 		//assign

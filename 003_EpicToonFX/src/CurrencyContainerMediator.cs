@@ -32,9 +32,9 @@ public class CurrencyContainerMediator : BaseMediator, ITriggerEventsListener
 
     public void OnTriggerEnterSent(Collider collider)
     {
-        // Only grid tiles can feed the container; any other collider is ignored before the
-        // component lookup.
-        if (!collider.CompareTag(GlobalHelper.TAG_GRID_TILE)) return;
+        // Only grid tiles can feed the container, and only once collecting is unlocked; any other
+        // collider is ignored before the component lookup.
+        if (!collider.CompareTag(GlobalHelper.TAG_GRID_TILE) || CurrencyContainerView.IsCollectingLocked) return;
 
         if (collider.TryGetComponent(out ITakeable takeable))
         {

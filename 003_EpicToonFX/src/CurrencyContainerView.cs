@@ -78,15 +78,16 @@ public class CurrencyContainerView : BaseView, ICurrencyContainer
         currencyObject.DOScale(1.25f, 0.25f).OnComplete(() => { currencyObject.DOScale(1f, 0.25f); });
         // The first leg covers 75% of the distance on each axis. For example, from x = 0 to a
         // target at x = 4 it ends at x = 3.
-        currencyObject.DOMoveX(Mathf.Lerp(currencyObject.position.x, targetTransform.position.x, 0.75f), 1f)
+        Tween movingX = currencyObject.DOMoveX(Mathf.Lerp(currencyObject.position.x, targetTransform.position.x, 0.75f), 1f)
             .SetDelay(Random.Range(CommonOptions.CoinDistribution.MinMaxPullingCoinDelay.x,
                 CommonOptions.CoinDistribution.MinMaxPullingCoinDelay.y))
             .SetEase(movingEaseX);
         // The Z leg has no delay and lasts half as long as the X leg, so the final approach starts
-        // from its completion while X may still be tweening.
+        // from its completion and ends the X leg if it is still tweening.
         currencyObject.DOMoveZ(Mathf.Lerp(currencyObject.position.z, targetTransform.position.z, 0.75f), 0.5f)
             .SetEase(movingEaseZ).OnComplete(() =>
             {
+                movingX.Kill();
                 // Target positions are read when this leg starts, so the coin follows a player who
                 // has moved.
                 currencyObject.DOMoveX(targetTransform.position.x, 0.25f);

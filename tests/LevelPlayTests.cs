@@ -126,8 +126,10 @@ public class LevelPlayTests : GameTest
         Assert.True(Enemy("Boss1").IsAttackingCamp);
     }
 
-    [Fact]
-    public void EnemiesGoForTheCampHitItAreKnockedBackAndStayToBeKilled()
+    [Theory]
+    [InlineData(0f)]
+    [InlineData(12f)] // the camp point and the enemy on high ground
+    public void EnemiesGoForTheCampHitItAreKnockedBackAndStayToBeKilled(float height)
     {
         StartLevel();
         float campDamage = 0;
@@ -136,15 +138,16 @@ public class LevelPlayTests : GameTest
         float campHitPoints = camp.HealthData.CurrentHealth;
         Put(Hero, -30, 0);
         var enemy = Enemy("Enemy1");
-        Put(enemy, 0, 2);
+        enemy.transform.position = new Vector3(0, height, 2);
+        var campPoint = camp.transform.position + Vector3.up * height;
 
-        enemy.StartAttackCamp(camp.transform.position, 0, 0, false);
+        enemy.StartAttackCamp(campPoint, 0, 0, false);
         EngineHost.Step(3.5f); // 0.5 s fade-in, up to 2.5 s walk at the slowest speed, the 0.2 s knock
 
         Assert.Equal(4f, campDamage);
         Assert.Equal(campHitPoints - 4, camp.HealthData.CurrentHealth);
         // knocked back from the camp point past its attack distance, still in play
-        Assert.InRange(Vector3.Distance(enemy.transform.position, camp.transform.position), 2.5f, 3.5f);
+        Assert.InRange(Vector3.Distance(enemy.transform.position, campPoint), 2.5f, 3.5f);
         enemy.ApplyDamage(1000, null, DamageSourceType.Player);
         EngineHost.Frame();
         Assert.True(enemy.IsDead);
@@ -207,6 +210,14 @@ public class LevelPlayTests : GameTest
         EngineHost.Step(1.5f);
         Assert.Equal(20f, EngineHost.GetField<float>(enemy, "currentHitPoints"), 0);
         Assert.Equal(0f, enemy.BurningDuration);
+
+        // a second burn while the first still burns takes its place: one burn ticks at a time
+        enemy.ApplyEffect(DamageEffectType.Burning, 0, 2);
+        EngineHost.Step(1.1f);
+        float hitPoints = EngineHost.GetField<float>(enemy, "currentHitPoints");
+        enemy.ApplyEffect(DamageEffectType.Burning, 0, 2);
+        EngineHost.Step(0.7f); // its tick at once and three more
+        Assert.Equal(4 * 4f / 6, hitPoints - EngineHost.GetField<float>(enemy, "currentHitPoints"), 3);
     }
 
     [Fact]
@@ -405,6 +416,46 @@ public class LevelPlayTests : GameTest
         EngineHost.Step(60);
 
         Assert.Equal(1, bombs);
+    }
+
+    [Fact]
+    public void ABulletFollowsItsTargetAndASplashBulletHitsItsTargetToo()
+    {
+        StartLevel();
+        Put(Hero, -30, 0);
+        var enemy = Enemy("Enemy1");
+        Put(enemy, 10, 10);
+        var firePoint = new GameObject("FirePoint").transform;
+        firePoint.position = new Vector3(10, 0, 0);
+        var shot = new SpawnBulletModel { FirePosition = firePoint, TargetEnemy = enemy, CustomDamage = 10, BulletPrefab = BulletType.DefaultBullet };
+
+        Get<SpawnBulletSignal>().Dispatch(shot);
+        EngineHost.Frame();
+        Put(enemy, 13, 10); // the target moves on
+        EngineHost.Step(1);
+        Assert.Equal(20f, EngineHost.GetField<float>(enemy, "currentHitPoints"));
+
+        Get<SpawnBulletSignal>().Dispatch(shot);
+        EngineHost.SetField(GameObject.Find("Bullets").GetComponentInChildren<BulletView>(), "splashRadius", 2f);
+        EngineHost.Step(1);
+        Assert.Equal(10f, EngineHost.GetField<float>(enemy, "currentHitPoints"));
+        Assert.Equal(1, Get<BulletsPool>().Pools[BulletType.DefaultBullet].CountInactive);
+    }
+
+    [Fact]
+    public void ABroodEnemyWithABoneThatHasNoColliderComesOutToBeShot()
+    {
+        StartLevel();
+        Put(Hero, -30, 0);
+        Get<EnemyOptions>().Prefab.transform.Find("Body").gameObject.AddComponent<Rigidbody>(); // a ragdoll bone with no collider
+
+        Enemy("Spider1").ApplyDamage(1000, null, DamageSourceType.Tower);
+        EngineHost.Frame();
+        Put(Hero, 2, 30);
+        EngineHost.Step(0.2f);
+
+        Assert.Equal(2, Get<EnemiesPool>().Enemies.Count);
+        Assert.All(Get<EnemiesPool>().Enemies, brood => Assert.Contains(brood, Hero.EnemiesInAttackRange)); // the hero finds them to shoot
     }
 
     [Fact]

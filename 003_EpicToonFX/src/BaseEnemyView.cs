@@ -238,7 +238,7 @@ public class BaseEnemyView : BaseView, IEnemy
     /// </summary>
     protected virtual void CollectBodies()
     {
-        if (ragdollBodies != null) return;
+        if (ragdollBodies != null && ragdollBodies.Length > 0) return;
 
         ragdollBodies = GetComponentsInChildren<Rigidbody>();
         ragdollColliders = new Collider[ragdollBodies.Length];
@@ -263,7 +263,7 @@ public class BaseEnemyView : BaseView, IEnemy
 
         foreach (Collider collider in ragdollColliders)
         {
-            collider.enabled = false;
+            if (collider != null) collider.enabled = false;
         }
 
         GetComponent<Rigidbody>().isKinematic = false;
@@ -741,18 +741,17 @@ public class BaseEnemyView : BaseView, IEnemy
     }
 
     /// <summary>
-    /// For Fast_Tolerance, effects are only shown through their fx. currentEffect is not updated
-    /// and movement is not changed.
+    /// For Fast_Tolerance, effects are only shown through their fx; movement is not changed.
     /// </summary>
     protected virtual void ApplyEffectLogic(DamageEffectType type, float amount = 0.0f, float duration = 0.0f)
     {
+        currentEffect = type;
+
         if (this.type == EnemyType.Fast_Tolerance)
         {
             CheckDamageEffectFx();
             return;
         }
-
-        currentEffect = type;
         
         CheckDamageEffectFx();
 
@@ -919,12 +918,12 @@ public class BaseEnemyView : BaseView, IEnemy
             ApplyDamage(actualDamageAmount, transform, DamageSourceType.PlayerProjectile);
             SpawnDamageFxSignal.Dispatch(new SpawnDamageFxModel(PooledFxType.EnemyBurnFx, transform, transform, 0));
 
-            burningRoutine = null;
-
             // Each pass counts as 1.2 s against duration even though its waits add up to 1.0 s.
             // With duration 2 the loop runs twice (2, then 0.8, then -0.4).
             duration -= 1.2f;
         }
+
+        burningRoutine = null;
 
         // After the last tick the effect is cleared, which restores spline speed and animator
         // speed.

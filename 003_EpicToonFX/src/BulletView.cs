@@ -159,8 +159,8 @@ public class BulletView : BaseView, IBullet {
 
 	public void ShootToTarget(IEnemy target) {
 		shootPosition = transform.position;
-		// Aim is set only here. Translate moves along local forward, so the bullet keeps this
-		// heading.
+		// Aim is set here and again each frame as the target moves. Translate moves along local
+		// forward.
 		transform.LookAt(target.LookAtPoint);
 
 		Target = target;
@@ -216,6 +216,7 @@ public class BulletView : BaseView, IBullet {
 		}
 		else {
 			float distance = Vector3.Distance(transform.position, Target.LookAtPoint.position);
+			transform.LookAt(Target.LookAtPoint);
 
 			// The step scales with the remaining distance, so the bullet slows as it closes in.
 			// With speed 2 and a 0.02 s frame, it moves 0.4 at 10 units away and 0.04 at 1 unit.
@@ -328,6 +329,7 @@ public class BulletView : BaseView, IBullet {
 		if ((sourceType == DamageSourceType.Player && Target.Camp != UnitsCamp.Player)
 		    || (sourceType == DamageSourceType.Enemy && Target.Camp != UnitsCamp.Enemy)) {
 			if (splashRadius > 0) {
+				ApplyBulletDamage();
 				ApplySplashDamage();
 				ClearTrail();
 				CheckNextOrRelease();
@@ -351,6 +353,7 @@ public class BulletView : BaseView, IBullet {
 		if ((sourceType == DamageSourceType.Player && Target.Camp != UnitsCamp.Player)
 		    || (sourceType == DamageSourceType.Enemy && Target.Camp != UnitsCamp.Enemy)) {
 			if (splashRadius > 0) {
+				ApplyBulletDamage();
 				ApplySplashDamage();
 				ClearTrail();
 				CheckNextOrRelease();

@@ -722,8 +722,7 @@ namespace Host
             EngineHost.SetField(spider, "spawnType", EnemyType.Default);
             EngineHost.SetField(spider, "spawnRadius", 2f);
             // A plane: it flies over the camp at 8-8.5 m (out of the hero's 8 m pull, in its 10 m range from under the
-            // circle), circles it (a turn in 4 s) and drops a bomb each turn. As slow as a soldier: bullets keep the
-            // heading they were fired on, so they miss a faster target.
+            // circle), circles it (a turn in 4 s) and drops a bomb each turn. As slow as a soldier.
             var plane = Enemy<PlaneEnemyView>("Plane" + number, waves[1].transform, place + new Vector3(0, 0, 4), EnemyType.Plane);
             EngineHost.SetField(plane, "minMaxFlyingSpeed", new Vector2(2, 3));
             EngineHost.SetField(plane, "minMaxMovingSpeed", new Vector2(2, 3)); // the hero's sighting keeps its pace

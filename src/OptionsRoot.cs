@@ -3,7 +3,7 @@ using strange.extensions.injector.api;
 using UnityEngine;
 
 /// <summary>
-/// Bound by TryShowRateUsSignal's neighbours? No: holds option components that BindOptions maps
+/// Holds option components that BindOptions maps
 /// into injection.
 /// </summary>
 public class OptionsRoot : MonoBehaviour

@@ -28,7 +28,7 @@ public class PlayerOptions : BaseOptions
     [Header("Currency Options")] 
     public int DefaultGoldAmount;
     /// <summary>
-    /// X and Y form a pair of integer bounds for the coin payment step; the code shown does not use
+    /// X and Y form a pair of integer bounds for the coin payment step; nothing in the game reads
     /// them.
     /// </summary>
     public Vector2Int MinMaxPayCoinStep;

@@ -84,7 +84,7 @@ public class RemoteConfigOptions : BaseOptions
     }
 
     /// <summary>
-    /// Always returns null in this code, and nothing shown calls it.
+    /// Always returns null, and nothing calls it.
     /// </summary>
     private List<LevelConfig> GetParsedLevelConfig()
     {

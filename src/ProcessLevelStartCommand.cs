@@ -15,8 +15,8 @@ public class ProcessLevelStartCommand : Command
 	{
 		// The level, hero, map, boost flags and advanced-mode flag are all captured at the moment
 		// play starts.
-		StartLevel value = new StartLevel(this.GameModel.Level, this.GameModel.SelectedHero.ToString(), this.GameModel.SelectedMap, this.GameModel.IsCoinsBoosted, this.GameModel.IsXpBoosted, this.GameModel.IsAdvancedMode);
-		this.EventsManager.AddEvent<StartLevel>(value);
+		StartLevel startLevel = new StartLevel(this.GameModel.Level, this.GameModel.SelectedHero.ToString(), this.GameModel.SelectedMap, this.GameModel.IsCoinsBoosted, this.GameModel.IsXpBoosted, this.GameModel.IsAdvancedMode);
+		this.EventsManager.AddEvent<StartLevel>(startLevel);
 		// Sending straight after adding means this event is flushed immediately rather than
 		// waiting for a later batch.
 		this.EventsManager.SendEvents();

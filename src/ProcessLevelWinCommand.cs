@@ -9,8 +9,8 @@ public class ProcessLevelWinCommand : Command
 	{
 		// The timing, map, level and hero reported here are read from EventsManager, not from the
 		// game model.
-		CompleteLevel value = new CompleteLevel(this.EventsManager.StartTime, this.EventsManager.TotalTime, this.EventsManager.Map, this.EventsManager.Level, this.EventsManager.Hero);
-		this.EventsManager.AddEvent<CompleteLevel>(value);
+		CompleteLevel completeLevel = new CompleteLevel(this.EventsManager.StartTime, this.EventsManager.TotalTime, this.EventsManager.Map, this.EventsManager.Level, this.EventsManager.Hero);
+		this.EventsManager.AddEvent<CompleteLevel>(completeLevel);
 		this.EventsManager.SendEvents();
 	}
 }

@@ -12,12 +12,12 @@ public class ProcessStateLoseCommand : Command
 	{
 		// Records whether the main menu state is active, so a loss reached from the menu sends no
 		// analytics event.
-		bool flag = false;
+		bool isInMainMenu = false;
 		for (int i = 0; i < this.StatesManager.CurrentState.Count; i++)
 		{
 			if (this.StatesManager.CurrentState[i] == StatesManager.State.MainMenu)
 			{
-				flag = true;
+				isInMainMenu = true;
 				break;
 			}
 		}
@@ -25,10 +25,10 @@ public class ProcessStateLoseCommand : Command
 		// state.
 		this.StatesManager.RemoveState(StatesManager.State.Paused);
 		this.StatesManager.SetState(StatesManager.State.Loss);
-		if (!flag)
+		if (!isInMainMenu)
 		{
-			FailLevel value = new FailLevel(this.EventsManager.StartTime, this.EventsManager.TotalTime, this.EventsManager.Map, this.EventsManager.Level, this.EventsManager.Hero);
-			this.EventsManager.AddEvent<FailLevel>(value);
+			FailLevel failLevel = new FailLevel(this.EventsManager.StartTime, this.EventsManager.TotalTime, this.EventsManager.Map, this.EventsManager.Level, this.EventsManager.Hero);
+			this.EventsManager.AddEvent<FailLevel>(failLevel);
 			this.EventsManager.SendEvents();
 		}
 	}

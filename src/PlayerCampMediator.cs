@@ -284,9 +284,8 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
             // given to Configure, so the two lists have to share one order.
             var _indexToAssign = DataPath.All.FindIndex (value => value.StatsName == _campStatsName);
             var _currentCampStatsInfo = GameModel.PlayerData.CurrentCampStatsInfo.Find (value => value.Stats_name == _campStatsName);
-            var _selectedValue = 0f;
 
-            _selectedValue = StatsHelper.GetStatsValue (
+            var _selectedValue = StatsHelper.GetStatsValue (
                 _campStatsInfo.fight_power,
                 _campStatsInfo.defense,
                 _campStatsInfo.health, "0,0",

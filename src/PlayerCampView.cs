@@ -313,7 +313,7 @@ public class PlayerCampView : BaseView, IPlayerCamp
 
     #region Working Methods
 
-    private void ProcessCoinPaid(int payAmount)
+    private void ProcessCoinPaid(int paidCount)
     {
         // A camp within one hit point of max counts as fully healed: it is set to max, the signal
         // is dispatched and the heal effect stops.
@@ -328,12 +328,12 @@ public class PlayerCampView : BaseView, IPlayerCamp
             return;
         }
 
-        if (payAmount > 0)
+        if (paidCount > 0)
         {
-            int paidAmount = GetCurrentFullHpRepairPrice() - payAmount;
+            int remainingPrice = GetCurrentFullHpRepairPrice() - paidCount;
             // Each paid coin restores one hit point. Once the remaining price is 1 or less, the
             // camp jumps straight to max so rounding cannot leave it short.
-            currentHitPoints = paidAmount <= 1 ? maxHitPoints : Mathf.Min(maxHitPoints, currentHitPoints + 1);
+            currentHitPoints = remainingPrice <= 1 ? maxHitPoints : Mathf.Min(maxHitPoints, currentHitPoints + 1);
             DataManager.PlayerCampDataObject.CurrentHitPoints = currentHitPoints;
 
             hitpointsBar.SetProgress(currentHitPoints / maxHitPoints);
@@ -387,8 +387,8 @@ public class PlayerCampView : BaseView, IPlayerCamp
 
     private float GetCurrentPayStreakValue()
     {
-        var datahelpserv = Services.GetService<IDataHelpService>();
-        var level = datahelpserv.GetCurrentUpgradeValue(ReferenceRepository.CampPayStreakUpgradeStatsInfo.StatId);
+        var dataHelpService = Services.GetService<IDataHelpService>();
+        var level = dataHelpService.GetCurrentUpgradeValue(ReferenceRepository.CampPayStreakUpgradeStatsInfo.StatId);
 
         if (level == 0)
             return 1;

@@ -307,9 +307,7 @@ public class PlayerCharacterView : BaseView, IPlayer
             {
                 lastShootTime = Time.time;
 
-                var startPointPosition = currentWeapon.StartPoint.position;
-
-                var spawnBulletMetaData = new SpawnBulletModel()
+                var spawnBulletModel = new SpawnBulletModel()
                 {
                     FirePosition = currentWeapon.StartPoint,
                     TargetEnemy = targetEnemy,
@@ -317,7 +315,7 @@ public class PlayerCharacterView : BaseView, IPlayer
                     BulletPrefab = currentWeaponInfo.BulletType
                 };
 
-                SpawnBulletSignal.Dispatch(spawnBulletMetaData);
+                SpawnBulletSignal.Dispatch(spawnBulletModel);
             }
         }
         else

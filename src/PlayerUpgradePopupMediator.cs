@@ -175,8 +175,6 @@ public class PlayerUpgradePopupMediator : BaseMediator
             DataManager.GameData.adsData.SaveLastRewardedWatch(DateTime.UtcNow.AddMilliseconds(-rewardedBreakInMs).Ticks);
         }
 
-        int totalGoldUnlocked = StatsHelper.GetTotalGoldUnlocked();
-        
         CurrencyManager.Save();
         DataManager.SaveData();
         ServiceLocator.Instance.GameModel.SetCurrentCarForHighestStage();

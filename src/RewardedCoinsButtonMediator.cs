@@ -96,7 +96,7 @@ public class RewardedCoinsButtonMediator: BaseMediator
     {
         // Every rewarded ad raises these shared events; only ads shown under this button's name
         // credit coins.
-        if ("rewarded_coins_button_ad" == adInfo.Tag)
+        if (RewardedCoinsAdName == adInfo.Tag)
         {
             var currency = CurrencyManager.GetCurrency(CurrencyType.Coins);
             currency.IncreaseAmount(

@@ -189,8 +189,7 @@ namespace RenteVio.Internal.MetaSystems
         #region Private API
         private ProductEntry GetProduct(string productId)
         {
-            var product = productCatalog.Find(x => x.productId == productId);
-            return(product);
+            return productCatalog.Find(x => x.productId == productId);
         }
 
         private SubscriptionData GetSubscription(string productId)

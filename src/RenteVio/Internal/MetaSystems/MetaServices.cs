@@ -6,7 +6,7 @@ namespace RenteVio.Internal.MetaSystems
     /// <summary>
     /// Service that helps to perform store related actions like purchasing, reading products and more
     /// </summary>
-    [CreateAssetMenu(fileName = "Meta Services", menuName = "RenteVio/MetaSystems/Meta Services")]
+    [CreateAssetMenu(fileName = "Meta Services", menuName = Constants.ToolPath + "/Meta Services")]
     public class MetaServices : ScriptableObject
     {
         [SerializeField]
@@ -48,7 +48,7 @@ namespace RenteVio.Internal.MetaSystems
             _instance = Resources.Load<MetaServices>("MetaServices");
             if (_instance == null)
             {
-                // Ensure Market Services Asset always exist
+                // Ensure Meta Services Asset always exist
                 _instance = CreateInstance<MetaServices>();
             }
 

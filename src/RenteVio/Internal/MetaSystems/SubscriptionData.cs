@@ -5,7 +5,7 @@ namespace RenteVio.Internal.MetaSystems
 	using System;
 	using System.Linq;
 
-	[CreateAssetMenu(fileName = "SubscriptionData", menuName = "RenteVio/MetaSystems/SubscriptionData")]
+	[CreateAssetMenu(fileName = "SubscriptionData", menuName = Constants.ToolPath + "/SubscriptionData")]
 	public class SubscriptionData : ScriptableObject
 	{
 		/// <summary>

@@ -63,7 +63,7 @@ namespace RenteVio.Internal.MetaSystems
             RefreshProduct();
         }
 
-        private void OnProductPurchased(string obj)
+        private void OnProductPurchased(string productId)
         {
             RefreshProduct();
         }

@@ -29,7 +29,7 @@ namespace RenteVio.Internal.DataBank
         /// </summary>
         protected virtual void OnDisable() => SceneManager.sceneLoaded -= OnAnySceneLoaded;
 
-        private void OnAnySceneLoaded(Scene arg0, LoadSceneMode arg1)
+        private void OnAnySceneLoaded(Scene scene, LoadSceneMode mode)
         {
             if(!anySceneLoaded)
             {

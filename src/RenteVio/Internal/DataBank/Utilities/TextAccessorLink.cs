@@ -13,9 +13,9 @@ namespace RenteVio.Internal.DataBank.Utilities
         {
             // Clears data before unsubscribing, so a callback raised during the swap sees no
             // accessor.
-            var f = data;
+            var previous = data;
             data = null;
-            if (f != null) f.Unsubscribe(OnDataChange);
+            if (previous != null) previous.Unsubscribe(OnDataChange);
             data = accessor;
             // Pushes the new value once right away, then subscribes for later changes.
             if (onDataChanged != null && data != null)

@@ -14,9 +14,9 @@ namespace RenteVio.Internal.DataBank.Utilities
         {
             // Unhooks the old asset before taking the new one, so a single subscription is held at
             // a time.
-            var f = data;
+            var previous = data;
             data = null;
-            if (f != null) f.Unsubscribe(OnDataChange);
+            if (previous != null) previous.Unsubscribe(OnDataChange);
             data = scriptableData;
             // Pushes the current value before subscribing, so the label is correct straight away.
             if (onDataChanged != null && data != null)

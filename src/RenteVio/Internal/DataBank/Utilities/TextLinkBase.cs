@@ -15,9 +15,9 @@ namespace RenteVio.Internal.DataBank.Utilities
         /// <summary>
         /// Every "$" is replaced; a null value leaves the slot empty.
         /// </summary>
-        protected virtual void OnDataChange(object obj)
+        protected virtual void OnDataChange(object value)
         {
-            onDataChanged.Invoke(format.Replace("$", obj?.ToString()));
+            onDataChanged.Invoke(format.Replace("$", value?.ToString()));
         }
     }
 }

@@ -28,11 +28,11 @@ namespace RenteVio.Internal.DataBank.BasicTypes
             OnChangedMethod();
         }
 
-        public void Concatenate(string obj)
+        public void Concatenate(string text)
         {
             // Appending to a null value yields just the argument, since string concatenation
             // treats null as empty.
-            _value = _value + obj;
+            _value = _value + text;
             OnChangedMethod();
         }
 

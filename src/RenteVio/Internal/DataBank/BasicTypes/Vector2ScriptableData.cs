@@ -20,15 +20,15 @@ namespace RenteVio.Internal.DataBank.BasicTypes
         /// <summary>
         /// The Vector3 position is narrowed to x and y, dropping z.
         /// </summary>
-        public void Set(Transform position)
+        public void Set(Transform transform)
         {
-            _value = position.position;
+            _value = transform.position;
             OnChangedMethod();
         }
 
-        public void Add(Vector2 vector3)
+        public void Add(Vector2 vector2)
         {
-            _value = Value + vector3;
+            _value = Value + vector2;
             OnChangedMethod();
         }
 

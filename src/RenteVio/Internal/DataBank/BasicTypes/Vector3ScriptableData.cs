@@ -19,9 +19,9 @@ namespace RenteVio.Internal.DataBank.BasicTypes
         /// <summary>
         /// Sets the value to the transform's position.
         /// </summary>
-        public void Set(Transform position)
+        public void Set(Transform transform)
         {
-            _value = position.position;
+            _value = transform.position;
             OnChangedMethod();
         }
 

@@ -24,7 +24,7 @@ namespace RenteVio.Internal.DataBank
         /// <summary>
         /// The scriptable name if <see cref="UseNameAsKey"/> is set, otherwise generated using hashcode.
         /// </summary>
-        public object Key => UseNameAsKey ? (object)name : GetHashCode();
+        public object Key => UseNameAsKey ? name : GetHashCode();
 
         #endregion
         

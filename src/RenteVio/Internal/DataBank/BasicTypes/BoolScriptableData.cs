@@ -28,7 +28,7 @@ namespace RenteVio.Internal.DataBank.BasicTypes
         /// </summary>
         public void Toggle()
         {
-            Set(InternalGet() ? false : true);
+            Set(!InternalGet());
         }
     }
 }

@@ -5,7 +5,7 @@ using Object = System.Object;
 namespace RenteVio.Internal.DataBank
 {
     /// <summary>
-    /// A base accessor for <see cref="IData"/> via a <see cref="IKey"/>.
+    /// A base accessor for <see cref="IData{T}"/> via a <see cref="IKey"/>.
     /// </summary>
     [Serializable]
     public class DataAccessor:
@@ -43,7 +43,7 @@ namespace RenteVio.Internal.DataBank
             #region Private fields
 
             /// <summary>
-            /// Serialised reference to <see cref="BlackboardData.DataName"/>
+            /// Serialised key of the referenced asset (<see cref="ReferenceBase.Key"/>)
             /// </summary>
             [SerializeField]
             protected string dataKey;
@@ -52,7 +52,7 @@ namespace RenteVio.Internal.DataBank
         }
     
     /// <summary>
-    /// A string accessor for <see cref="RenteVio.DataBank.IData"/> via a key.
+    /// A string accessor for <see cref="IData{T}"/> via a key.
     /// </summary>
     [Serializable]
     public class DataAccessor<T>:

@@ -36,7 +36,7 @@ namespace RenteVio.Internal.DataBank
         #region Private fields
 
         /// <summary>
-        /// Serialised reference to <see cref="BlackboardData.DataName"/>
+        /// Serialised key of the referenced asset (<see cref="ReferenceBase.Key"/>)
         /// </summary>
         [SerializeField]
         protected string eventKey;

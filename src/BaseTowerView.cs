@@ -67,7 +67,7 @@ public class BaseTowerView : BaseView, ITower
     [SerializeField]
     protected float hidingAnimTime;
 
-    protected Sequence stopShootingSequnce;
+    protected Sequence stopShootingSequence;
 
     protected Vector3 minIdleRotation;
     protected Vector3 maxIdleRotation;
@@ -125,7 +125,7 @@ public class BaseTowerView : BaseView, ITower
     {
         this.triggerEventsSender.Listener = null;
         this.idleSequence?.Kill();
-        this.stopShootingSequnce?.Kill();
+        this.stopShootingSequence?.Kill();
         this.EnemiesInAttackRange.Clear();
     }
 
@@ -179,12 +179,12 @@ public class BaseTowerView : BaseView, ITower
             );
 
             // The gun fires once it points within AimingEpsilon degrees of the target, on either side.
-            if ((double)Mathf.Abs(Vector3.SignedAngle(this.gunTransform.forward, this.targetDirection, Vector3.up)) < (double)this.AimingEpsilon)
+            if (Mathf.Abs(Vector3.SignedAngle(this.gunTransform.forward, this.targetDirection, Vector3.up)) < this.AimingEpsilon)
                 this.ProcessShoot();
 
             // An enemy outside attackRange is dropped even while its collider is still inside the
             // trigger.
-            if (Vector3.Distance(base.transform.position, this.targetEnemy.Transform.position) > (double)this._playerOptions.attackRange)
+            if (Vector3.Distance(base.transform.position, this.targetEnemy.Transform.position) > this._playerOptions.attackRange)
             {
                 this.triggerEventsSender.RemoveFromCollider(this.targetEnemy.Transform.GetComponent<Collider>());
                 this.EnemiesInAttackRange.Remove(this.targetEnemy);
@@ -198,7 +198,7 @@ public class BaseTowerView : BaseView, ITower
 
         if (this.EnemiesInAttackRange.Count > 0)
         {
-            float num1 = Mathf.Infinity;
+            float minSqrDistance = Mathf.Infinity;
             foreach (IEnemy enemy in this.EnemiesInAttackRange)
             {
                 if (enemy == null)
@@ -206,10 +206,10 @@ public class BaseTowerView : BaseView, ITower
                     continue;
                 }
                 // Squared distance is enough to compare, so the square root is skipped.
-                float num2 = Vector3.SqrMagnitude(this.firePoint.position - enemy.Transform.position);
-                if (num1 > (double)num2)
+                float sqrDistance = Vector3.SqrMagnitude(this.firePoint.position - enemy.Transform.position);
+                if (minSqrDistance > sqrDistance)
                 {
-                    num1 = num2;
+                    minSqrDistance = sqrDistance;
                     this.targetEnemy = enemy;
                 }
             }
@@ -219,13 +219,13 @@ public class BaseTowerView : BaseView, ITower
                 this.spawnBulletModel.TargetEnemy = this.targetEnemy;
             }
         }
-        // The rest runs only while hidden; the target is then kept only while stopShootingSequnce
+        // The rest runs only while hidden; the target is then kept only while stopShootingSequence
         // is playing.
         if (this.IsShown)
         {
             return;
         }
-        if (this.stopShootingSequnce == null || !this.stopShootingSequnce.IsPlaying())
+        if (this.stopShootingSequence == null || !this.stopShootingSequence.IsPlaying())
         {
             this.targetEnemy = null;
         }
@@ -272,7 +272,7 @@ public class BaseTowerView : BaseView, ITower
         // The factor is between 0.1 and 2. It also multiplies idleRotationAngles itself, so
         // scaling builds up over calls; for example, factors 2 and 2 give four times the set
         // value.
-        float num = UnityEngine.Random.Range(0.1f, 2f);
+        float factor = UnityEngine.Random.Range(0.1f, 2f);
         this.minIdleRotation = new Vector3(
             0.0f,
             Mathf.Min(-this.idleRotationAngles, this.idleRotationAngles) / 2.0f,
@@ -283,16 +283,16 @@ public class BaseTowerView : BaseView, ITower
             Mathf.Max(-this.idleRotationAngles, this.idleRotationAngles) / 2.0f,
             0.0f
         );
-        this.minIdleRotation *= num;
-        this.maxIdleRotation *= num;
-        this.idleRotationAngles *= num;
+        this.minIdleRotation *= factor;
+        this.maxIdleRotation *= factor;
+        this.idleRotationAngles *= factor;
     }
 
     protected virtual void ProcessShoot()
     {
         // The delay between shots is the shared shoot delay plus this tower's reload time; a shot
         // exactly at the limit is skipped.
-        if ((double)Time.time - (double)this.lastShootTime <= (this.PlayerOptions.shootDelayPerShoot + this.reloadTime))
+        if (Time.time - this.lastShootTime <= (this.PlayerOptions.shootDelayPerShoot + this.reloadTime))
         {
             return;
         }

@@ -121,7 +121,7 @@ public class EnemiesStateMediator : BaseMediator
 		    return;
 	    }
 
-	    if (!enemy.ShouldRepsawn)
+	    if (!enemy.ShouldRespawn)
 	    {
 			var reasigned = EnemiesStateView.TryReassingAttack(enemy);
 			if (!reasigned)
@@ -138,7 +138,7 @@ public class EnemiesStateMediator : BaseMediator
 	    view.gameObject.SetActive(false);
 	    var tween = DG.Tweening.DOVirtual.DelayedCall(5, () =>
 	    {
-		    enemy.ResetEnemyAtributes();
+		    enemy.ResetEnemyAttributes();
 		    view.gameObject.SetActive(true);
 	    });
 	    

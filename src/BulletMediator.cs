@@ -41,7 +41,7 @@ public class BulletMediator : BaseMediator {
 		IEnemy nextTarget = GameModel.GetTargetsListInRadius(desiredCamp,
 				BulletView.SequenceTargetsRadius,
 				BulletView.transform.position)
-			.GetRandomItemInList(BulletView.PreviousTargets) as IEnemy;
+			.GetRandomItemInList(BulletView.PreviousTargets);
 
 		if (nextTarget != null) {
 			BulletView.ShootToTarget(nextTarget);

@@ -2,6 +2,7 @@ using strange.extensions.signal.impl;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Variables;
 using Random = UnityEngine.Random;
 
 /// <summary>
@@ -141,7 +142,7 @@ public class BulletView : BaseView, IBullet {
 		base.Awake();
 
 		// If no layer named "Enemies" exists, the mask is 0 and the overlap queries find nothing.
-		EnemyLayerMask = LayerMask.GetMask("Enemies");
+		EnemyLayerMask = LayerMask.GetMask(Layers.Enemy);
 	}
 
 	public void ShootToDirection(Vector3 direction) {
@@ -226,10 +227,10 @@ public class BulletView : BaseView, IBullet {
 				ProcessTargetReached();
 			}
 			else {
-				float distanceSqrMagnitude = (transform.position - shootPosition).magnitude;
+				float travelledDistance = (transform.position - shootPosition).magnitude;
 
 				// Travel from shootPosition beyond lifeTimeDistance ends the flight with no hit.
-				if (distanceSqrMagnitude >= lifeTimeDistance) {
+				if (travelledDistance >= lifeTimeDistance) {
 					ReleaseToPool();
 				}
 			}
@@ -246,7 +247,7 @@ public class BulletView : BaseView, IBullet {
 		// Below 0.5 reach a forward ray is cast. Otherwise a sphere overlap picks the nearest
 		// living enemy.
 		if (damagingDistance < 0.5f) {
-			int layerMask = LayerMask.GetMask("Enemies");
+			int layerMask = LayerMask.GetMask(Layers.Enemy);
 
 			Ray ray = new Ray(transform.position, transform.forward);
 
@@ -263,9 +264,9 @@ public class BulletView : BaseView, IBullet {
 				}
 			}
 			else {
-				float distanceSqrMagnitude = (transform.position - shootPosition).magnitude;
+				float travelledDistance = (transform.position - shootPosition).magnitude;
 
-				if (distanceSqrMagnitude >= lifeTimeDistance) {
+				if (travelledDistance >= lifeTimeDistance) {
 					ReleaseToPool();
 				}
 			}
@@ -300,9 +301,9 @@ public class BulletView : BaseView, IBullet {
 				ProcessTargetReached();
 			}
 			else {
-				float distanceSqrMagnitude = (transform.position - shootPosition).magnitude;
+				float travelledDistance = (transform.position - shootPosition).magnitude;
 
-				if (distanceSqrMagnitude >= lifeTimeDistance) {
+				if (travelledDistance >= lifeTimeDistance) {
 					ReleaseToPool();
 				}
 			}
@@ -318,9 +319,7 @@ public class BulletView : BaseView, IBullet {
 
 		float totalTime = ((movingSpeed / damagingDistance) * Time.deltaTime) + reloadTime;
 
-		float dps = (damageDps * movingSpeed) / (totalTime + damagingDistance);
-
-		return dps;
+		return (damageDps * movingSpeed) / (totalTime + damagingDistance);
 	}
 
 	private void ProcessTargetReached() {

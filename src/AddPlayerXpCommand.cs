@@ -28,9 +28,9 @@ public class AddPlayerXpCommand : Command
     {        
         // A null prefab would make Instantiate throw before any XP is added.
         var prefab = PrefabsManager.LoadPrefab(Prefabs.FloatingTextPrefab);
-        var text = Object.Instantiate(prefab, StatsHelper.PlayerHead.position, Quaternion.identity);       
+        var textObject = Object.Instantiate(prefab, StatsHelper.PlayerHead.position, Quaternion.identity);       
 
-        var floatingText = text.GetComponent<FloatingText>();
+        var floatingText = textObject.GetComponent<FloatingText>();
         // "F0" rounds only the shown text, so 12.6 shows "13" while 12.6 XP is added.
         floatingText.Init(Amount.ToString("F0"), StatsHelper.MainCamera);
 

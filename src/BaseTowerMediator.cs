@@ -38,23 +38,23 @@ public abstract class BaseTowerMediator : BaseMediator, ITriggerEventsListener
 
     public virtual void OnTriggerEnterSent(Collider collider)
     {
-        IEnemy component = collider.GetComponent<IEnemy>();
+        IEnemy enemy = collider.GetComponent<IEnemy>();
         // The Contains check keeps one entry per enemy when the trigger fires again; dead enemies
         // are never added.
-        if (component != null && !component.IsDead && !this.BaseTowerView.EnemiesInAttackRange.Contains(component))
+        if (enemy != null && !enemy.IsDead && !this.BaseTowerView.EnemiesInAttackRange.Contains(enemy))
         {
-            this.BaseTowerView.EnemiesInAttackRange.Add(component);
+            this.BaseTowerView.EnemiesInAttackRange.Add(enemy);
         }
     }
 
     public virtual void OnTriggerExitSent(Collider collider)
     {
-        IEnemy component = collider.GetComponent<IEnemy>();
+        IEnemy enemy = collider.GetComponent<IEnemy>();
         // Removal is done even for dead enemies, and removing an enemy that is absent does
         // nothing.
-        if (component != null)
+        if (enemy != null)
         {
-            this.BaseTowerView.EnemiesInAttackRange.Remove(component);
+            this.BaseTowerView.EnemiesInAttackRange.Remove(enemy);
         }
     }
 

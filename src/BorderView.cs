@@ -13,7 +13,6 @@ public class BorderView : MonoBehaviour
 
     public void Generate(Mesh mesh, int index)
     {
-        // Kept by the view: the engine stand-in has no MeshFilter to hand it to.
         borderMesh = mesh;
 
         transform.localRotation = Quaternion.Euler(0f, 90f * index, 0f);

@@ -433,13 +433,13 @@ public class BulletView : BaseView, IBullet {
 
 	private void ApplyBulletDamage() {
 		if (Target != null && (Target.IsDestroyed == false && Target.IsDead == false)) {
-			Vector3 startPos = transform.forward * -1f;
+			Vector3 backward = transform.forward * -1f;
 
-			Vector3 directionPos = (Target.LookAtPoint.position - transform.position).normalized * -1f;
+			Vector3 targetToBullet = (Target.LookAtPoint.position - transform.position).normalized * -1f;
 
 			// Both vectors point back along the flight, so subtracting their normalised sum gives
 			// a point one unit beyond the target.
-			Vector3 positionResult = (Target.LookAtPoint.position - (startPos + directionPos).normalized);
+			Vector3 positionResult = (Target.LookAtPoint.position - (backward + targetToBullet).normalized);
 
 			SpawnDamageFxModel spawnFxData = new SpawnDamageFxModel(PooledFxType.EnemyHitExplosionFx,
 				Target.LookAtPoint,

@@ -125,7 +125,7 @@ public class BaseEnemyView : BaseView, IEnemy
     /// The enemy's index among its state's enemy views; the state sets it.
     /// </summary>
     public int IndexId { get; set; }
-    public bool ShouldRepsawn => shouldRespawn;
+    public bool ShouldRespawn => shouldRespawn;
     /// <summary>
     /// A reset enemy, neither in play nor dying, can be taken from the pool again.
     /// </summary>
@@ -967,7 +967,7 @@ public class BaseEnemyView : BaseView, IEnemy
     /// <summary>
     /// Brings a respawning enemy back as it first came: reset for the pool, then initialised.
     /// </summary>
-    public virtual void ResetEnemyAtributes()
+    public virtual void ResetEnemyAttributes()
     {
         Reset();
         Init();

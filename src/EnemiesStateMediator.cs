@@ -121,10 +121,10 @@ public class EnemiesStateMediator : BaseMediator
 		    return;
 	    }
 
-	    if (!enemy.ShouldRepsawn)
+	    if (!enemy.ShouldRespawn)
 	    {
-			var reasigned = EnemiesStateView.TryReassingAttack(enemy);
-			if (!reasigned)
+			var reassigned = EnemiesStateView.TryReassignAttack(enemy);
+			if (!reassigned)
 			{
 				// If no other enemy takes over the attack, the attack is reported as finished.
 				AttackFinishedSignal.Dispatch();
@@ -138,7 +138,7 @@ public class EnemiesStateMediator : BaseMediator
 	    view.gameObject.SetActive(false);
 	    var tween = DG.Tweening.DOVirtual.DelayedCall(5, () =>
 	    {
-		    enemy.ResetEnemyAtributes();
+		    enemy.ResetEnemyAttributes();
 		    view.gameObject.SetActive(true);
 	    });
 	    
@@ -159,9 +159,9 @@ public class EnemiesStateMediator : BaseMediator
 		    return;
 	    }
 	    
-	    var wasReasigned = EnemiesStateView.TryReassingAttack(enemy);
+	    var wasReassigned = EnemiesStateView.TryReassignAttack(enemy);
 
-	    if (!wasReasigned)
+	    if (!wasReassigned)
 	    {
 		    AttackFinishedSignal.Dispatch();
 	    }

@@ -365,7 +365,7 @@ public class EnemiesStateView : BaseView, IEnemyState, IState
     /// that is not attacking the player's camp yet and waits in no wave (the waves send their own),
     /// at a random spline offset. False when no other ordinary enemy of the state is left in play.
     /// </summary>
-    public bool TryReassingAttack(IEnemy enemy)
+    public bool TryReassignAttack(IEnemy enemy)
     {
         BaseEnemyView next = mData.Views.Find(view => view != null && !ReferenceEquals(view, enemy)
             && view.EnemyId == EnemyID.None && view.IsInited && !view.IsDead && !view.IsAttackingCamp

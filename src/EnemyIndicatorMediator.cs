@@ -5,7 +5,7 @@ public class EnemyIndicatorMediator: BaseMediator
     #region References
 
     [Inject]
-    public EnemyIndicatorView IndcatorView { get; set; }
+    public EnemyIndicatorView IndicatorView { get; set; }
 
     [Inject]
     public IGameModel GameModel { get; set; }
@@ -18,9 +18,9 @@ public class EnemyIndicatorMediator: BaseMediator
     {
         // The model holds the view's update method as a delegate and calls it in FixedUpdate;
         // OnRemove clears it.
-        GameModel.UpdateIndicator = IndcatorView.UpdateIndicatorTarget;
+        GameModel.UpdateIndicator = IndicatorView.UpdateIndicatorTarget;
 
-        IndcatorView.CreateIndicator();
+        IndicatorView.CreateIndicator();
         EnemyDeadSignal.AddListener(ProcessEnemyDead);
     }
 
@@ -38,7 +38,7 @@ public class EnemyIndicatorMediator: BaseMediator
         if (!ReferenceEquals(enemy, GameModel.CurrentEnemy)) return;
 
         GameModel.CurrentEnemy = null;
-        IndcatorView.UpdateIndicatorTarget(null);
+        IndicatorView.UpdateIndicatorTarget(null);
     }
 
     private IEnemy currentEnemy;

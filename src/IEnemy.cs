@@ -16,7 +16,7 @@ public interface IEnemy
 	int        Id              { get; }
 	EnemyID    EnemyId         { get; }
 	int        IndexId         { get; }
-	bool       ShouldRepsawn   { get; }
+	bool       ShouldRespawn   { get; }
 	bool       Ready           { get; }
 	bool       IsDestroyed     { get; }
 	bool       IsApplyingForce { get; }
@@ -39,7 +39,7 @@ public interface IEnemy
 	void ProcessPlayerBaseReached();
 	void InitFromFakeEnemy(FakeEnemy fakeEnemy);
 	void Reset();
-	void ResetEnemyAtributes();
+	void ResetEnemyAttributes();
 	void PushBack();
 	void ProcessPlayerAttack();
 	IEnumerator ExecuteSpawn(Vector3 spawnPoint);

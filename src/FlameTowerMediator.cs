@@ -11,5 +11,5 @@ public class FlameTowerMediator : BaseTowerMediator, ITriggerEventsListener
     /// <summary>
     /// Supplies the injected flame view, so the base mediator's handlers work with it.
     /// </summary>
-    protected override BaseTowerView BaseTowerView => (BaseTowerView)this._flameTower;
+    protected override BaseTowerView BaseTowerView => this._flameTower;
 }

@@ -22,7 +22,7 @@ public class FlameTowerView : BaseTowerView
 
     protected override void ProcessShoot()
     {
-        if ((double)Time.time - (double)this.lastShootTime > (this.PlayerOptions.shootDelayPerShoot + this.reloadTime))
+        if (Time.time - this.lastShootTime > (this.PlayerOptions.shootDelayPerShoot + this.reloadTime))
         {
             this.lastShootTime = Time.time;
 
@@ -34,7 +34,7 @@ public class FlameTowerView : BaseTowerView
             foreach (IEnemy enemy in damagedEnemies)
             {
                 enemy.ApplyDamage(this.PlayerOptions.damagePerShoot, this.transform, DamageSourceType.Tower);
-                if ((double)enemy.BurningDuration == 0.0)
+                if (enemy.BurningDuration == 0f)
                     enemy.BurningDuration = this.burningDuration;
                 
                 // Burn damage per second is the total flame damage spread over the burning time;
@@ -54,11 +54,11 @@ public class FlameTowerView : BaseTowerView
         foreach (IEnemy enemy in this.EnemiesInAttackRange)
         {
             Vector3 targetDirection = enemy.Transform.position - this.firePoint.position;
-            float num = Vector3.Angle(gunTransform.forward, targetDirection);
+            float angle = Vector3.Angle(gunTransform.forward, targetDirection);
 
             // Vector3.Angle is unsigned, so the cone spans damageRangeAngles on each side of the
             // gun direction.
-            if ((double)num < (double)this.damageRangeAngles && enemy.IsDead == false)
+            if (angle < this.damageRangeAngles && enemy.IsDead == false)
                 this.damagedEnemies.Add(enemy);
         }
     }

@@ -54,9 +54,9 @@ public class EventsManager
 
 	private const string BaseUpgradeName = "base_upgrade";
 
-	private const string InnapButtonName = "inapp_button";
+	private const string InAppButtonName = "inapp_button";
 
-	private const string InnapBuyName = "inapp_buy";
+	private const string InAppBuyName = "inapp_buy";
 
 	private const string SubscriptionBuyName = "subscription_buy";
 
@@ -123,7 +123,7 @@ public class EventsManager
 	/// <summary>
 	/// Whether the camp has been attacked in the current level; a level start clears it.
 	/// </summary>
-	public bool CampAttackedSoFarTourney { get; set; }
+	public bool CampAttackedSoFar { get; set; }
 
 	/// <summary>
 	/// Debug cheats: while active the hero takes no damage, and in mode 0 it shoots the first enemy in
@@ -190,7 +190,7 @@ public class EventsManager
 			currentLevel = startLevel;
 			StartTime = Time.time;
 			startedWavesCount = 0;
-			CampAttackedSoFarTourney = false;
+			CampAttackedSoFar = false;
 			customEventTotals.Clear();
 		}
 
@@ -304,7 +304,7 @@ public class EventsManager
 
 	public void LogIAPBuy()
 	{
-		TrackEvent(InnapBuyName, GetDefaultPlayerArguments());
+		TrackEvent(InAppBuyName, GetDefaultPlayerArguments());
 	}
 
 	public void LogSubscriptionBuy()
@@ -437,7 +437,7 @@ public class EventsManager
 		arguments.Add("map", Map);
 		arguments.Add("hero", Hero);
 		arguments.Add("lastWave", LastWave);
-		arguments.Add("campAttacked", CampAttackedSoFarTourney);
+		arguments.Add("campAttacked", CampAttackedSoFar);
 
 		foreach (var total in customEventTotals)
 		{

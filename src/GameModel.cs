@@ -71,7 +71,7 @@ public class GameModel : IGameModel
 
     /// <summary>
     /// The stats the hero plays with: those of the highest stage reached, once
-    /// SetCurrentCarForHighestStage has applied it.
+    /// SetCurrentStatsForHighestStage has applied it.
     /// </summary>
     public PlayerLevelInfo CurrentPlayerStatsInfo { get; private set; }
 
@@ -147,7 +147,7 @@ public class GameModel : IGameModel
     public void Init()
     {
         ServiceLocator.Instance.GameModel = this;
-        SetCurrentCarForHighestStage();
+        SetCurrentStatsForHighestStage();
     }
 
     public void SetHighestStage(int stage, bool save)
@@ -161,7 +161,7 @@ public class GameModel : IGameModel
     /// <summary>
     /// Gives the hero the stats of the highest stage reached; past the last stage, the last one's.
     /// </summary>
-    public void SetCurrentCarForHighestStage()
+    public void SetCurrentStatsForHighestStage()
     {
         var levels = PlayerOptions.PlayerLevelInfos;
         CurrentPlayerStatsInfo = levels[Math.Clamp(HighestStageReached, 0, levels.Count - 1)];

@@ -46,7 +46,7 @@ public interface IGameModel
     Action<Transform>        UpdateIndicator    { get; set; }
 
     void SetHighestStage(int stage, bool save);
-    void SetCurrentCarForHighestStage();
+    void SetCurrentStatsForHighestStage();
     void SetDefaultXp();
     void AddBotsKilled();
     void CaptureCastleNode();

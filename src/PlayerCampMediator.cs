@@ -208,7 +208,7 @@ public class PlayerCampMediator : BaseMediator, ITriggerEventsListener
         // true flag goes with every attack.
         PlayerCampView.SetHealthBarValue (-damageAmount, true);
         // Records that the camp has taken at least one hit; this method only ever sets it to true.
-        EventsManager.CampAttackedSoFarTourney = true;
+        EventsManager.CampAttackedSoFar = true;
     }
 
     /// <summary>

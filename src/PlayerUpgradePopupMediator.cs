@@ -179,7 +179,7 @@ public class PlayerUpgradePopupMediator : BaseMediator
         
         CurrencyManager.Save();
         DataManager.SaveData();
-        ServiceLocator.Instance.GameModel.SetCurrentCarForHighestStage();
+        ServiceLocator.Instance.GameModel.SetCurrentStatsForHighestStage();
         PlayerStatsUpdatedSignal.Dispatch();
 
         isStatsUpdated = true;

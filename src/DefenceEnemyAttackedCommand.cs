@@ -25,9 +25,9 @@ public class DefenceEnemyAttackedCommand : Command
 		// The ray starts at half the debug object's height above the enemy, then casts straight
 		// down for at most 10 units.
 		position.y += this.CommonOptions.CastDebug.transform.localScale.y / 2f;
-		UnityEngine.Vector3 vector = new UnityEngine.Vector3(0f, -1f, 0f);
+		UnityEngine.Vector3 down = new UnityEngine.Vector3(0f, -1f, 0f);
 		float maxDistance = 10f;
-		if (!UnityEngine.Physics.Raycast(position, vector, maxDistance, this.EnemyLayerMask))
+		if (!UnityEngine.Physics.Raycast(position, down, maxDistance, this.EnemyLayerMask))
 		{
 			return;
 		}

@@ -75,10 +75,9 @@ public static class EventsDispatcher
                 continue;
             }
 
-            Action listenerAction = listener.Action;
             // Each listener is invoked through SafeInvoke with LogException as the handler, so one
             // failing listener does not stop the remaining ones.
-            listenerAction.SafeInvoke(e, UnityEngine.Debug.LogException);
+            listener.Action.SafeInvoke(e, UnityEngine.Debug.LogException);
         }
     }
 
@@ -108,8 +107,7 @@ public static class EventsDispatcher
                 continue;
             }
 
-            Action<object> listenerAction = listener.Action;
-            listenerAction.SafeInvoke(e, data, UnityEngine.Debug.LogException);
+            listener.Action.SafeInvoke(e, data, UnityEngine.Debug.LogException);
         }
     }
 }

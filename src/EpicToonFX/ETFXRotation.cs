@@ -18,15 +18,13 @@ namespace EpicToonFX
         // Update is called once per frame
         void Update ()
         {
-            var rotateV3 = new Vector3(rotateVector.x, rotateVector.y, rotateVector.z);
-
             // Scaling by frame time makes the rate independent of frame rate, so y = 90 gives a
             // quarter turn per second. Local turns about the object's own axes, World about the
             // scene axes.
             if (rotateSpace == spaceEnum.Local)
-                transform.Rotate(rotateV3 * Time.deltaTime);
+                transform.Rotate(rotateVector * Time.deltaTime);
             else
-                transform.Rotate(rotateV3 * Time.deltaTime, Space.World);
+                transform.Rotate(rotateVector * Time.deltaTime, Space.World);
         }
 
         #endregion

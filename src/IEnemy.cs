@@ -31,7 +31,7 @@ public interface IEnemy
 	void StartFollowPlayer(Transform playerTransform);
 	void StartAttackCamp(Vector3 attackPoint, float splineOffsetX, float delay, bool withInvis);
 	void StartProtectFlag(Vector3 defencePoint);
-	void ApplyDamage(float amount, Transform position, DamageSourceType sourceType);
+	void ApplyDamage(float amount, Transform damagePosition, DamageSourceType sourceType);
 	/// <summary>
 	/// amount and duration default to 0, so ApplyEffect(DamageEffectType.None) needs nothing else.
 	/// </summary>

@@ -40,7 +40,7 @@ public class MainContextRoot : ContextView
         IRouter router = (context as MainContext).injectionBinder.GetInstance<IRouter>();
 		ICoreGameConfigProvider gameConfigProvider = (context as MainContext).injectionBinder.GetInstance<ICoreGameConfigProvider>();
 
-		StageSignals levelSignal = (context as MainContext).injectionBinder.GetInstance<StageSignals>();
+		StageSignals stageSignals = (context as MainContext).injectionBinder.GetInstance<StageSignals>();
     }
 
     /// <summary>

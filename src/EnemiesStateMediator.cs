@@ -123,8 +123,8 @@ public class EnemiesStateMediator : BaseMediator
 
 	    if (!enemy.ShouldRespawn)
 	    {
-			var reasigned = EnemiesStateView.TryReassingAttack(enemy);
-			if (!reasigned)
+			var reassigned = EnemiesStateView.TryReassignAttack(enemy);
+			if (!reassigned)
 			{
 				// If no other enemy takes over the attack, the attack is reported as finished.
 				AttackFinishedSignal.Dispatch();
@@ -159,9 +159,9 @@ public class EnemiesStateMediator : BaseMediator
 		    return;
 	    }
 	    
-	    var wasReasigned = EnemiesStateView.TryReassingAttack(enemy);
+	    var wasReassigned = EnemiesStateView.TryReassignAttack(enemy);
 
-	    if (!wasReasigned)
+	    if (!wasReassigned)
 	    {
 		    AttackFinishedSignal.Dispatch();
 	    }

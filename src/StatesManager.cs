@@ -103,22 +103,22 @@ public partial class StatesManager
 		CurrentEnemyState?.OnStateLose();
 	}
 
-	public IState GetObjectParentState(Transform obj)
+	public IState GetObjectParentState(Transform objectTransform)
 	{
-		var statesView = obj.GetComponent<EnemiesStateView>();
+		var statesView = objectTransform.GetComponent<EnemiesStateView>();
 
 		var backTransform = statesView == null ? null : statesView.BackTransform;
 
 		if (backTransform == null)
 		{
-			if (obj.tag == GameInitializer.Instance.Tags[0])
+			if (objectTransform.tag == GameInitializer.Instance.Tags[0])
 				return GetCurrentPlayerState();
 
 #if DEBUG_ENABLED
-			Debug.Log($"GetObjectParentState: {obj.name}");
+			Debug.Log($"GetObjectParentState: {objectTransform.name}");
 #endif		
 			if (DebugUtility.UseColorDebug)
-				Debug.LogError(obj.name + " Is Missing Field References.");
+				Debug.LogError(objectTransform.name + " Is Missing Field References.");
 			
 			return States.First();
 		}
@@ -158,12 +158,12 @@ public partial class StatesManager
 
 		foreach (var view in stateViews)
 		{
-			if (!(view.BackTransform == state.BackTransform))
+			if (view.BackTransform != state.BackTransform)
 				continue;
 
 			foreach (var item in view.InvisibleFrames)
 			{
-				if (!(item.Key <= state.StateInfo.Num))
+				if (item.Key > state.StateInfo.Num)
 				{
 					return true;
 				}
@@ -184,12 +184,12 @@ public partial class StatesManager
 		
 		foreach (var view in stateViews)
 		{
-			if (!(view.BackTransform == CurrentEnemyState.BackTransform))
+			if (view.BackTransform != CurrentEnemyState.BackTransform)
 				continue;
 
 			foreach (var item in view.DamageReceiversMultipliers)
 			{
-				if (!(item.Key <= CurrentEnemyStateNum))
+				if (item.Key > CurrentEnemyStateNum)
 					return item.Value;
 			}
 
@@ -208,12 +208,12 @@ public partial class StatesManager
 		
 		foreach (var view in stateViews)
 		{
-			if (!(view.BackTransform == CurrentEnemyState.BackTransform))
+			if (view.BackTransform != CurrentEnemyState.BackTransform)
 				continue;
 			
 			foreach (var item in view.SpeedMultipliers)
 			{
-				if (!(item.Key <= CurrentEnemyStateNum))
+				if (item.Key > CurrentEnemyStateNum)
 					return item.Value;
 			}
 
@@ -276,7 +276,7 @@ public partial class StatesManager
 		
 		var target = state.StateInfo.data.target;
 
-		string target2 = target.ToString();
+		string metricName = target.ToString();
 
 		if (target.CleanMode)
 		{
@@ -285,7 +285,7 @@ public partial class StatesManager
 			return data != null ? data.bossWin == 3 : saveValue.Id.Equals(state.StateName);
 		}
 
-		switch (target2)
+		switch (metricName)
 		{
 			case "best":
 				return StateStatistic.Instance.GetMetric(target) >= target.GetTargetValue();
@@ -300,7 +300,7 @@ public partial class StatesManager
 	{
 		var target = value.data.target;
 
-		string target2 = target.ToString();
+		string metricName = target.ToString();
 
 		if (target.CleanMode)
 		{
@@ -309,7 +309,7 @@ public partial class StatesManager
 			return data != null && data.bossWin == 3;
 		}
 
-		switch (target2)
+		switch (metricName)
 		{
 			case "best":
 				return StateStatistic.Instance.GetMetric(target) >= target.GetTargetValue();
@@ -324,7 +324,7 @@ public partial class StatesManager
 	{
 		var target = value.data.target;
 
-		string target2 = target.ToString();
+		string metricName = target.ToString();
 
 		if (target.CleanMode)
 		{
@@ -333,7 +333,7 @@ public partial class StatesManager
 			return statsLevelData != null && PlayerData.CurrentLevel > statsLevelData.level;
 		}
 
-		switch (target2)
+		switch (metricName)
 		{
 			case "best":
 			case "current":

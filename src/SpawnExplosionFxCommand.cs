@@ -25,6 +25,6 @@ public class SpawnExplosionFxCommand : Command
         // LoadPrefab returns null when no prefab is at the ExplosionFx path, and Instantiate then throws.
         GameObject prefab = PrefabsManager.LoadPrefab(Prefabs.ExplosionFx);
         // The effect is created at the requested position, parented to the requested container.
-        Transform particleSystemGo = UnityEngine.Object.Instantiate(prefab, Data.SpawnPosition, Quaternion.identity, Data.SpawnContainer).transform;
+        UnityEngine.Object.Instantiate(prefab, Data.SpawnPosition, Quaternion.identity, Data.SpawnContainer);
     }
 }

@@ -13,13 +13,5 @@ public class SpiderEnemyView : BaseEnemyView
 
     public Vector2Int SpawnOnDeadCount { get { return spawnOnDeadCount; } }
 
-    public EnemyType SpawnType
-    {
-        get
-        {
-            EnemyType type;
-            type = this.spawnType;
-            return type;
-        }
-    }
+    public EnemyType SpawnType { get { return spawnType; } }
 }

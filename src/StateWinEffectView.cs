@@ -55,8 +55,6 @@ public class StateWinEffectView : BaseView
 
     public void StartWinEffect(IEnemyState state)
     {
-        var cachedStateRef = state;
-
         var defaultPosition = CommonOptions.CameraOptions.DefaultCameraPosition;
         var dragDistance = GameModel.DragDistance;
         var dragDistanceDuration = GameModel.DragDistanceDuration;
@@ -64,7 +62,7 @@ public class StateWinEffectView : BaseView
         var cameraMove = CommonOptions.CameraGroundTarget.DOMove(defaultPosition+new Vector3(0,0,dragDistance), dragDistanceDuration)
             .SetEase(dragAcceleration).SetDelay(cameraMovingDelay);
 
-        var opposite = CommonOptions.PlaceableTower.transform.position - cachedStateRef.StatePosition;
+        var opposite = CommonOptions.PlaceableTower.transform.position - state.StatePosition;
         // Points away from the captured state, five units long, so the flag lands behind the
         // player's tower.
         var backwardDirection = opposite.normalized * 5;
@@ -74,8 +72,8 @@ public class StateWinEffectView : BaseView
             .SetEase(Ease.Linear).SetTarget(this);
 
         var prefab = CommonOptions.CampTowerPrefab;
-        var cachedCampParent = cachedStateRef.CampParent;
-        var campSpringAnimator = cachedStateRef.CampSpringAnimator;
+        var cachedCampParent = state.CampParent;
+        var campSpringAnimator = state.CampSpringAnimator;
         var randomRotation = UnityEngine.Random.Range(-90f, 90f);
         // The new camp starts at zero scale, one stateMovingHeightY below its parent, and grows
         // while the parent rises by the same amount.
@@ -90,7 +88,7 @@ public class StateWinEffectView : BaseView
             .transform.DOLocalMoveY(stateMovingHeightY, stateColoringTime)
             .SetEase(Ease.OutSine);
 
-        var enemyFaction = CommonOptions.EnemyFactionOptions[cachedStateRef.FactionIndex];
+        var enemyFaction = CommonOptions.EnemyFactionOptions[state.FactionIndex];
         var material = enemyFaction.towerMaterials[0];
 
         // Left empty; joined in the sequence only as a no-op, because the recolouring below
@@ -99,9 +97,9 @@ public class StateWinEffectView : BaseView
 
         // Recolours every part to the first tower material's colour of the state's faction at
         // once, before the sequence starts; material access creates per-renderer instances.
-        for (int i = 0; i < cachedStateRef.ColorChangables.Count; i++)
+        for (int i = 0; i < state.ColorChangables.Count; i++)
         {
-            var current = cachedStateRef.ColorChangables[i];
+            var current = state.ColorChangables[i];
             var partMaterial = current.GetComponent<MeshRenderer>().material;
             partMaterial.SetColor("_Color", material.color);
         }
@@ -132,9 +130,9 @@ public class StateWinEffectView : BaseView
             .AppendInterval(1)
             .AppendCallback(() =>
             {
-                for (int i = 0; i < cachedStateRef.ColorChangables.Count; i++)
+                for (int i = 0; i < state.ColorChangables.Count; i++)
                 {
-                    var item = cachedStateRef.ColorChangables[i];
+                    var item = state.ColorChangables[i];
                     // Each part jumps sideways up to five units and up by its current height plus
                     // ten, with jump power 30 over two seconds.
                     item.transform.DOJump(item.transform.position +
@@ -144,7 +142,7 @@ public class StateWinEffectView : BaseView
                 }
             })
             .AppendInterval(2)
-            .AppendCallback(() => ShowStateWinPopupSignal.Dispatch(cachedStateRef))
+            .AppendCallback(() => ShowStateWinPopupSignal.Dispatch(state))
             ;
     }
 

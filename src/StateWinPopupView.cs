@@ -82,8 +82,7 @@ public class StateWinPopupView : BaseView
 
         // The ad button previews twice the base reward, truncated to a long. This stays fixed at
         // x2 even when the mediator applies x3.
-        string amountString = CurrencyUtils.GetCurrencyValueDisplayString((long)(state.GetRewardAmount() * 2.0f), false);
-        adRewardAmountText.text = amountString;
+        adRewardAmountText.text = CurrencyUtils.GetCurrencyValueDisplayString((long)(state.GetRewardAmount() * 2.0f), false);
 
         RefreshStateColors();
     }

@@ -213,7 +213,7 @@ public class WavesProgressBarView : BaseView
 		// number of 0 or less adds nothing.
 		for (var i = 0; i < currentStageNum; i++)
 		{
-			stagesTextStringBuilder.Append(i < currentStageNum - 1 ? $"✔" : $"<color=#ffb100>🌍</color>");
+			stagesTextStringBuilder.Append(i < currentStageNum - 1 ? "✔" : "<color=#ffb100>🌍</color>");
 		}
 
 		// {0} is the stage icons, {1} the current wave and {2} the wave total. stagePoints must

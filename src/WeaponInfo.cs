@@ -73,16 +73,16 @@ public class WeaponInfo : ScriptableObject
 		// fallback of 0 applies when no stat was found.
 		float firerate = fireRates.Capacity > 0 
 			? fireRates
-				.Average(stat => (float)stat.CurrentValue) 
+				.Average(stat => stat.CurrentValue) 
 			: 0;
 	
 		float bulletAmount = bulletsAmounts.Capacity > 0 
 			? bulletsAmounts
-				.Average(stat => (float)stat.CurrentValue) 
+				.Average(stat => stat.CurrentValue) 
 			: 0;
 
 		// Example: damage 10, average bullets 2, average fire rate 1.5 gives 30. This step assumes
 		// Levels is not null and every level has a "damage" stat, since damage is dereferenced.
-		levelDPSes = Levels.Select(currentLevel => currentLevel.WeaponStats.FirstOrDefault(stat => stat.Id == "damage")).Select(damage => (float) damage.CurrentValue * bulletAmount * firerate).ToList();
+		levelDPSes = Levels.Select(currentLevel => currentLevel.WeaponStats.FirstOrDefault(stat => stat.Id == "damage")).Select(damage => damage.CurrentValue * bulletAmount * firerate).ToList();
 	}
 }

@@ -142,14 +142,13 @@ public class StateWinPopupMediator : BaseMediator
         if (videoReward.Name == AdditionalRewardedName)
         {
             // Get Real Reward
-            StateConfiguration state = winState.GetSelectedStateConfiguration();
+            StateConfiguration stateConfiguration = winState.GetSelectedStateConfiguration();
 
             // Save real reward on Push Notifications when rewarded is success
-            long multiplierReward = state.Reward.ExponentialMultiplier * (long)GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier;
-            string displayRewardAmount = CurrencyUtils.GetCurrencyValueDisplayString(multiplierReward);
+            long multiplierReward = stateConfiguration.Reward.ExponentialMultiplier * GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier;
 
             // x2
-            EventsManager.Instance.ReportRV_x2(state.SecondaryRewarded, winState?.LevelPrefab?.name);
+            EventsManager.Instance.ReportRV_x2(stateConfiguration.SecondaryRewarded, winState?.LevelPrefab?.name);
 
             // Remove x2 from AdsManager
             AdsManager.RemoveAdditionalRewarded();
@@ -164,12 +163,12 @@ public class StateWinPopupMediator : BaseMediator
         else
         {
             int cashMultiplier = GameModel.CurrentLevel.ActualSelectedState.StateCashMultiplier;
-            IStateConfiguration state = winState.GetSelectedStateConfiguration();
+            IStateConfiguration stateConfiguration = winState.GetSelectedStateConfiguration();
 
             // Update cash multiplier based on reward
-            cashMultiplier = state.RewardMultiplierValue == "2" ? cashMultiplier * 2 : cashMultiplier * 3;
+            cashMultiplier = stateConfiguration.RewardMultiplierValue == "2" ? cashMultiplier * 2 : cashMultiplier * 3;
             // Example: ExponentialMultiplier 100 and multiplier 6 credit 600.
-            long multiplierReward = state.Reward.ExponentialMultiplier * cashMultiplier;
+            long multiplierReward = stateConfiguration.Reward.ExponentialMultiplier * cashMultiplier;
 
             // Play sound
             AudioManager.PlaySfx(AudioConstants.UI.BUTTON_CLICK);

@@ -25,8 +25,8 @@ public class SpawnEnemyCommand : Command
             IEnumerable<IEnemy> enemies = StatesManager.PlayerCamp.Enemies;
             // A player-owned spawn is skipped when an enemy with the same NetId already sits in
             // the player camp, so a repeated request does not send a second enemy.
-            IEnumerable<IEnemy> enemiesForStartAttack = enemies.Where(x => x.Id == Data.NetId);
-            if (enemiesForStartAttack.Any())
+            IEnumerable<IEnemy> sameIdEnemies = enemies.Where(x => x.Id == Data.NetId);
+            if (sameIdEnemies.Any())
             {
                 return;
             }

@@ -96,7 +96,7 @@ public class StatsHelper
     /// <summary>
     /// The experience a player needs to leave the given level.
     /// </summary>
-    public float GetLevelTartgetXpValue(int level)
+    public float GetLevelTargetXpValue(int level)
     {
         return PlayerLevelAt(level).NextLevelXp;
     }
@@ -107,17 +107,17 @@ public class StatsHelper
     public float GetPreviousLevelXpValue()
     {
         int xpLevel = GetCurrentPlayerXpLevel();
-        return xpLevel == 0 ? 0f : GetLevelTartgetXpValue(xpLevel - 1);
+        return xpLevel == 0 ? 0f : GetLevelTargetXpValue(xpLevel - 1);
     }
 
     public float GetNextPlayerUpgradingStageXpValue()
     {
-        return GetLevelTartgetXpValue(DataManager.PlayerData.CharacterLevel);
+        return GetLevelTargetXpValue(DataManager.PlayerData.CharacterLevel);
     }
 
     public float GetNextPlayerLevelXpValue()
     {
-        return GetLevelTartgetXpValue(GetCurrentPlayerXpLevel());
+        return GetLevelTargetXpValue(GetCurrentPlayerXpLevel());
     }
 
     /// <summary>

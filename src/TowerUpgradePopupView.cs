@@ -84,10 +84,10 @@ public class TowerUpgradePopupView : BaseView
         // shrinks.
         popupBody.blocksRaycasts = false;
         popupBody.DOFade(0, fadingTime);
-        var hideSequence = popupBody.transform.DOScale(new Vector3(0f, 0f, 0f), fadingTime).SetEase(Ease.InBack).SetUpdate(true);
+        var hideTween = popupBody.transform.DOScale(new Vector3(0f, 0f, 0f), fadingTime).SetEase(Ease.InBack).SetUpdate(true);
         // The object is deactivated only when the scale tween finishes, otherwise the closing
         // animation would be cut off, and only if the popup was not shown again meanwhile.
-        hideSequence.OnComplete(() =>
+        hideTween.OnComplete(() =>
         {
             if (!popupBody.blocksRaycasts) gameObject.SetActive(false);
         });

@@ -15,15 +15,15 @@ public class XpTextMediator : BaseMediator
     {
         TextView.SetXpAmount(DataManager.PlayerData.Xp);
 
-        EnemyDeadSignal.AddListener(ProcessCurrencyAmountUpdate);
+        EnemyDeadSignal.AddListener(ProcessEnemyDead);
     }
 
     public override void OnRemove()
     {
-        EnemyDeadSignal.RemoveListener(ProcessCurrencyAmountUpdate);
+        EnemyDeadSignal.RemoveListener(ProcessEnemyDead);
     }
 
-    private void ProcessCurrencyAmountUpdate(IEnemy enemy)
+    private void ProcessEnemyDead(IEnemy enemy)
     {
         TextView.SetXpAmount(DataManager.PlayerData.Xp);
     }

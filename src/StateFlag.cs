@@ -65,7 +65,7 @@ public class StateFlag : MonoBehaviour {
 
     private void OnTriggerEnter(Collider other) {
         // Entering has no effect once the enemy flag is inactive, that is, after the capture.
-        if (other.tag == "Player" && enemyFlag.gameObject.activeInHierarchy) {
+        if (other.tag == ConstantsData.PlayerTag && enemyFlag.gameObject.activeInHierarchy) {
             if (uncapturingSequence != null) {
                 if(!uncapturingSequence.IsPlaying()) {
                     StartCapturingSequence();
@@ -79,7 +79,7 @@ public class StateFlag : MonoBehaviour {
     }
 
     private void OnTriggerExit(Collider other) {
-        if (other.tag == "Player") {
+        if (other.tag == ConstantsData.PlayerTag) {
             if (capturingSequence != null) {
                 if (!capturingSequence.IsPlaying()) {
                     StartUncapturingSequence();

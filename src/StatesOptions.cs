@@ -11,7 +11,7 @@ public class StatesOptions : BaseOptions
     public Transform PropsContainer;
     public List<EnemiesStateView> EnemyStates;
     /// <summary>
-    /// State number after which the rate prompt appears; its use is not in this code.
+    /// Stages to win before the rate prompt may appear.
     /// </summary>
     public int ShowRateUsAfterStateNum;
     /// <summary>
